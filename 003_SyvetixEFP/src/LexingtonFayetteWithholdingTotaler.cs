@@ -1,0 +1,112 @@
+using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Syvetix.EFP
+{
+    /// <summary>
+    /// Totals for Lexington-Fayette withholding, using monthly or quarterly columns according to
+    /// each company's payment frequency.
+    /// </summary>
+    public class LexingtonFayetteWithholdingTotaler : IEFPTotaler
+    {
+        public bool SupportsSubmissionType(SubmissionType submissionType)
+        {
+            
+            if (submissionType == SubmissionType.Filing || submissionType == SubmissionType.FilingAndPayment)
+                return true;
+            else
+                return false;
+        }
+
+        public bool SupportsAtlasType(string atlasType)
+        {
+            if (atlasType == "Withholding")
+                return true;
+            else
+                return false;
+        }
+
+        public bool SupportsJurisdiction(string jurisdiction)
+        {
+            if (jurisdiction == "US-KY-LexingtonFayetteUrban")
+                return true;
+            else
+                return false;
+        }
+        /// <summary>
+        /// Priority 1, lower than the Kenton totaler's 2.
+        /// </summary>
+        public int Priority => 1;
+
+        public List<EFPTotal> GetTotals(IDataProvider dataProvider, FilingInfo eFiling, DateTime reportingPeriodStart, DateTime reportingPeriodEnd, List<EFPTotal> totalsFromCreator, List<EFPError> additionalErrors, SourceWorkspaceType sourceWorkspaceType)
+        {
+            var ret = new List<EFPTotal>();
+            var authority = eFiling.Jurisdiction;
+            // Takes the two-letter state from a "US-XX-..." jurisdiction, e.g. "KY".
+            var state = eFiling.Jurisdiction.Substring(3, 2);
+            var companyIDsInTotalsList = new List<string>();
+            foreach (var company in dataProvider.CompaniesForLocal(state))
+            {
+                var CompanyID = company.GetString("CompanyID");
+                var companyName = company.GetString("CompanyName");
+                var paymentFreq = company.GetString("PaymentFrequency");
+                
+                if (!companyIDsInTotalsList.Contains(CompanyID))
+                {
+                    companyIDsInTotalsList.Add(CompanyID);
+
+                    int EmployeeCount;
+                    decimal WagesSubjectTotal, LocalTaxColumn;
+
+                    var PaymentHistory = dataProvider.TotalPaymentHistory(CompanyID);
+
+                    // Any frequency other than exactly "Monthly" falls back to the quarterly
+                    // columns.
+                    if (paymentFreq == "Monthly")
+                    {
+                        EmployeeCount = dataProvider.CountEmployeesForLocalColumn(CompanyID, state, authority, null, "MonthlyLocalWages");
+
+                        WagesSubjectTotal = dataProvider.TotalEmployeesForLocalColumn(CompanyID, state, authority, null, "MonthlyLocalWages");
+                        LocalTaxColumn = dataProvider.TotalEmployeesForLocalColumn(CompanyID, state, authority, null, "MonthlyLocalTaxWithheld");
+
+                    }
+                    else
+                    {
+                        EmployeeCount = dataProvider.CountEmployeesForLocalColumn(CompanyID, state, authority, null, "QuarterlyLocalWages");
+
+                        WagesSubjectTotal = dataProvider.TotalEmployeesForLocalColumn(CompanyID, state, authority, null, "QuarterlyLocalWages");
+                        LocalTaxColumn = dataProvider.TotalEmployeesForLocalColumn(CompanyID, state, authority, null, "QuarterlyLocalTaxWithheld");
+
+                    }
+
+
+
+                    ret.Add(new EFPTotal("Total Employees", EmployeeCount, CompanyID, TotalType.Total_Employees, false));
+
+                    // The total type is parsed from the frequency text, so a frequency such as
+                    // "Monthly" must match a TotalType name like Monthly_Local_Wages; an unmatched
+                    // value throws ArgumentException.
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Wages", WagesSubjectTotal, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Wages"), false));
+
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Tax Withheld", LocalTaxColumn, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Tax_Withheld"), false));
+
+                    // Payments are reported and checked against withheld tax only for workspace
+                    // types that support payments; mismatches go into additionalErrors.
+                    if (EFPCore.SupportsPayments(sourceWorkspaceType))
+                    {
+                        ret.Add(new EFPTotal($"{paymentFreq} Local Payments Made", PaymentHistory, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Payments_Made"), false));
+
+                        ValidationHelper.ValidatePaymentsEqualLiabilities(LocalTaxColumn, PaymentHistory, additionalErrors, companyName);
+                    }
+                }
+            }
+
+            return ret;
+        }
+
+     
+    }
+}

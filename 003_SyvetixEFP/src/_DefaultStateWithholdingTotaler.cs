@@ -1,0 +1,139 @@
+namespace Syvetix.EFP {
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+
+    using IDataProvider;
+
+    using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
+
+    using PdfCreator;
+
+    using EFileCreatorText;
+
+    using EFileCreator;
+
+    using BinaryFileCreator;
+
+    using EFileCreatorManifest;
+
+    using EFileCreatorExcel;
+
+    /// <summary>
+    /// Fallback withholding totaler for any "US-XX" jurisdiction; the totals produced follow the
+    /// filing frequency.
+    /// </summary>
+    public class _DefaultStateWithholdingTotaler : IEFPTotaler {
+
+        //**********************************
+        public bool SupportsSubmissionType(SubmissionType submissionType) {
+            if(submissionType == SubmissionType.Filing) {
+                return true;
+            }
+            if(submissionType == SubmissionType.FilingAndPayment) {
+                return true;
+            }
+            return false;
+        }
+
+        //**********************************
+        public bool SupportsAtlasType(string atlasType) {
+            if(atlasType == "Withholding") {
+                return true;
+            }
+            return false;
+        }
+
+        //**********************************
+        public bool SupportsJurisdiction(string jurisdiction) {
+            if(jurisdiction.StartsWith("US-") && jurisdiction.Length == 5) {
+                return true;
+            }
+            return false;
+        }
+
+        //**********************************
+        public int Priority {
+            get {
+                return 3;
+            }
+        }
+
+        //**********************************
+        public List<EFPTotal> GetTotals(IDataProvider dataProvider, FilingInfo eFiling, DateTime reportingPeriodStart, DateTime reportingPeriodEnd, List<EFPTotal> totalsFromCreator, List<EFPError> additionalErrors, SourceWorkspaceType sourceWorkspaceType) {
+            List<EFPTotal> totals = new List<EFPTotal>();
+
+            string jurisdiction = eFiling.Jurisdiction;
+            string stateAbbrev = eFiling.Jurisdiction.Substring(3, 2);
+
+            // Calculate the frequency
+            if(eFiling.DefaultFrequency == "Calculated") {
+                eFiling.DefaultFrequency = Syvetix.EFP.EFPCore.GetFilingFrequencyFromReportingDates(reportingPeriodStart, reportingPeriodEnd, null);
+            }
+
+            IList companiesForState = dataProvider.CompaniesForState(stateAbbrev);
+            foreach (Dictionary<string, object> dict in companiesForState) {
+                string companyID = dict.GetString("CompanyID");
+                string companyName = dict.GetString("CompanyName");
+
+                // Employee count is taken from the quarterly wage column, so it reflects that
+                // column and not all employees.
+                int numberOfEmployees = dataProvider.CountEmployeesForStateColumn(companyID, stateAbbrev, "QuarterlyStateWages");
+                decimal stateWages = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "QuarterlyStateWages");
+                decimal stateTaxWithheld = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "QuarterlyStateTaxWithheld");
+                decimal annualStateWages = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "AnnualStateWages");
+                decimal annualStateTaxWithheld = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "AnnualStateTaxWithheld");
+
+                // Payments are limited to the reporting period dates, so they compare against
+                // withholding of the same period.
+                decimal stateTaxPayments = dataProvider.TotalPaymentHistoryBetweenDates(companyID, jurisdiction, "Withholding", null, reportingPeriodStart, reportingPeriodEnd);
+
+                totals.Add(new EFPTotal("Number Of Employees", numberOfEmployees, companyID, TotalType.GenericNumber));
+
+                // Semi-Monthly and Quarter-Monthly report wages and tax only, with no payment
+                // total or payment check.
+                if(eFiling.DefaultFrequency == "Semi-Monthly") {
+                    totals.Add(new EFPTotal("Semi-Monthly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
+                    totals.Add(new EFPTotal("Semi-Monthly State Tax Withheld", stateTaxWithheld, companyID, TotalType.GenericTaxWithheldAmount, false));
+                }
+                else if(eFiling.DefaultFrequency == "Quarter-Monthly") {
+                    totals.Add(new EFPTotal("Quarter-Monthly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
+                    totals.Add(new EFPTotal("Quarter-Monthly State Tax Withheld", stateTaxWithheld, companyID, TotalType.GenericTaxWithheldAmount, false));
+                }
+                else if(eFiling.DefaultFrequency == "Monthly") {
+                    totals.Add(new EFPTotal("Monthly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
+                    totals.Add(new EFPTotal("Monthly State Tax Withheld", stateTaxWithheld, companyID, TotalType.GenericTaxWithheldAmount, false));
+                    
+                    // Added to prevent Connector total from overriding
+                    if(EFPCore.SupportsPayments(sourceWorkspaceType)) {
+                        totals.Add(new EFPTotal("Monthly State Payments Made", stateTaxPayments, companyID, TotalType.IdahoMonthlyNonConfirmablePaymentAmount));
+                    }
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(stateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
+                }
+                else if(eFiling.DefaultFrequency == "Annual") {
+                    totals.Add(new EFPTotal("Annual State Wages", annualStateWages, companyID, TotalType.GenericAnnualWagesAmount));
+                    totals.Add(new EFPTotal("Annual State Tax Withheld", annualStateTaxWithheld, companyID, TotalType.GenericAnnualTaxWithheldAmount));
+
+                    if(EFPCore.SupportsPayments(sourceWorkspaceType)) {
+                        totals.Add(new EFPTotal("Annual State Payments Made", stateTaxPayments, companyID, TotalType.TXAnnualNonConfirmablePaymentAmount));
+                    }
+                    // The annual branch reports annual amounts but validates the quarterly
+                    // withheld tax against payments.
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(stateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
+                }
+                else { // Quarterly
+                    totals.Add(new EFPTotal("Quarterly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
+                    totals.Add(new EFPTotal("Quarterly State Tax Withheld", stateTaxWithheld, companyID, TotalType.GenericTaxWithheldAmount, false));
+                    
+                    if(EFPCore.SupportsPayments(sourceWorkspaceType)) {
+                        totals.Add(new EFPTotal("Quarterly State Payments Made", stateTaxPayments, companyID, TotalType.IdahoMonthlyNonConfirmablePaymentAmount));
+                    }
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(stateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
+                }
+            }
+
+            return totals;
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Syvetix.TalreVia.com.syvetix.www1 {
+    using System.CodeDom.Compiler;
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    public delegate void DumnWeather3CompletedEventHandler(object sender, DumnWeather3CompletedEventArgs e);
+}
