@@ -34,7 +34,7 @@ public static class ZipUtils
     public static byte[] UnzipFile(byte[] zippedFile)
     {
       using (var outMemoryStream = new MemoryStream())
-      using (var zipFile = Ionic.Zip.ZipFile.Read(zippedFile))
+      using (var zipFile = Ionic.Zip.ZipFile.Read(new MemoryStream(zippedFile)))
       {
         // Only the first entry is extracted; an archive with no entries makes this indexer fail.
         zipFile[0].Extract(outMemoryStream);
@@ -46,7 +46,7 @@ public static class ZipUtils
     {
       var result = new Dictionary<string, byte[]>();
 
-      using (var zipFile = Ionic.Zip.ZipFile.Read(zippedFile))
+      using (var zipFile = Ionic.Zip.ZipFile.Read(new MemoryStream(zippedFile)))
         foreach (var entry in zipFile)
           using (var ms = new MemoryStream())
           {
