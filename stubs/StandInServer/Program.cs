@@ -98,32 +98,31 @@ namespace Syvetix.StandIn
 			using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
 				body = reader.ReadToEnd();
 			string path = request.Url.AbsolutePath;
-			Service service = services.Where(s => path.StartsWith(s.Path, StringComparison.OrdinalIgnoreCase))
-				.OrderByDescending(s => s.Path.Length).FirstOrDefault();
-			if (service == null)
-			{
-				Write(context.Response, 404, "text/plain", "no service at " + path);
-				return;
-			}
+			// Several services may share a path (one file each); the first that knows the operation answers.
+			List<Service> candidates = services.Where(s => path.StartsWith(s.Path, StringComparison.OrdinalIgnoreCase))
+				.OrderByDescending(s => s.Path.Length).ToList();
 			if (body.Contains(Service.Soap.NamespaceName))
 			{
 				XElement call = XDocument.Parse(body).Root.Element(Service.Soap + "Body").Elements().First();
-				XElement answer = service.Call(call.Name.LocalName, call);
+				XElement answer = candidates.Select(s => s.Call(call.Name.LocalName, call)).FirstOrDefault(a => a != null);
 				if (answer == null)
 				{
 					var fault = new XElement(Service.Soap + "Fault", new XElement("faultcode", "soap:Client"),
-						new XElement("faultstring", "unknown operation " + call.Name.LocalName));
+						new XElement("faultstring", "unknown operation " + call.Name.LocalName + " at " + path));
 					Write(context.Response, 500, "text/xml; charset=utf-8", Envelope(fault));
 					return;
 				}
 				Write(context.Response, 200, "text/xml; charset=utf-8", Envelope(answer));
 				return;
 			}
-			string text = service.Get(request.HttpMethod, path.Substring(service.Path.Length), request.Url.Query.TrimStart('?'), body);
-			if (text == null)
+			string rest = null;
+			foreach (Service service in candidates)
+				if ((rest = service.Get(request.HttpMethod, path.Substring(service.Path.Length), request.Url.Query.TrimStart('?'), body)) != null)
+					break;
+			if (rest == null)
 				Write(context.Response, 404, "text/plain", "unknown request " + path);
 			else
-				Write(context.Response, 200, text.StartsWith("<") ? "text/xml; charset=utf-8" : "application/json", text);
+				Write(context.Response, 200, rest.StartsWith("<") ? "text/xml; charset=utf-8" : "application/json", rest);
 		}
 
 		private static string Envelope(XElement content)
