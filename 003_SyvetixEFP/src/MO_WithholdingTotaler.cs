@@ -3,21 +3,14 @@ namespace Syvetix.EFP {
     using System.Collections;
     using System.Collections.Generic;
 
-    using IDataProvider;
 
     using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 
-    using PdfCreator;
 
-    using EFileCreatorText;
 
-    using EFileCreator;
 
-    using BinaryFileCreator;
 
-    using EFileCreatorManifest;
 
-    using EFileCreatorExcel;
 
     /// <summary>
     /// Totals for Missouri withholding: withheld tax, deductions, credits, payments, penalty and

@@ -1,4 +1,3 @@
-using DataProvider;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,21 +2,14 @@ namespace Syvetix.EFP {
     using System;
     using System.Collections.Generic;
 
-    using IDataProvider;
 
     using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 
-    using PdfCreator;
 
-    using EFileCreatorText;
 
-    using EFileCreator;
 
-    using BinaryFileCreator;
 
-    using EFileCreatorManifest;
 
-    using EFileCreatorExcel;
 
     /// <summary>
     /// Totals for Ohio withholding: tax withheld, payments, balance, credit, any refund, and annual

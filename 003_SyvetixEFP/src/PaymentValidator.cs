@@ -1,4 +1,4 @@
-using Syvetix.EFP.EFPCommon.EFPWebService;
+using static Syvetix.EFP.EFPCommon.EFPWebService;
 using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
-using Syvetix.EFP.EFPCommon.EFPWebService;
+using static Syvetix.EFP.EFPCommon.EFPWebService;
 
 namespace Syvetix.EFP
 {

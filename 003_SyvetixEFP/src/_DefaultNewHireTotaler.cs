@@ -3,17 +3,12 @@ namespace Syvetix.EFP {
 	using System.Collections;
 	using System.Collections.Generic;
 
-    using IDataProvider;
 
     using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 
-    using PdfCreator;
 
-    using EFileCreator;
 
-    using EFileCreatorText;
 
-    using EFileCreatorExcel;
 
     /// <summary>
     /// Counts new hires per company in the state for filing-only New Hire and Contractor New Hire
