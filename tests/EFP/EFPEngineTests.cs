@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Syvetix.EFP;
+using Syvetix.EFP.EFPCommon;
+using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
+using Syvetix.StandAloneFiler;
+using Xunit;
+
+namespace Syvetix.Tests.EFP
+{
+	/// <summary>The e-file engine's totals and checks, chosen by the selection, on the data of a package's export file.</summary>
+	[Collection("StandInServer")]
+	public class EFPEngineTests
+	{
+		static readonly DateTime Start = new DateTime(2024, 1, 1), End = new DateTime(2024, 3, 31);
+		static readonly string ExportFile = Path.Combine(Path.GetDirectoryName(typeof(EFPEngineTests).Assembly.Location), "EFP", "Export.xml");
+
+		public EFPEngineTests(StandInServerFixture server)
+		{
+			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
+		}
+
+		/// <summary>The export with one attribute of its first matching row changed.</summary>
+		static EFileDataProvider ExportWith(string element, Func<XElement, bool> which, string attribute, string value)
+		{
+			XDocument export = XDocument.Load(ExportFile);
+			export.Root.Elements(element).First(which).SetAttributeValue(attribute, value);
+			string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
+			export.Save(path);
+			try { return new EFileDataProvider(path); }
+			finally { File.Delete(path); }
+		}
+
+		static object Total(List<EFPTotal> totals, string label)
+		{
+			return totals.Single(t => t.Label == label).Value;
+		}
+
+		[Theory]
+		[InlineData(SubmissionType.IRSForm, "Withholding", "US", "Nine41Totaler")]
+		[InlineData(SubmissionType.FilingAndPayment, "Unemployment", "US-TX", "TX_UnemploymentTotaler")]
+		[InlineData(SubmissionType.Filing, "Unemployment", "US-AR", "AR_UnemploymentTotaler")]
+		[InlineData(SubmissionType.Filing, "Unemployment", "US-WA", "_DefaultStateUnemploymentTotaler")]
+		[InlineData(SubmissionType.CreateNew, "Withholding", "US-GA", "GA_WithholdingTotaler")]
+		[InlineData(SubmissionType.Filing, "Withholding", "US-WV", "_DefaultStateWithholdingTotaler")]
+		public void TheTotalerWrittenForAFilingWinsOverTheDefault(SubmissionType submissionType, string atlasType, string jurisdiction, string totaler)
+		{
+			Assert.Equal(totaler, EFPSelectionHelper.GetTotalerFor(submissionType, atlasType, jurisdiction).GetType().Name);
+		}
+
+		[Fact]
+		public void Federal941TotalsComeFromTheExport()
+		{
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = EFPSelectionHelper.GetTotals(new EFileDataProvider(ExportFile), SubmissionType.IRSForm, "Withholding",
+				new FilingInfo { Jurisdiction = "US" }, Start, End, null, errors, SourceWorkspaceType.GSC);
+
+			Assert.Equal(3, Total(totals, "Total Employees"));
+			Assert.Equal(45000.00m, Total(totals, "Total 941 Wages"));
+			Assert.Equal(5400.00m, Total(totals, "Total 941 Income Tax Withheld"));
+			Assert.Equal(4095.00m, Total(totals, "Month 3 Liability"));
+			Assert.All(totals, t => Assert.Equal("C100", t.CompanyID));
+			Assert.Empty(errors);
+		}
+
+		[Theory]
+		[InlineData("US-TX", 2, 27000.00, 18000.00, 486.00, 1, 0)]
+		[InlineData("US-WA", 1, 18000.00, 18000.00, 216.00, 1, 1)]
+		public void StateUnemploymentTotalsComeFromTheExport(string jurisdiction, int employees, double wages, double taxable, double liability, int workedOn12th1, int paymentErrors)
+		{
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = EFPSelectionHelper.GetTotals(new EFileDataProvider(ExportFile), SubmissionType.FilingAndPayment, "Unemployment",
+				new FilingInfo { Jurisdiction = jurisdiction }, Start, End, null, errors, SourceWorkspaceType.GSC);
+
+			Assert.Equal(employees, Total(totals, "Total Employees"));
+			Assert.Equal((decimal)wages, totals.Single(t => t.TotalType == TotalType.TotalWages).Value);
+			Assert.Equal((decimal)taxable, totals.Single(t => t.TotalType == TotalType.TotalTaxableWages).Value);
+			Assert.Equal((decimal)liability, totals.Single(t => t.TotalType == TotalType.TaxDue).Value);
+			Assert.Equal(workedOn12th1, totals.Single(t => t.TotalType == TotalType.WorkedOn12thMonth1).Value);
+			// WA's payments (200.00) fall short of its liability.
+			Assert.Equal(paymentErrors, errors.Count);
+		}
+
+		[Theory]
+		[InlineData("12-345678-9", false)]
+		[InlineData("1234-5678", true)]
+		public void AWrongStateAccountNumberGivesTheValidatorsError(string accountNumber, bool invalid)
+		{
+			IDataProvider provider = ExportWith("StateCompany", e => (string)e.Attribute("State") == "TX", "StateSutaID", accountNumber);
+
+			List<EFPError> errors = EFPSelectionHelper.Validate(provider, SubmissionType.FilingAndPayment, SourceWorkspaceType.GSC, 1, "Unemployment", 0,
+				Start, End, new FilingInfo { Jurisdiction = "US-TX" }, null, false);
+
+			Assert.Equal(invalid, errors.Any(e => e.Code == EFPErrorCode.STATE_EIN_INVALID && e.Field == "StateSutaID"));
+		}
+
+		[Theory]
+		[InlineData("-25.00", true)]
+		[InlineData("25.00", false)]
+		public void ANegativeLiabilityGivesTheValidatorsError(string amount, bool negative)
+		{
+			IDataProvider provider = ExportWith("Liability", e => (string)e.Attribute("LiabilityDate") == "2024-03-15", "LiabilityAmount", amount);
+
+			List<EFPError> errors = EFPSelectionHelper.Validate(provider, SubmissionType.Filing, SourceWorkspaceType.GSC, 1, "Withholding", 0,
+				Start, End, new FilingInfo { Jurisdiction = "US-GA" }, null, true);
+
+			Assert.Equal(negative, errors.Any(e => e.Field == "LiabilityAmount" && e.Message.Contains("-$25.00 liability on 3/15/2024")));
+			// The liabilities of the quarter add up to the state tax withheld (900.00) only with the correction.
+			Assert.Equal(!negative, errors.Any(e => e.Code == EFPErrorCode.FORM_TOTALS_MISMATCH));
+		}
+	}
+}
