@@ -48,7 +48,7 @@ namespace Syvetix.StandAloneFiler
 		// ---- reading ----
 
 		private static readonly string[] TextEndings = { "ID", "Id", "SSN", "EIN", "Name", "Code", "Number", "State", "Frequency", "Jurisdiction",
-			"Type", "Zip", "Phone", "City", "Form", "Value", "Txt", "Country" };
+			"Type", "Zip", "Phone", "City", "Form", "Txt", "Country" };
 
 		/// <summary>
 		/// A value as the engine reads it: "true"/"false" as bool, columns named ...Date as DateTime, SSNVResult as

@@ -98,6 +98,19 @@ namespace Syvetix.Tests.EFP
 		}
 
 		[Theory]
+		[InlineData("9000", null)]
+		[InlineData("8000", "found a Texas unemployment wagebase of $8,000.00 within your payroll system but the Texas wagebase for 2024 is actually $9,000.00")]
+		public void AWageBaseOtherThanTheStatesGivesTheValidatorsWarning(string wageBase, string warning)
+		{
+			IDataProvider provider = ExportWith("StateCompany", e => (string)e.Attribute("State") == "TX", "SutaWageBase", wageBase);
+
+			List<EFPError> errors = EFPSelectionHelper.Validate(provider, SubmissionType.FilingAndPayment, SourceWorkspaceType.GSC, 1, "Unemployment", 0,
+				Start, End, new FilingInfo { Jurisdiction = "US-TX" }, null, false);
+
+			Assert.Equal(warning, errors.Where(e => e.Field == "SutaWageBase").Select(e => e.Message.Substring(e.Message.IndexOf("found"), warning?.Length ?? 0)).SingleOrDefault());
+		}
+
+		[Theory]
 		[InlineData("-25.00", true)]
 		[InlineData("25.00", false)]
 		public void ANegativeLiabilityGivesTheValidatorsError(string amount, bool negative)
