@@ -1,0 +1,27 @@
+using System.ServiceModel;
+
+namespace GSClientSecurityCommon.GSSecureService
+{
+	/// <summary>
+	/// The GS service at the address the config names (ServiceAddresses.GSService, or the config's endpoint of
+	/// the given name), presenting the company certificate that CertManager has selected.
+	/// </summary>
+	public class GSService : GSSecureServiceSoapClient
+	{
+		public GSService(string endpointConfigurationName) :
+				this(ServiceAddresses.Endpoint("GsWebServiceSpace.GSServiceSoap", endpointConfigurationName, ServiceAddresses.GSService))
+		{
+		}
+
+		private GSService(EndpointAddress address) :
+				base(ServiceAddresses.Binding(address), address)
+		{
+			CompanyInstalledCert selected = CertManager.Instance.SelectedCert;
+			if (selected != null && address.Uri.Scheme == System.Uri.UriSchemeHttps)
+			{
+				((BasicHttpBinding)Endpoint.Binding).Security.Transport.ClientCredentialType = HttpClientCredentialType.Certificate;
+				ClientCredentials.ClientCertificate.Certificate = selected.TheCert;
+			}
+		}
+	}
+}
