@@ -103,6 +103,9 @@ namespace GSClientSecurityCommon
 			{
 				response.GetResponseStream().CopyTo(memory);
 				pfx = memory.ToArray();
+				// A refusal is the service's status in JSON, not a certificate.
+				if ((response.ContentType ?? "").StartsWith("application/json", StringComparison.OrdinalIgnoreCase))
+					throw new WebException("The registration service gave no certificate for the key: " + Encoding.UTF8.GetString(pfx));
 			}
 			var cert = new X509Certificate2(pfx, (string)null, X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.UserKeySet);
 			var store = new X509Store(StoreName.My, instance.storeLocation);

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 namespace Syvetix.GSUtils
 {
@@ -22,6 +25,51 @@ namespace Syvetix.GSUtils
 			SW_SHOWNA = 8,
 			SW_RESTORE = 9,
 			SW_SHOWDEFAULT = 10
+		}
+
+		private static FileStream instanceLock;
+
+		/// <summary>Shows an error to the user (and logs it).</summary>
+		public static void ShowError(string message, string caption)
+		{
+			Logger.WriteToLog(caption + ": " + message);
+			MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		public static void ShowInfo(string message, string caption)
+		{
+			MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// True when this program already runs for this user (it holds the lock of its instance file in the user's
+		/// temporary folder); that one is brought back when showExisting. Several may run when allowMultiple.
+		/// </summary>
+		public static bool EnsureSingleInstance(bool showExisting, bool allowMultiple)
+		{
+			if (allowMultiple || instanceLock != null)
+				return false;
+			string name = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName);
+			var file = new FileStream(Path.Combine(Path.GetTempPath(), name + ".instance"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+			try
+			{
+				file.Lock(0, 1);
+				instanceLock = file;
+				return false;
+			}
+			catch (IOException)
+			{
+				file.Dispose();
+			}
+			Logger.WriteToLog("Another " + name + " is running for this user.");
+			if (showExisting)
+			{
+				Process current = Process.GetCurrentProcess();
+				foreach (Process other in Process.GetProcessesByName(current.ProcessName))
+					if (other.Id != current.Id && other.MainWindowHandle != IntPtr.Zero)
+						ManipulateWindow(other.MainWindowHandle, WindowStates.SW_RESTORE);
+			}
+			return true;
 		}
 
 		[DllImport("user32.dll")]
