@@ -22,8 +22,6 @@ namespace Syvetix.GSUtils
 			public static string SupportContact { get { return "through the Support page of the Syvetix web site"; } }
 		}
 
-		private static string commonDirectory;
-
 		/// <summary>The folder of the program and its modules.</summary>
 		public static string GSCCorePath
 		{
@@ -43,19 +41,16 @@ namespace Syvetix.GSUtils
 		}
 
 		/// <summary>
-		/// The folder that all users of the machine share (common application data, company, TFC). Where that folder
-		/// can't be written (as on Linux, where it is /usr/share), a "Common" folder in the user's own folder.
+		/// The folder that all users of the machine share (common application data, company, TFC). Linux has no such
+		/// folder that users may write (Mono names /usr/share): there it is a "Common" folder in the user's own folder.
 		/// </summary>
 		private static string TFCCommonApplicationDirectory
 		{
 			get
 			{
-				if (commonDirectory == null)
-				{
-					string shared = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GlobalThemeInfo.CompanyName, "TFC");
-					commonDirectory = CanWrite(shared) ? shared : Path.Combine(TFCUserApplicationDirectory, "Common");
-				}
-				return commonDirectory;
+				if (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX)
+					return Path.Combine(TFCUserApplicationDirectory, "Common");
+				return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GlobalThemeInfo.CompanyName, "TFC");
 			}
 		}
 
@@ -174,21 +169,6 @@ namespace Syvetix.GSUtils
 				return null;
 			}
 		}
-
-		private static bool CanWrite(string directory)
-		{
-			try
-			{
-				Directory.CreateDirectory(directory);
-				string probe = Path.Combine(directory, Path.GetRandomFileName());
-				File.WriteAllText(probe, "");
-				File.Delete(probe);
-				return true;
-			}
-			catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
-			{
-				return false;
-			}
-		}
 	}
 }
+

@@ -87,7 +87,7 @@ namespace Syvetix.Tests.Libraries
 
 		[Theory]
 		[InlineData("US", "Unemployment", null, "Unemployment", "US")]
-		[InlineData("US", "Federal", "941", "Withholding", "US")]
+		[InlineData("US", "Withholding", "941", "Withholding", "US")]
 		[InlineData("IL", "SUTA", null, "Unemployment", "US-IL")]
 		[InlineData("OH", "W2", null, "Annual Withholding", "US-OH")]
 		[InlineData("PA", "LocalW2", null, "Annual Withholding", "US-PA")]
