@@ -21,7 +21,7 @@ namespace Syvetix.Tests
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 			BaseUrl = "http://127.0.0.1:" + port;
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StandInServer.exe");
+			string exe = Path.Combine(Path.GetDirectoryName(typeof(StandInServerFixture).Assembly.Location), "StandInServer.exe");
 			server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false });
 			for (int i = 0; i < 100; i++)
 			{
