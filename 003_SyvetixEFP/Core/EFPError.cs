@@ -32,10 +32,5 @@ namespace Syvetix.EFP
 		public string Field { get; set; }
 		public int Code { get; set; }
 		public object AdditionalValues { get; set; }
-
-		public override string ToString()
-		{
-			return Severity + " " + ErrorType + ": " + Message;
-		}
 	}
 }

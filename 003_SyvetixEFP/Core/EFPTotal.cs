@@ -56,10 +56,5 @@ namespace Syvetix.EFP
 
 		/// <summary>Whether the user is asked to confirm the total before the filing is sent.</summary>
 		public bool Confirmable { get; set; }
-
-		public override string ToString()
-		{
-			return Label + ": " + Value;
-		}
 	}
 }

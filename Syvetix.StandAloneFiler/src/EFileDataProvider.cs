@@ -37,13 +37,7 @@ namespace Syvetix.StandAloneFiler
 					Kind(element.Name.LocalName).Add(row);
 				}
 			}
-			var reportingDate = Kind("ReportingDate").FirstOrDefault();
-			if (reportingDate != null && reportingDate.ContainsKey("Value"))
-				ReportingDate = reportingDate.GetDateTime("Value");
 		}
-
-		/// <summary>The end of the period the export is for (the ReportingDate row's Value).</summary>
-		public DateTime ReportingDate { get; private set; }
 
 		// ---- reading ----
 
@@ -53,11 +47,11 @@ namespace Syvetix.StandAloneFiler
 		/// <summary>
 		/// A value as the engine reads it: "true"/"false" as bool, columns named ...Date as DateTime, SSNVResult as
 		/// its enum, numbers as decimal, and codes, names and numbers that identify (IDs, SSN, account numbers) as text.
-		/// Parameter rows keep their text: the engine reads them as text.
+		/// Parameter rows keep their text: the engine reads their values as text.
 		/// </summary>
 		private static object Typed(string kind, string name, string text)
 		{
-			if (kind == "EParameter" || kind == "ReportingDate")
+			if (kind == "EParameter")
 				return text;
 			string trimmed = text.Trim();
 			if (trimmed.Length == 0)
