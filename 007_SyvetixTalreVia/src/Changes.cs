@@ -25,7 +25,7 @@ namespace Syvetix.TalreVia
 		private System.ComponentModel.Container components;
         private PictureBox picHelp;
         private Panel pancontrols;
-        private Controls.GPFadeControl gpFadeControl1;
+        private Syvetix.Controls.GPFadeControl gpFadeControl1;
 
         private ShowHelpDelegate helpDelegate;
 
@@ -308,7 +308,7 @@ namespace Syvetix.TalreVia
 			if (lasttype != rc.type + "~" + rc.jurisdiction)
 			{
 				//add header
-				Controls.GPFadeControl panel = new Controls.GPFadeControl();
+				Syvetix.Controls.GPFadeControl panel = new Syvetix.Controls.GPFadeControl();
 				panel.AllowSelection = false;
 				panel.AllowHighlight = false;
 				panel.Botborder = System.Drawing.Color.FromArgb(57, 121, 189);

@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using GPControls;
 using Syvetix.TalreVia.Properties;
 using Syvetix.GSUtils;
 using Syvetix.Registration;

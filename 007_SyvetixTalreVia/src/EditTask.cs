@@ -4,8 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Syvetix.ICenter;
-using Syvetix.GSC.Messaging.Objects;
 using Syvetix.CollectionsEx;
 using Syvetix.IntelligentCalendarLogger;
 

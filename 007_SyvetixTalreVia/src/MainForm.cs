@@ -16,6 +16,7 @@ using Microsoft.Win32;
 using Syvetix.GSUtils;
 using Syvetix.EFP.DeadlineCalculator;
 using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
+using Syvetix.Ten95CCorrectionIntegration;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Collections.Generic;
 using Syvetix.TalreVia.MainPanelControls;

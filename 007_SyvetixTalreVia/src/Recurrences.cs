@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Data;
 using Syvetix.TalreVia.Recurrence_Controls;
-using IEFPBuilder;
 using GSC.Messaging.Objects.GSCObjects;
 
 

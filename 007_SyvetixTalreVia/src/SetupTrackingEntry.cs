@@ -28,7 +28,7 @@ namespace Syvetix.TalreVia
 		private bool loadedWithTrackingTrue;
 		private bool initialLoad;
 
-    public DeadlineCalculator.TypeJur TJ
+    public EFP.DeadlineCalculator.TypeJur TJ
     {
       get
       {
@@ -42,7 +42,7 @@ namespace Syvetix.TalreVia
         // throws. Each access builds a new TypeJur.
         var jurPart = fullTypeJur.Substring(0, spaceLoc).Trim();
         var typePart = fullTypeJur.Substring(spaceLoc).Trim();
-        return new DeadlineCalculator.TypeJur(typePart, jurPart);
+        return new EFP.DeadlineCalculator.TypeJur(typePart, jurPart);
       }
     }
 
@@ -266,7 +266,7 @@ namespace Syvetix.TalreVia
       plFiling.Visible = true;
 			// The filing lookup depends on the selected pay frequency, or "" when none is
 			// selected. Null means no filing applies, and the panel stays hidden.
-			var et = EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(new DeadlineCalculator.TypeJur(fti.Type, fti.Jurisdiction), cbPayFrequency.SelectedValue == null ? "" : cbPayFrequency.SelectedValue.ToString());
+			var et = EFP.DeadlineCalculator.Main.GetSpecificAtlasFilingInformationFor(new EFP.DeadlineCalculator.TypeJur(fti.Type, fti.Jurisdiction), cbPayFrequency.SelectedValue == null ? "" : cbPayFrequency.SelectedValue.ToString());
 			if (et == null)
       {
         plFiling.Visible = false;

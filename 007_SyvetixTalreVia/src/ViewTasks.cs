@@ -4,12 +4,9 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GPControls;
-using GP8GreatPlainsEFileWizard;
 using XPListview;
 using Syvetix;
 using Syvetix.GSUtils;
-using ICenter;
 using Syvetix.IntelligentCalendarLogger;
 
 namespace Syvetix.TalreVia {

@@ -7,6 +7,7 @@ using Syvetix.EFP;
 using Syvetix.EFP.EFPCommon;
 using Syvetix.EFP.EFPCommon.EFPWebServiceSpace;
 using Syvetix.StandAloneFiler;
+using FilingInfo = Syvetix.EFP.EFPCommon.EFPWebServiceSpace.FilingInfo;
 using Xunit;
 
 namespace Syvetix.Tests.EFP

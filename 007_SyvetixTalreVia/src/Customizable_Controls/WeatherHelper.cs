@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Linq;
-using GSC.Messaging.GreenPoints.Monitoring;
 using System.Net.Sockets;
 using System.Text;
 using System.IO;

@@ -89,7 +89,7 @@ namespace Syvetix.TalreVia.FormsWizardPages
             // 
             // wSCRMContactBindingSource
             // 
-            this.wSCRMContactBindingSource.DataSource = typeof(Syvetix.GSClientSecurityCommon.DMFSecureService.WSCRMContact);
+            this.wSCRMContactBindingSource.DataSource = typeof(GSClientSecurityCommon.DMFSecureService.WSCRMContact);
             // 
             // linkNewContact
             // 

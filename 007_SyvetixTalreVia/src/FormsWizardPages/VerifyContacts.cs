@@ -4,12 +4,10 @@ using System.Linq;
 using Syvetix.WizardControl;
 using System.Windows.Forms;
 using Syvetix.GSUtils;
-using Syvetix.SecurityLogging;
-using Syvetix.GSClientSecurityCommon.DMFSecureService;
-using Syvetix.GSClientSecurityCommon.GSSSOSecureService;
+using GSClientSecurityCommon.DMFSecureService;
+using GSClientSecurityCommon.GSSSOSecureService;
 using Syvetix.TalreVia;
-using Syvetix.GSUtils.LogData.SystemSetting;
-using Syvetix.GSClientSecurityCommon;
+using GSClientSecurityCommon;
 
 
 namespace Syvetix.TalreVia.FormsWizardPages

@@ -8,9 +8,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using XPListview;
-using Syvetix.Messenger.Manager;
 using System.IO;
-using Syvetix.TalreVia.MainPanelControls.Newbuild;
 using Syvetix.EFP.DeadlineCalculator;
 using Syvetix.GSUtils;
 using Syvetix.Registration;
@@ -247,7 +245,7 @@ namespace Syvetix.TalreVia.MainPanelControls
                 }
             }
             Logger.WriteToLog("Newing up TypeJurAndMores");
-            List<TypeJurAndMore> allTjam = AtlasUtils.GetSupportedTypeJursForPayrollViewerSource(PayrollViewer.PayrollSources.FilingSetupWorkset);
+            List<TypeJurAndMore> allTjam = AtlasUtils.GetSupportedTypeJursForPayrollViewerSource(EFP.DeadlineCalculator.PayrollViewer.PayrollSources.FilingSetupWorkset);
             foreach (string dir in System.IO.Directory.GetDirectories(parentDir))
             {
                 Logger.WriteToLog("found some dateDirectories in the old build directory: " + dir);
