@@ -2296,6 +2296,8 @@ namespace Syvetix.TalreVia
         {
             try
             {
+                // Under Mono two threads that set up the culture's string comparison at once can deadlock; set it up before the thread starts.
+                StringComparer.InvariantCulture.Compare(System.Globalization.CultureInfo.CurrentCulture.CompareInfo.Name, "");
                 Thread serviceCreator = new Thread(ThreadedInitGSService);
 
                 serviceCreator.Start();

@@ -1,5 +1,6 @@
 // STAND-IN: the maker's GS service (gsservice.asmx, SOAP), for the operations the program calls when it starts:
-// the connection test and the update blocking level of the computer's .NET Framework (data/gsservice/).
+// the connection test, the update blocking level of the computer's .NET Framework and the files of each product
+// that the update check compares with its own (data/gsservice/).
 using System;
 using System.IO;
 using System.Linq;
@@ -31,6 +32,16 @@ namespace Syvetix.StandIn
 					XElement answer = Result(request, row == null ? "0" : row[1]);
 					answer.Add(new XElement(ns + "textForUpdateScreen", row == null ? "" : row[2]), new XElement(ns + "directLink", row == null ? "" : row[3]));
 					return answer;
+				}
+				case "GetFileInfos":
+				{
+					// The files the update server has for the product (update key), with their versions, as of now.
+					XNamespace ns = request.Name.Namespace;
+					string now = DateTime.Now.ToString("s");
+					return Result(request, File.ReadAllLines(DataFile(System.IO.Path.Combine("gsservice", "UpdateFiles.txt"))).Skip(1)
+						.Select(l => l.Split('\t')).Where(r => r.Length >= 6 && string.Equals(r[0], Arg(request, "productname"), StringComparison.OrdinalIgnoreCase))
+						.Select(r => new XElement(ns + "SerFileInfo", new XElement(ns + "filename", r[1]), new XElement(ns + "nowtime", now),
+							new XElement(ns + "modified", r[2] + "T00:00:00"), new XElement(ns + "filemaj", r[3]), new XElement(ns + "filemin", r[4]), new XElement(ns + "filebuild", r[5]))));
 				}
 			}
 			return null;
