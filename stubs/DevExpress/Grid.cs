@@ -252,8 +252,7 @@ namespace DevExpress.XtraGrid
 			foreach (GridColumn column in shown)
 			{
 				RepositoryItemHyperLinkEdit link = column.ColumnEdit as RepositoryItemHyperLinkEdit;
-				DataGridViewColumn c = link == null ? (DataGridViewColumn)new DataGridViewTextBoxColumn()
-					: new DataGridViewLinkColumn { Text = link.Caption, UseColumnTextForLinkValue = link.Caption != null };
+				DataGridViewColumn c = link == null ? (DataGridViewColumn)new DataGridViewTextBoxColumn() : new DataGridViewLinkColumn();
 				c.Name = column.Name;
 				c.HeaderText = column.Caption;
 				c.Width = column.Width;
@@ -264,7 +263,17 @@ namespace DevExpress.XtraGrid
 			}
 			rows = dataSource is IEnumerable && !(dataSource is string) ? ((IEnumerable)dataSource).Cast<object>().ToList() : new List<object>();
 			foreach (object row in rows)
-				Grid.Rows.Add(shown.Select(c => c.ColumnEdit is RepositoryItemHyperLinkEdit ? ValueOf(row, c.FieldName) : c.DisplayFormat.Format(ValueOf(row, c.FieldName))).ToArray());
+			{
+				DataGridViewRow line = Grid.Rows[Grid.Rows.Add()];
+				for (int i = 0; i < shown.Count; i++)
+				{
+					object value = ValueOf(row, shown[i].FieldName);
+					RepositoryItemHyperLinkEdit link = shown[i].ColumnEdit as RepositoryItemHyperLinkEdit;
+					// A link cell shows the Caption and keeps the row's value behind it.
+					line.Cells[i].Value = link == null ? shown[i].DisplayFormat.Format(value) : (link.Caption ?? value);
+					line.Cells[i].Tag = value;
+				}
+			}
 		}
 
 		/// <summary>The value of a row's property or field of that name.</summary>
@@ -285,7 +294,7 @@ namespace DevExpress.XtraGrid
 				return;
 			RepositoryItemHyperLinkEdit link = shown[e.ColumnIndex].ColumnEdit as RepositoryItemHyperLinkEdit;
 			if (link != null)
-				link.ClickLink(Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+				link.ClickLink(Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag);
 		}
 
 		private void Grid_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)

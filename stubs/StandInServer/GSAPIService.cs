@@ -1,5 +1,5 @@
 // STAND-IN: the maker's GSAPI (REST) service. Answers the routes the program asks for (the ads, the
-// forms-only check, the CRM contact look-up) from data/gsapi/ads.xml and companies.xml.
+// forms-only check, the CRM contact look-up, the calendar's action log) from data/gsapi/ads.xml and companies.xml.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +28,9 @@ namespace Syvetix.StandIn
 					return (company != null && (bool)company.Attribute("formsOnly")) ? "true" : "false";
 				case "getcrmcontactid":
 					return ContactID(int.Parse(args["parentCompanyID"]), args["contactEmail"]);
+				case "logcalendaraction":
+					// A calendar action is taken for a known company that names the action.
+					return (Company(int.Parse(args["parentCompanyID"])) != null && args.ContainsKey("action")) ? "true" : "false";
 				default:
 					return null;
 			}

@@ -42,6 +42,8 @@ namespace Syvetix.Tests.Libraries2
 		[InlineData(4242, "gsc/getisyefonlyparentcompanyid/4242", "false")]
 		[InlineData(4242, "gsc/getCRMContactID?parentCompanyID=4242&contactName=Lee&contactEmail=PAYROLL%40example.com&contactPhone=555", "70012")]
 		[InlineData(4242, "gsc/getCRMContactID?parentCompanyID=4242&contactName=Sam&contactEmail=sam%40example.org&contactPhone=555", "null")]
+		[InlineData(4242, "gsc/logcalendaraction?parentCompanyID=4242&theirCompanyID=A%26B&action=Filed&filingType=941", "true")]
+		[InlineData(77, "gsc/logcalendaraction?parentCompanyID=77&action=Filed", "false")]
 		public void RoutesAnswerForTheCompanyAsked(int parentCompanyID, string route, string expected)
 		{
 			Assert.Equal(expected, GSAPIMessenger.GetResult(parentCompanyID, route));
