@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using Syvetix.GSUtils;
 using Syvetix.WizardControl.WizardFactories;
 
 namespace Syvetix.WizardControl
 {
 	/// <summary>
-	/// Hosts a wizard: a top bar with the page's title and description, the page, and the Back /
-	/// Next / Finish / Quit buttons. Pages come from a factory; the control keeps the pages it
+	/// Hosts a wizard: a top bar with the page's title and description, the page, and the Help,
+	/// Back / Next / Finish and Quit buttons. Pages come from a factory; the control keeps the pages it
 	/// went through so Back returns to them.
 	/// </summary>
 	public class WizardControl : UserControl
@@ -23,6 +25,7 @@ namespace Syvetix.WizardControl
 		private readonly Button bNext = new Button();
 		private readonly Button bFinish = new Button();
 		private readonly Button bQuit = new Button();
+		private readonly Button bHelp = new Button();
 
 		private readonly Stack<WizardPage> history = new Stack<WizardPage>();
 		private IWizardFactory factory;
@@ -55,6 +58,9 @@ namespace Syvetix.WizardControl
 			AddButton(bFinish, "bFinish", "&Finish", 176, Finish_Click);
 			AddButton(bNext, "bNext", "&Next >", 176, Next_Click);
 			AddButton(bBack, "bBack", "< &Back", 264, Back_Click);
+			AddButton(bHelp, "bHelp", "&Help", 0, Help_Click);
+			bHelp.Location = new Point(8, 8);
+			bHelp.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
 			panPage.Dock = DockStyle.Fill;
 			Controls.Add(panPage);
@@ -75,6 +81,9 @@ namespace Syvetix.WizardControl
 			button.Click += click;
 			panButtons.Controls.Add(button);
 		}
+
+		/// <summary>Where the help pages are: a page's help topic is opened as {HelpUrl}{topic}.html.</summary>
+		public static string HelpUrl = "http://www.syvetix.example/TalreViaHelp/";
 
 		/// <summary>The factory the wizard runs on.</summary>
 		public IWizardFactory WizardFactory
@@ -228,6 +237,21 @@ namespace Syvetix.WizardControl
 			if (page != null && !page.WizLeavingPage(NavigationDirection.Forward))
 				return;
 			EndWizard(WizardButton.Finish);
+		}
+
+		private void Help_Click(object sender, EventArgs e)
+		{
+			if (CurrentPage == null)
+				return;
+			string topic = CurrentPage.WizGetHelp();
+			try
+			{
+				Process.Start("iexplore", HelpUrl + topic + ".html");
+			}
+			catch (Exception ex)
+			{
+				Logger.WriteToLog(ex, "Could not display help page: " + topic);
+			}
 		}
 
 		private void Quit_Click(object sender, EventArgs e)
