@@ -44,7 +44,7 @@ namespace Syvetix.WizardControl
 			};
 		}
 
-		/// <summary>A top-to-bottom gradient as tall as the top bar; stretched across its width.</summary>
+		/// <summary>A top-to-bottom gradient as tall as the top bar; tiled across its width.</summary>
 		private static Image Gradient(Color top, Color bottom)
 		{
 			Bitmap image = new Bitmap(8, 60);

@@ -37,7 +37,7 @@ namespace Syvetix.WizardControl
 		{
 			panTop.Dock = DockStyle.Top;
 			panTop.Height = 60;
-			panTop.BackgroundImageLayout = ImageLayout.Stretch;
+			panTop.BackgroundImageLayout = ImageLayout.Tile;
 			picLogo.Dock = DockStyle.Right;
 			picLogo.Width = 60;
 			picLogo.BackColor = Color.Transparent;
