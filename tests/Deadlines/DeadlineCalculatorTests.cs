@@ -2,60 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvetix.EFP.DeadlineCalculator;
-using Syvetix.EFP.DeadlineCalculator.PayrollViewer;
 using Syvetix.EFP.EFPCommon;
 using Syvetix.GPWizard;
 using Xunit;
 
 namespace Syvetix.Tests.Deadlines
 {
-	/// <summary>The agencies' data for the tests: the payments, frequencies and returns of a few taxes.</summary>
-	public class TestAtlasData : IAtlasDataInterface
-	{
-		public List<EPayment> GetEPayments()
-		{
-			return new List<EPayment>
-			{
-				new EPayment { Type = "Withholding", Jurisdiction = "US", FriendlyPaymentName = "Federal Tax Deposit", Agency = "IRS" },
-				new EPayment { Type = "Withholding", Jurisdiction = "US-IL", FriendlyPaymentName = "IL-501", Agency = "Illinois Department of Revenue" },
-				new EPayment { Type = "Withholding", Jurisdiction = "US-CO-Denver", FriendlyPaymentName = "Occupational Privilege Tax", Agency = "City of Denver" },
-				new EPayment { Type = "Unemployment", Jurisdiction = "US", FriendlyPaymentName = "FUTA Deposit", Agency = "IRS" },
-				new EPayment { Type = "Unemployment", Jurisdiction = "US-IL", FriendlyPaymentName = "UI-3/40", Agency = "IDES" }
-			};
-		}
-
-		public List<EPaymentFrequency> GetEPaymentFrequencies()
-		{
-			return new[] { "Monthly", "Quarterly" }.Select(f => new EPaymentFrequency { Type = "Withholding", Jurisdiction = "US-CO-Denver", Frequency = f }).ToList();
-		}
-
-		public List<EFiling> GetEFilings()
-		{
-			return new List<EFiling> { new EFiling { Type = "Withholding", Jurisdiction = "US-CO-Denver", FriendlyName = "Denver OPT Return", FormName = "OPT" } };
-		}
-
-		public List<JurisdictionRow> GetJurisdictions()
-		{
-			return new List<JurisdictionRow> { new JurisdictionRow { Jurisdiction = "US-IL", Name = "Illinois", Abbreviation = "IL" } };
-		}
-
-		public List<TypeJurAndMore> GetSupportedTypeJurs(PayrollSources source)
-		{
-			return new List<TypeJurAndMore>
-			{
-				new TypeJurAndMore { Type = "Withholding", Jurisdiction = "US", Classification = "FilePay" },
-				new TypeJurAndMore { Type = "Withholding", Jurisdiction = "US-IL", Classification = "FilePay" }
-			};
-		}
-	}
-
+	/// <summary>The agencies' data comes from the EFP service's stand-in, as the program sets it when the deadlines open.</summary>
+	[Collection("StandInServer")]
 	public class DeadlineCalculatorTests
 	{
 		private readonly GPPayrollViewerCached viewer = new GPPayrollViewerCached();
 
-		public DeadlineCalculatorTests()
+		public DeadlineCalculatorTests(StandInServerFixture server)
 		{
-			AtlasUtils.SetAtlasDataInterface(new TestAtlasData());
+			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
+			AtlasUtils.SetAtlasDataInterface(new AtlasDataWebService());
 		}
 
 		[Theory]
@@ -82,6 +44,23 @@ namespace Syvetix.Tests.Deadlines
 			Assert.Equal(movedBecause == null, liability.ExplanationDueDate2 == null);
 			if (movedBecause != null)
 				Assert.Contains(movedBecause, liability.ExplanationDueDate2);
+		}
+
+		[Fact]
+		public void PaymentDeadlineNamesTheStateAgencyAndVoucherFromTheService()
+		{
+			TypeJur tj = new TypeJur("Withholding", "US-IL");
+			DateTime date = new DateTime(2024, 3, 12);
+			TaxWithheldTransaction liability = new TaxWithheldTransaction(tj, date, viewer.GetPaymentLiability(tj, date, date).Amount);
+			PaymentWorker worker = PaymentWorker.GetPaymentWorker(tj, viewer);
+			worker.DetermineFrequencyForLiability(liability);
+			worker.CalculateDueDate(liability);
+
+			EPaymentDeadline deadline = new EPaymentDeadline(liability.DueDate, TimeZoneInfo.Utc) { underlyingTransactions = new List<TaxWithheldTransaction> { liability } };
+
+			Assert.Equal("Illinois Department of Revenue", deadline.AgencyName);
+			Assert.Equal("IL", deadline.JurisdictionAbbreviation);
+			Assert.StartsWith("Illinois Withholding Liability of " + liability.Amount.ToString("c") + " (IL-501) must be paid by ", deadline.BriefDescription);
 		}
 
 		[Theory]
@@ -131,7 +110,7 @@ namespace Syvetix.Tests.Deadlines
 		public DeadlineTrackingTests(StandInServerFixture server)
 		{
 			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
-			AtlasUtils.SetAtlasDataInterface(new TestAtlasData());
+			AtlasUtils.SetAtlasDataInterface(new AtlasDataWebService());
 		}
 
 		[Fact]
