@@ -49,10 +49,7 @@ namespace Syvetix.StandIn
 		/// <summary>The rows of a tab-separated data file whose first line names the columns.</summary>
 		private IEnumerable<Dictionary<string, string>> Rows(string file)
 		{
-			string[] lines = File.ReadAllLines(DataFile(System.IO.Path.Combine("EFPWebService", file)));
-			string[] names = lines[0].Split('\t');
-			return lines.Skip(1).Where(l => l.Trim().Length > 0).Select(l => l.Split('\t'))
-				.Select(v => names.Select((n, i) => new { n, v = i < v.Length ? v[i].Trim() : "" }).ToDictionary(x => x.n, x => x.v));
+			return TabSeparatedRows(DataFile(System.IO.Path.Combine("EFPWebService", file)));
 		}
 	}
 }

@@ -59,6 +59,15 @@ namespace Syvetix.StandIn
 		{
 			return System.IO.Path.Combine(DataDirectory, name);
 		}
+
+		/// <summary>The rows of a tab-separated data file whose first line names the columns.</summary>
+		protected static IEnumerable<Dictionary<string, string>> TabSeparatedRows(string path)
+		{
+			string[] lines = File.ReadAllLines(path);
+			string[] names = lines[0].Split('\t');
+			return lines.Skip(1).Where(l => l.Trim().Length > 0).Select(l => l.Split('\t'))
+				.Select(v => names.Select((n, i) => new { n, v = i < v.Length ? v[i].Trim() : "" }).ToDictionary(x => x.n, x => x.v));
+		}
 	}
 
 	public class Server
