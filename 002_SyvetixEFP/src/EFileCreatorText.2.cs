@@ -1,5 +1,4 @@
 using Syvetix.EFP;
-using Nine41;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -42,7 +41,7 @@ namespace Syvetix.EFP
         /// </summary>
         [Method("Writes a value to the underlying file the Spec is creating.  The value will be formated in the default format appropriate to its type.")]
         public void Write(string Name, int Start, int Length, object? value,
-             Justification Justification = Justification.Right, string DefValue = "", char Fill = ' ', bool Required = false)
+             Justification Justification = Justification.Right, string DefValue = "", char Fill = ' ', bool Required = false, bool ignoreZeroCheck = false)
         {
             if (value == null)
                 value = "";
@@ -76,7 +75,7 @@ namespace Syvetix.EFP
 
             // This runs after the default is applied, so a field with a DefValue never reports as
             // missing. SSN and EIN are exempt from this missing-field error.
-            if (Required && valueString.Length == 0 && (Name != "SSN" && Name != "EIN"))
+            if (Required && (valueString.Length == 0 || (!ignoreZeroCheck && value is decimal && (decimal)value == 0)) && (Name != "SSN" && Name != "EIN"))
             {
                 string? empName = this.LastGetValue;
                 Errors.Add(new EFPError($"The required field '{Name}' is missing.", EFPErrorType.Missing, EFPErrorSeverity.Low, base.GetString("CompanyID"), GetEmployeeOrVendorID(), GetFriendlyEmployeeOrCompany(), empName, null, 5019));

@@ -1,7 +1,6 @@
 #region Namespaces
 
 using Syvetix.EFP;
-using Nine41;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;

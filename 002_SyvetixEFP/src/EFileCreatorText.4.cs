@@ -12,7 +12,7 @@ using Syvetix.EFP.Nine41Classes;
 
 namespace Syvetix.EFP
 {
-    public class EFileCreatorText : EFileCreator
+    public partial class EFileCreatorText : EFileCreator
     {
         /// <summary>Enum was originally made for WriteDelimiter in the EFileCreatorText class.</summary>
         /// <remarks>Eventually, the Delimiter class will not be used because Standard File format no longer uses Delimiters.</remarks>

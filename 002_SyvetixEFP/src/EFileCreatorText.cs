@@ -16,12 +16,7 @@ namespace Syvetix.EFP
     {
         protected Dictionary<string, string> currentFriendlyRow;
         protected int outputLine;
-        protected int outputPosition;
         protected bool noCRLF;
-        protected StreamWriter writer;
-        protected bool isOpenBeginNode;
-        protected Delimiter delimiter;
-        protected DelimiterQualifier delimiterQualifier;
 
         /// <summary>
         /// Returns an empty list, never null, when the company has no 8974 rows; idx starts at 0

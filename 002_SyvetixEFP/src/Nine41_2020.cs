@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using XmlExecutor;
-using DataProvider;
-using EFPCommon;
 using Syvetix.EFP.Nine41Classes;
 
 namespace Syvetix.EFP

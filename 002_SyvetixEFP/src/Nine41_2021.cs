@@ -6,6 +6,7 @@ using System.Text;
 using XmlExecutor;
 using Nine41x2021 = Syvetix.EFP.EFileBuilders.Nine41.XSDObjects;
 using Nine41Classes = Syvetix.EFP.Nine41Classes;
+using ScheduleR = Syvetix.EFP.Nine41Classes.ScheduleR;
 
 namespace Syvetix.EFP
 {

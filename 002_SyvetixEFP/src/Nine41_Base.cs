@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EFileCreator;
 using System.Text.RegularExpressions;
-using Fset;
 using Syvetix.EFP.Nine41Classes;
 using System.Linq;
 using XmlExecutor;

@@ -25,6 +25,7 @@ namespace Syvetix.EFP
 		List<Dictionary<string, object>> EmployeeForLocalOther(string companyID, string employeeID, string state, string localJurisdiction, string municipalityCode, string localType);
 		List<Dictionary<string, object>> Worksites(string companyID);
 		List<Dictionary<string, object>> RecipientT4s(string companyID);
+		List<Dictionary<string, object>> Vendors(string companyID, string form);
 		List<Dictionary<string, object>> Liabilities(string companyID, string jurisdiction, string type, string subType);
 		List<Dictionary<string, object>> LiabilitiesBetweenDates(string companyID, string jurisdiction, string type, string subType, DateTime start, DateTime end);
 		List<Dictionary<string, object>> Company941ScheduleRs(string companyID);

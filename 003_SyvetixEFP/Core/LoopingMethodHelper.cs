@@ -8,6 +8,14 @@ namespace Syvetix.EFP
 	{
 		public const string KentonCountyCollection = "US-KY-KentonCountyCollection";
 
+		/// <summary>The employee amounts of the federal W-2 file that go in the optional RO record.</summary>
+		public static readonly string[] OptionalFederalEFW2Fields =
+		{
+			"AllocatedTips", "Box12A", "Box12B", "Box12R", "Box12S", "Box12T", "Box12M", "Box12N", "Box12Z", "Box12CC", "Box12EE", "Box12GG", "Box12HH",
+			"PuertoRicoWages", "PuertoRicoCommissions", "PuertoRicoAllowances", "PuertoRicoTips", "PuertoRicoTaxWithheld",
+			"RetirementFundAnnualContribution", "VIGuamOtherWages", "VIGuamOtherTaxWithheld"
+		};
+
 		/// <summary>
 		/// One row per employee withheld for a locality that Kenton County collects for: the employee's first such
 		/// locality (ReadableJurisdiction, CityTaxRate, FeeDue) and, in AllOtherJurs, every such locality with its

@@ -2,7 +2,6 @@ using FilePay.PDFMapping.Nine4x.FieldMapping;
 using GSC.Messaging.Objects;
 using GSC.Messaging.Objects.Nine4x;
 using GSC.Messaging.Objects.Nine4x.Nine41;
-using GSC.Messaging.Objects.Nine4x.Nine41.SubmitReceipt;
 using GSC.Messaging.Objects.Nine4x.Nine41.Twenty20;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -14,7 +13,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using XmlExecutor;
-using XmlExecutor.Affordances;
 
 namespace Syvetix.EFP
 {
@@ -397,7 +395,7 @@ namespace Syvetix.EFP
         private List<string> GetFieldNames(PdfStamper pageStamper)
         {
             var fieldList = new List<string>();
-            foreach (DictionaryEntry de in pageStamper.AcroFields.Fields)
+            foreach (var de in pageStamper.AcroFields.Fields)
             {
                 var fieldName = de.Key as string;
                 // Only the segment after the last dot is kept, so a name like

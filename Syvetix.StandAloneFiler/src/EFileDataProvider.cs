@@ -464,6 +464,12 @@ namespace Syvetix.StandAloneFiler
 			return Of("Vendor", companyID).Where(v => Same(vendorID, v, "VendorID") && Same(form, v, "Form"));
 		}
 
+		/// <summary>The vendor rows of the company that get the form ("1099-MISC", "1042-S", ...; all when null).</summary>
+		public List<Dictionary<string, object>> Vendors(string companyID, string form)
+		{
+			return Vendors(companyID, null, form).Select(v => Merge(v)).ToList();
+		}
+
 		public int TotalVendors(string companyID)
 		{
 			return Vendors(companyID, null, null).Select(v => v.GetString("VendorID")).Distinct().Count();

@@ -1,4 +1,3 @@
-using Nine41.ErrorManagement;
 using Syvetix.EFP.W2CClasses.TotalsAdjustment;
 
 namespace Syvetix.EFP.W2CClasses.Validators.Implementations
