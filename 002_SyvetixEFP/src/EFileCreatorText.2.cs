@@ -41,7 +41,7 @@ namespace Syvetix.EFP
         /// </summary>
         [Method("Writes a value to the underlying file the Spec is creating.  The value will be formated in the default format appropriate to its type.")]
         public void Write(string Name, int Start, int Length, object? value,
-             Justification Justification = Justification.Right, string DefValue = "", char Fill = ' ', bool Required = false, bool ignoreZeroCheck = false)
+             Justification Justification = Justification.Left, string DefValue = "", char Fill = ' ', bool Required = false, bool ignoreZeroCheck = false)
         {
             if (value == null)
                 value = "";
@@ -86,9 +86,9 @@ namespace Syvetix.EFP
                 // justification the value stays short, so outputPosition advances by less than
                 // Length and the next field's Start check reports a mismatch.
                 if (Justification == Justification.Left)
-                    valueString = valueString.PadLeft(Length, Fill);
-                else if (Justification == Justification.Right)
                     valueString = valueString.PadRight(Length, Fill);
+                else if (Justification == Justification.Right)
+                    valueString = valueString.PadLeft(Length, Fill);
                 else
                 {
                     Errors.Add(new EFPError("The Spec has a 'Justification' that is neither 'Right' nor 'Left'.", EFPErrorType.Error, EFPErrorSeverity.Low, null, null, null, null, null, 5020));

@@ -25,7 +25,8 @@ namespace Syvetix.EFP
 	/// &lt;/Spec&gt;
 	/// </code>
 	/// An argument is text, or "@Field" for a value of the data (a variable, a field of the rows being looped
-	/// over, or a parameter); "@@" writes a plain "@". An argument may also be an &lt;Arg Name=".."&gt; element holding
+	/// over, or a parameter), or "@Field:format" for that value as text in a .NET format ("@ReportingDate:yyyy");
+	/// "@@" writes a plain "@". An argument may also be an &lt;Arg Name=".."&gt; element holding
 	/// a &lt;Call&gt;, whose result is passed.
 	/// </summary>
 	public abstract partial class EFileCreator
@@ -188,7 +189,10 @@ namespace Syvetix.EFP
 			if (text != null && text.StartsWith("@@"))
 				return text.Substring(1);
 			if (text != null && text.StartsWith("@"))
-				return Get(text.Substring(1));
+			{
+				int colon = text.IndexOf(':');
+				return colon < 0 ? Get(text.Substring(1)) : Format(Get(text.Substring(1, colon - 1)), text.Substring(colon + 1));
+			}
 			return text;
 		}
 

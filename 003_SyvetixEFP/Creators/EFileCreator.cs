@@ -330,6 +330,38 @@ namespace Syvetix.EFP
 				total.Value = (total.NumericValue ?? 0m) + Value;
 		}
 
+		/// <summary>The current company's running total of the type (for a totals record).</summary>
+		[Method("Gets the running total of the type for the current company.")]
+		public decimal GetTotal(TotalType Type)
+		{
+			string companyID = GetCompanyIDForMessage();
+			return Totals.Where(t => t.TotalType == Type && t.CompanyID == companyID).Select(t => t.NumericValue ?? 0m).Sum();
+		}
+
+		/// <summary>The running total of the type over every company of the file (for a file's final record).</summary>
+		[Method("Gets the running total of the type over all companies.")]
+		public decimal GetFileTotal(TotalType Type)
+		{
+			return Totals.Where(t => t.TotalType == Type).Select(t => t.NumericValue ?? 0m).Sum();
+		}
+
+		/// <summary>A running count (records, employees) of the current company, or of the whole file, as a whole number.</summary>
+		[Method("Gets the running count of the type for the current company, or for all companies.")]
+		public int GetCount(TotalType Type, bool File = false)
+		{
+			return (int)(File ? GetFileTotal(Type) : GetTotal(Type));
+		}
+
+		/// <summary>Adds one to a whole-number variable (a record counter) and returns the new value.</summary>
+		[Method("Adds one to the variable and returns its new value.")]
+		public int IncrementVariable(string Name)
+		{
+			object value;
+			int number = variables.TryGetValue(Name, out value) && value != null ? (int)ObjectExtensions.Convert(value, typeof(int)) + 1 : 1;
+			variables[Name] = number;
+			return number;
+		}
+
 		/// <summary>Counts a yes.</summary>
 		public void TotalForValidation(TotalType Type, bool Value)
 		{
@@ -340,7 +372,7 @@ namespace Syvetix.EFP
 		public void ValidateTotal(TotalType type, decimal value, int errorId)
 		{
 			string companyID = GetCompanyIDForMessage();
-			decimal running = Totals.Where(t => t.TotalType == type && t.CompanyID == companyID).Select(t => t.NumericValue ?? 0m).Sum();
+			decimal running = GetTotal(type);
 			if (running != value)
 				Errors.Add(new EFPError(string.Format(CultureInfo.InvariantCulture, "The total {0} ({1}) does not match the sum of the records ({2}).", type, value, running),
 					EFPErrorType.Totals, EFPErrorSeverity.Error, companyID, null, GetFriendlyCompanyName(), type.ToString(), null, errorId));

@@ -67,7 +67,7 @@ namespace Syvetix.EFP
 			defaultMoneyFormat = MoneyFormat.ImpliedDecimal;
 			try
 			{
-				Write(name, start, length, value, Justification.Left, "", '0', Required, ignoreZeroCheck);
+				Write(name, start, length, value, Justification.Right, "", '0', Required, ignoreZeroCheck);
 			}
 			finally
 			{

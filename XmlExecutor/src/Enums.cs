@@ -70,7 +70,7 @@ namespace XmlExecutor
 		Parentheses
 	}
 
-	/// <summary>Which side of a fixed-width field the fill characters go (Left: the value is pushed right).</summary>
+	/// <summary>Which side of a fixed-width field the value goes (Left: filled on the right; Right: filled on the left).</summary>
 	public enum Justification
 	{
 		Left,
