@@ -122,11 +122,14 @@ namespace Syvetix.EFP
 			return null;
 		}
 
-		[ConditionalMethod("Determines if the field has a value.")]
+		/// <summary>Whether a variable, a row on the stack or a parameter has the field (whatever its value).</summary>
+		[ConditionalMethod("Determines if the field is in the current rows, the variables or the parameters.")]
 		public bool IfExists(string name)
 		{
-			object value = Get(name);
-			return value != null && !(value is string && ((string)value).Length == 0);
+			if (!dontStore)
+				LastGetValue = name;
+			Dictionary<string, object> parameters = EParameters as Dictionary<string, object>;
+			return variables.ContainsKey(name) || dataStack.Any(row => row != null && row.ContainsKey(name)) || (parameters != null && parameters.ContainsKey(name));
 		}
 
 		public string GetString(string name)

@@ -32,10 +32,6 @@ namespace Syvetix.EFP
 			try
 			{
 				base.CreateEFile(spec, dataProvider, out friendlyFile, validateOnly);
-				if (xmlNodeStack.Count > 0)
-					WriteXmlAllEndNodes();
-				else if (isOpenBeginNode)
-					writer.Write(">");
 				EndFriendlyRow();
 				writer.Flush();
 				friendlyFile = FriendlyFile();
