@@ -1,18 +1,19 @@
 using System;
+using System.ServiceModel;
+using System.Threading;
+using GSC.Messenger.Manager;
 using GSClientSecurityCommon.GSSecureService;
 using Syvetix.GSUtils;
 
 namespace Syvetix.IntelligentCalendarLogger
 {
-	/// <summary>The company whose calendar is in use; the latest one made is the Instance every screen logs for.</summary>
+	/// <summary>
+	/// The company the tax calendar works for. The program makes one when it knows its
+	/// registration; that one is the Instance every calendar action is logged for.
+	/// </summary>
 	public class CompanyCalendarInfo
 	{
 		public static CompanyCalendarInfo Instance { get; private set; }
-
-		public int ParentCompanyID { get; private set; }
-		public string TheirID { get; private set; }
-		public string TheirCompanyName { get; private set; }
-		public int AccountingPackageID { get; private set; }
 
 		public CompanyCalendarInfo(int parentCompanyID, string theirID, string theirCompanyName, int accountingPackageID)
 		{
@@ -22,9 +23,18 @@ namespace Syvetix.IntelligentCalendarLogger
 			AccountingPackageID = accountingPackageID;
 			Instance = this;
 		}
+
+		public int ParentCompanyID { get; private set; }
+		public string TheirID { get; private set; }
+		public string TheirCompanyName { get; private set; }
+		public int AccountingPackageID { get; private set; }
 	}
 
-	/// <summary>Records what the user does with the tax calendar (opened, enabled, filed, ...) in the program's log.</summary>
+	/// <summary>
+	/// Tells the maker's GSAPI what the user did in the tax calendar (opened a calendar, completed,
+	/// enabled or disabled a deadline, added a tracker, ...). It sends in the background and only
+	/// logs a failure: the calendar never waits for it nor fails by it.
+	/// </summary>
 	public static class TFCCalendarLogger
 	{
 		public static void Log(IntelligentCalendarAction action, CompanyCalendarInfo company)
@@ -32,16 +42,41 @@ namespace Syvetix.IntelligentCalendarLogger
 			Log(action, company, null, null);
 		}
 
-		public static void Log(IntelligentCalendarAction action, CompanyCalendarInfo company, TrackerCollection tracker, FilingPaymentCollection filingOrPayment)
+		public static void Log(IntelligentCalendarAction action, CompanyCalendarInfo company, TrackerCollection tracker, FilingPaymentCollection filingPayment)
 		{
-			string line = "Calendar action " + action;
-			if (company != null)
-				line += string.Format(" for company {0} ({1}, parent company {2}, package {3})", company.TheirCompanyName, company.TheirID, company.ParentCompanyID, company.AccountingPackageID);
+			if (company == null)
+			{
+				Logger.WriteToLog("Calendar action " + action + " not logged: no company is known yet.");
+				return;
+			}
+			string route = "gsc/logcalendaraction?parentCompanyID=" + company.ParentCompanyID
+				+ "&theirCompanyID=" + Escape(company.TheirID)
+				+ "&companyName=" + Escape(company.TheirCompanyName)
+				+ "&accountingPackageID=" + company.AccountingPackageID
+				+ "&action=" + action
+				+ "&appGuid=" + TFCCommon.Common.AppGuid;
 			if (tracker != null)
-				line += string.Format(": {0} {1}", tracker.FilingJurisdiction, tracker.FilingType);
-			if (filingOrPayment != null)
-				line += string.Format(", spec {0} ({1})", filingOrPayment.SpecID, filingOrPayment.FilingOrPayment);
-			Logger.WriteToLog(line);
+				route += "&filingType=" + Escape(tracker.FilingType) + "&filingJurisdiction=" + Escape(tracker.FilingJurisdiction);
+			if (filingPayment != null)
+				route += "&specID=" + filingPayment.SpecID + "&filingOrPayment=" + Escape(filingPayment.FilingOrPayment);
+			ThreadPool.QueueUserWorkItem(state => Send(company.ParentCompanyID, route));
+		}
+
+		private static void Send(int parentCompanyID, string route)
+		{
+			try
+			{
+				GSAPIMessenger.GetResult(parentCompanyID, route);
+			}
+			catch (Exception ex)
+			{
+				Logger.WriteToLog(ex, "The calendar action could not be logged: " + route);
+			}
+		}
+
+		private static string Escape(string value)
+		{
+			return Uri.EscapeDataString(value ?? "");
 		}
 	}
 }
