@@ -4,14 +4,11 @@ using Syvetix.EFP.W2CClasses.TotalsAdjustment;
 namespace Syvetix.EFP.W2CClasses
 {
 	/// <summary>
-	/// The employee record of a W-2c (RCW): each amount as originally reported and as corrected. A pair whose two
-	/// values are equal is no correction; AdjustmentAccumulator clears it (null) before the record is written.
+	/// The amounts of a W-2c record, each as originally reported and as corrected. A pair whose two values are equal
+	/// is no correction; AdjustmentAccumulator clears it (null) before the record is written.
 	/// </summary>
-	public class W2RCW
+	public abstract class W2CAmounts
 	{
-		public string EmployeeID;
-		public string SSN;
-
 		[CorrectedValueToCompareForW2C("CorrectedFederalWages")]
 		[DisplayName("Federal wages")]
 		[TotalField("FederalWages")]
@@ -157,154 +154,17 @@ namespace Syvetix.EFP.W2CClasses
 		public decimal? CorrectedEmployerSponsoredHealthCoverage;
 	}
 
+	/// <summary>The employee record of a W-2c (RCW).</summary>
+	public class W2RCW : W2CAmounts
+	{
+		public string EmployeeID;
+		public string SSN;
+	}
+
 	/// <summary>The totals record of a W-2c (RCT): the number of RCW records and the originally reported and corrected totals.</summary>
-	public class W2RCT
+	public class W2RCT : W2CAmounts
 	{
 		public string NumberOfRCWRecords;
-
-		[CorrectedValueToCompareForW2C("CorrectedFederalWages")]
-		[DisplayName("Federal wages")]
-		[TotalField("FederalWages")]
-		public decimal? OriginalFederalWages;
-		public decimal? CorrectedFederalWages;
-
-		[CorrectedValueToCompareForW2C("CorrectedFederalIncomeTaxWithheld")]
-		[DisplayName("Federal income tax withheld")]
-		[TotalField("FederalTaxWithheld")]
-		public decimal? OriginalFederalIncomeTaxWithheld;
-		public decimal? CorrectedFederalIncomeTaxWithheld;
-
-		[CorrectedValueToCompareForW2C("CorrectedSocialSecurityWages")]
-		[DisplayName("Social security wages")]
-		[TotalField("SocialSecurityWages")]
-		public decimal? OriginalSocialSecurityWages;
-		public decimal? CorrectedSocialSecurityWages;
-
-		[CorrectedValueToCompareForW2C("CorrectedSocialSecurityTaxWithheld")]
-		[DisplayName("Social security tax withheld")]
-		[TotalField("SocialSecurityTaxWithheld")]
-		public decimal? OriginalSocialSecurityTaxWithheld;
-		public decimal? CorrectedSocialSecurityTaxWithheld;
-
-		[CorrectedValueToCompareForW2C("CorrectedMedicareWages")]
-		[DisplayName("Medicare wages and tips")]
-		[TotalField("MedicareWages")]
-		public decimal? OriginalMedicareWages;
-		public decimal? CorrectedMedicareWages;
-
-		[CorrectedValueToCompareForW2C("CorrectedMedicareTaxWithheld")]
-		[DisplayName("Medicare tax withheld")]
-		[TotalField("MedicareTaxWithheld")]
-		public decimal? OriginalMedicareTaxWithheld;
-		public decimal? CorrectedMedicareTaxWithheld;
-
-		[CorrectedValueToCompareForW2C("CorrectedSocialSecurityTips")]
-		[DisplayName("Social security tips")]
-		[TotalField("SocialSecurityTips")]
-		public decimal? OriginalSocialSecurityTips;
-		public decimal? CorrectedSocialSecurityTips;
-
-		[CorrectedValueToCompareForW2C("CorrectedDependentCareBenefits")]
-		[DisplayName("Dependent care benefits")]
-		[TotalField("DependentCareBenefits")]
-		public decimal? OriginalDependentCareBenefits;
-		public decimal? CorrectedDependentCareBenefits;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensation401k")]
-		[DisplayName("401(k) deferrals (box 12 D)")]
-		[TotalField("Box12D")]
-		public decimal? OriginalDeferredCompensation401k;
-		public decimal? CorrectedDeferredCompensation401k;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensation403b")]
-		[DisplayName("403(b) deferrals (box 12 E)")]
-		[TotalField("Box12E")]
-		public decimal? OriginalDeferredCompensation403b;
-		public decimal? CorrectedDeferredCompensation403b;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensation408k")]
-		[DisplayName("408(k)(6) deferrals (box 12 F)")]
-		[TotalField("Box12F")]
-		public decimal? OriginalDeferredCompensation408k;
-		public decimal? CorrectedDeferredCompensation408k;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensation457b")]
-		[DisplayName("457(b) deferrals (box 12 G)")]
-		[TotalField("Box12G")]
-		public decimal? OriginalDeferredCompensation457b;
-		public decimal? CorrectedDeferredCompensation457b;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensation501c")]
-		[DisplayName("501(c)(18)(D) deferrals (box 12 H)")]
-		[TotalField("Box12H")]
-		public decimal? OriginalDeferredCompensation501c;
-		public decimal? CorrectedDeferredCompensation501c;
-
-		[CorrectedValueToCompareForW2C("CorrectedDeferredCompensationContributions")]
-		[DisplayName("Total deferred compensation contributions")]
-		[TotalField("TotalDefferedCompensationContributions")]
-		public decimal? OriginalDeferredCompensationContributions;
-		public decimal? CorrectedDeferredCompensationContributions;
-
-		[CorrectedValueToCompareForW2C("CorrectedNonQualifiedPlan457")]
-		[DisplayName("Nonqualified plan section 457 distributions")]
-		[TotalField("NonQualifiedPlan457")]
-		public decimal? OriginalNonQualifiedPlan457;
-		public decimal? CorrectedNonQualifiedPlan457;
-
-		[CorrectedValueToCompareForW2C("CorrectedHealthSavingsAccount")]
-		[DisplayName("Health savings account contributions (box 12 W)")]
-		[TotalField("Box12W")]
-		public decimal? OriginalHealthSavingsAccount;
-		public decimal? CorrectedHealthSavingsAccount;
-
-		[CorrectedValueToCompareForW2C("CorrectedNonQualifiedPlanNot457")]
-		[DisplayName("Nonqualified plan not section 457 distributions")]
-		[TotalField("NonQualifiedPlanNot457")]
-		public decimal? OriginalNonQualifiedPlanNot457;
-		public decimal? CorrectedNonQualifiedPlanNot457;
-
-		[CorrectedValueToCompareForW2C("CorrectedNontaxableCombatPay")]
-		[DisplayName("Nontaxable combat pay (box 12 Q)")]
-		[TotalField("Box12Q")]
-		public decimal? OriginalNontaxableCombatPay;
-		public decimal? CorrectedNontaxableCombatPay;
-
-		[CorrectedValueToCompareForW2C("CorrectedEmployerGroupTermLifeOver50000")]
-		[DisplayName("Group-term life insurance over $50,000 (box 12 C)")]
-		[TotalField("Box12C")]
-		public decimal? OriginalEmployerGroupTermLifeOver50000;
-		public decimal? CorrectedEmployerGroupTermLifeOver50000;
-
-		[CorrectedValueToCompareForW2C("CorrectedIncomeFromNonstatutoryStockOptions")]
-		[DisplayName("Income from nonstatutory stock options (box 12 V)")]
-		[TotalField("Box12V")]
-		public decimal? OriginalIncomeFromNonstatutoryStockOptions;
-		public decimal? CorrectedIncomeFromNonstatutoryStockOptions;
-
-		[CorrectedValueToCompareForW2C("CorrectedNonQualified409a")]
-		[DisplayName("Section 409A deferrals (box 12 Y)")]
-		[TotalField("Box12Y")]
-		public decimal? OriginalNonQualified409a;
-		public decimal? CorrectedNonQualified409a;
-
-		[CorrectedValueToCompareForW2C("CorrectedDesignatedRoth401k")]
-		[DisplayName("Designated Roth 401(k) contributions (box 12 AA)")]
-		[TotalField("Box12AA")]
-		public decimal? OriginalDesignatedRoth401k;
-		public decimal? CorrectedDesignatedRoth401k;
-
-		[CorrectedValueToCompareForW2C("CorrectedDesignatedRoth403b")]
-		[DisplayName("Designated Roth 403(b) contributions (box 12 BB)")]
-		[TotalField("Box12BB")]
-		public decimal? OriginalDesignatedRoth403b;
-		public decimal? CorrectedDesignatedRoth403b;
-
-		[CorrectedValueToCompareForW2C("CorrectedEmployerSponsoredHealthCoverage")]
-		[DisplayName("Employer-sponsored health coverage (box 12 DD)")]
-		[TotalField("Box12DD")]
-		public decimal? OriginalEmployerSponsoredHealthCoverage;
-		public decimal? CorrectedEmployerSponsoredHealthCoverage;
 
 		public decimal CorrectFederalWages { get { return CorrectedFederalWages.GetValueOrDefault(); } }
 		public decimal CorrectFederalIncomeTaxWithheld { get { return CorrectedFederalIncomeTaxWithheld.GetValueOrDefault(); } }
