@@ -22,6 +22,8 @@ namespace GSClientSecurityCommon.GSSecureService
 				((BasicHttpBinding)Endpoint.Binding).Security.Transport.ClientCredentialType = HttpClientCredentialType.Certificate;
 				ClientCredentials.ClientCertificate.Certificate = selected.TheCert;
 			}
+			// Opened here: the program's threads share one client, and Mono's channel, opened by the first call, fails a second call made while it opens.
+			Open();
 		}
 	}
 }

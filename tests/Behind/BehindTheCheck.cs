@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Syvetix.Registration;
+using Syvetix.TalreVia;
+
+namespace Syvetix.Tests.Behind
+{
+	/// <summary>
+	/// MainForm as a registered customer has it. The registration service refuses every key, so the tests of the jobs
+	/// behind the check build MainForm in this process from package arguments (bin/Release is the program's folder: the
+	/// tests run from there), against the stand-in server, with a fresh user folder where no key is saved, and give it
+	/// the test's own RegistrationInfo before it is shown. MainForm_Load and DoLoadingWork then run as for a registered
+	/// customer, on a UI thread of its own; the test runs a shortcut's click handler and looks at the screen on that thread.
+	/// </summary>
+	public sealed class BehindTheCheck : IDisposable
+	{
+		public static readonly string Release = Path.GetDirectoryName(typeof(BehindTheCheck).Assembly.Location);
+		private readonly Thread ui;
+
+		public MainForm Form { get; private set; }
+
+		/// <summary>The user's folder of this run (XDG_DATA_HOME): settings, history and the companies' data.</summary>
+		public string UserDirectory { get; }
+
+		/// <summary>A registration as the service would confirm it for the test export's company (1001, Acme Payroll).</summary>
+		public static RegistrationInfo Registration(bool allowEPay = false)
+		{
+			return new RegistrationInfo
+			{
+				ParentCompanyID = 1001, TheirID = "1001", TheirCompanyName = "Acme Payroll", CompanyName = "Acme Payroll",
+				RegistrationKey = "TEST-ONLY", AllowEPay = allowEPay, GSPackage = "gssa", DealerName = "",
+				PurchaseDate = DateTime.Today.AddYears(-1), LastRenewalDate = DateTime.Today, serverdate = DateTime.Now,
+				AccountingPackage = new AccountingPackageInfo { ID = 1, Name = "gssa", Vendor = "Syvetix", Version = "1" }
+			};
+		}
+
+		/// <summary>The arguments an accounting package starts the program with, on the test export.</summary>
+		public static string[] Package(string package = "gssa", string zip = "32601")
+		{
+			return new[] { package, "False", "1001", "Acme Payroll", zip, Path.Combine(Release, "EFP", "Export.xml") };
+		}
+
+		public BehindTheCheck(StandInServerFixture server, RegistrationInfo registration, params string[] args)
+		{
+			if (Path.GetDirectoryName(Application.ExecutablePath) != Release)
+				throw new InvalidOperationException("run the tests from bin/Release (tests/run does): MainForm loads its modules beside the program");
+			UserDirectory = Path.Combine(Path.GetTempPath(), "behind-" + Path.GetRandomFileName());
+			Directory.CreateDirectory(UserDirectory);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", UserDirectory);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserDirectory);
+			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
+			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
+			Exception failed = null;
+			var shown = new ManualResetEvent(false);
+			ui = new Thread(() =>
+			{
+				try
+				{
+					Form = new MainForm(args == null || args.Length == 0 ? Package() : args);
+					typeof(MainForm).GetField("regInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, registration);
+					typeof(MainForm).GetField("mf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form); // as Main does
+					Form.Shown += delegate { shown.Set(); };
+					Application.Run(Form);
+				}
+				catch (Exception ex) { failed = ex; }
+				shown.Set();
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			if (!shown.WaitOne(TimeSpan.FromMinutes(5)) || failed != null)
+				throw new InvalidOperationException("MainForm did not show", failed);
+		}
+
+		/// <summary>Runs a handler of MainForm (such as "shortDeadlines_Click") on its UI thread, as a click does.</summary>
+		public void Click(string handler)
+		{
+			MethodInfo method = typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+			On(() => method.Invoke(Form, new object[] { null, EventArgs.Empty }));
+		}
+
+		/// <summary>Runs code on the UI thread and returns its result.</summary>
+		public T On<T>(Func<T> code)
+		{
+			return (T)Form.Invoke(code);
+		}
+
+		public void On(Action code)
+		{
+			Form.Invoke(code);
+		}
+
+		/// <summary>The control of type T that MainForm's right panel shows (the screen a shortcut opened), or null.</summary>
+		public T Screen<T>() where T : Control
+		{
+			return On(() => Form.Controls.Find("panRight", true).Single().Controls.OfType<T>().FirstOrDefault());
+		}
+
+		/// <summary>Waits until the condition holds (checked on the UI thread), for at most the given seconds.</summary>
+		public bool WaitFor(Func<bool> condition, int seconds)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (DateTime.Now < end)
+			{
+				if (On(condition))
+					return true;
+				Thread.Sleep(200);
+			}
+			return false;
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				if (Form != null && Form.IsHandleCreated)
+					On(() => Form.Close());
+			}
+			catch (ObjectDisposedException) { }
+			ui.Join(TimeSpan.FromSeconds(30));
+			try { Directory.Delete(UserDirectory, true); }
+			catch (IOException) { }
+		}
+	}
+}
