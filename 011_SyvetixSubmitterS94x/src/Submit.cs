@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 using Syvetix.GSUtils;
 using Newtonsoft.Json;
-using Syvetix.InternetFilers;
-using Syvetix.InternetFilers.com.syvetix.www;
 using GSClientSecurityCommon.Forms94xSecureService;
 using GSC.Messenger.Manager;
 
@@ -305,11 +303,10 @@ namespace Syvetix.Submitter.S94x
 				}
 			}
 			// Any exception from OnSubmissionComplete is ignored, so a confirmed exit always
-			// leaves the page. It is called with true even when the user quits without
-			// transmitting.
+			// leaves the page.
 			try
 			{
-				ws.OnSubmissionComplete( true );
+				ws.OnSubmissionComplete( panCompleted.Visible );
 			}
 			catch
 			{

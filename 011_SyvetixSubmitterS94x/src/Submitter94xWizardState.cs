@@ -7,12 +7,8 @@ using System.Web.UI;
 
 using Syvetix.GSUtils;
 
-using Syvetix.InternetExplorer;
-using Syvetix.InternetFilers;
-using Syvetix.InternetFilers.com.syvetix.www;
 using Syvetix.Submitter.CommonPages;
 
-using Syvetix.IDataProvider;
 
 using Syvetix.StandAloneFiler;
 

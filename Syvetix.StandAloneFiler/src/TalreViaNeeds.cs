@@ -207,7 +207,10 @@ namespace Syvetix.StandAloneFiler
 		public SubmissionType SubmissionType;
 	}
 
-	/// <summary>The filing an older build was made for (fi.dat in its history folder).</summary>
+	/// <summary>
+	/// The filing a build was made for (fi.dat in its history folder), as the filer hands it on to a submitter: the built
+	/// e-file, and once it is sent the service's id of the submission and who to contact about it.
+	/// </summary>
 	[Serializable]
 	public class FilingInfo
 	{
@@ -215,6 +218,21 @@ namespace Syvetix.StandAloneFiler
 		public string SubType;
 		public string JurisdictionAbbr;
 		public DateTime RepDate;
+		/// <summary>The built e-file, and whether the build was opened from its history folder.</summary>
+		public string OutputFile;
+		public bool FromHistory;
+		public string EFileID;
+		public ContactInfo ContactInfo = new ContactInfo();
+		public RegistrationInfo RegistrationInfo;
+	}
+
+	/// <summary>Who to contact about a submission.</summary>
+	[Serializable]
+	public class ContactInfo
+	{
+		public string Name;
+		public string Email;
+		public string Phone;
 	}
 }
 
@@ -245,7 +263,7 @@ namespace Syvetix.StandAloneFiler.HistoryClasses
 	[Serializable]
 	public class EFPSubmissionCollection
 	{
-		public const string FileName = "EFPSubmissions.xml";
+		public const string FileName = "EFPSubmissionCollection.xml";
 
 		public List<SubmissionInfo> Submissions = new List<SubmissionInfo>();
 
