@@ -149,5 +149,41 @@ namespace Syvetix.Tests.EFileSubmit
 				Assert.Null(Recorded(again.HistoryPath).LastSubmission);
 			}
 		}
+		[Fact]
+		public void A1095CTheServiceAcceptsIsKeptWhereACorrectionFindsItAndItsStatusShown()
+		{
+			string user = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+			StandAloneFilerWizardState built = SubmitterWizard.Built941();
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(built.HistoryPath, "user"));
+			try
+			{
+				built.FilingInfo = new FilingInfo { TaxType = "1095C", SubType = "1095C", JurisdictionAbbr = "CA", RepDate = new DateTime(2025, 12, 31),
+					OutputFile = Path.Combine(built.HistoryPath, "1095C.xml"), ContactInfo = new ContactInfo { Name = "Dana Acme", Email = "dana@acme.example" } };
+				File.WriteAllText(built.FilingInfo.OutputFile, "<Form1094C><EmployerEIN>751234567</EmployerEIN></Form1094C>");
+				using (var w = new SubmitterWizard(built))
+				{
+					Assert.IsType<CommonSubmitter>(w.HandOn.Submitter);
+					w.Press("bNext");
+					Assert.True(w.WaitFor(() => w.Wizard.CurrentPage is VerifyContactInfo, 30));
+					w.Press("bNext");
+					Assert.True(w.Answer("Return Past Due", "Yes"));
+					Assert.True(w.WaitFor(() => w.State.FilingInfo.EFileID != null, 60));
+					w.Press("bNext");
+					Assert.True(w.WaitFor(() => w.Wizard.CurrentPage is Status, 30));
+					string receipt = Held(w.State.FilingInfo.EFileID, "ReceiptID");
+					Assert.True(w.On(() => w.Wizard.CurrentPage.Controls.Find("lvStatus", true).Cast<System.Windows.Forms.ListView>().Single().Items
+						.Cast<System.Windows.Forms.ListViewItem>().Any(i => i.Text == "ReceiptID" && i.SubItems[1].Text == receipt)));
+					Assert.Equal(new[] { "US-CA/1095C/2025-12-31/File" }, w.Successful);
+
+					var correction = new Syvetix.Ten95CCorrectionIntegration.Ten95CCorrectionOption(w.State.RegistrationInfo, new DateTime(2025, 12, 31), "1001");
+					Assert.True(correction.HasCorrectableFilesForRepDate);
+					string sent = Path.Combine(Syvetix.GSUtils.GeneralProperties.TFCUserApplicationTen95CorrectionXmlFilesPath, "1001", "1001", "Sent", "2025", receipt);
+					Assert.Equal(File.ReadAllText(built.FilingInfo.OutputFile), File.ReadAllText(sent + ".xml"));
+					Assert.Equal(w.State.FilingInfo.EFileID, File.ReadAllText(sent + ".sub"));
+					Assert.Contains("Accepted", File.ReadAllText(sent + ".ack"));
+				}
+			}
+			finally { Environment.SetEnvironmentVariable("XDG_DATA_HOME", user); }
+		}
 	}
 }
