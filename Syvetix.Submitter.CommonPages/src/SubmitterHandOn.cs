@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Syvetix.StandAloneFiler;
+using Syvetix.StandAloneFiler.HistoryClasses;
 using Syvetix.WizardControl;
 using Syvetix.WizardControl.WizardFactories;
 
@@ -12,8 +13,8 @@ namespace Syvetix.Submitter.CommonPages
 	/// <summary>
 	/// The submitter's part of the filer's wizard, from the filer's page "ViewFilingInfo" on (the filer's factory makes it
 	/// there). The first submitter of the libraries Syvetix.Submitter.*.dll beside this one that supports the return, or
-	/// else the common pages alone, names the pages; its state gets the built return, the registration and the build's
-	/// history folder. A submission that goes through is told to the wizard, whose host marks it on the calendar.
+	/// else the common pages alone, names the pages; its state gets the built return (with the id it was sent under, for a
+	/// build reopened from its history folder), the registration and the build's history folder. A submission that goes through is told to the wizard, whose host marks it on the calendar.
 	/// </summary>
 	public class SubmitterHandOn : IWizardFactory
 	{
@@ -23,6 +24,12 @@ namespace Syvetix.Submitter.CommonPages
 		{
 			FilingInfo fi = filer.FilingInfo;
 			fi.RegistrationInfo = filer.RegistrationInfo;
+			// A build reopened from its history folder was sent as the last submission recorded there, if any.
+			if (fi.FromHistory && fi.EFileID == null && filer.HistoryPath != null)
+			{
+				SubmissionInfo last = EFPSubmissionCollection.DeserializeEFPSubmissionCollection(filer.HistoryPath).LastSubmission;
+				fi.EFileID = last == null ? null : last.SubmissionID;
+			}
 			Submitter = Submitters().First(s => s.IsSupported(new EFileOption { TaxType = fi.TaxType }));
 			var state = (CommonSubmitterWizardState)Submitter.GetState();
 			state.FilingInfo = fi;
