@@ -97,16 +97,22 @@ namespace Syvetix.Tests.EFileSubmit
 		/// <summary>Answers the message box of that title with the button ("Yes", "No", "OK"); false when none came.</summary>
 		public bool Answer(string title, string button, int seconds = 60)
 		{
+			return Answer(form, title, button, seconds);
+		}
+
+		/// <summary>Answers a message box that the UI thread of the control shows.</summary>
+		public static bool Answer(Control ui, string title, string button, int seconds = 60)
+		{
 			for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(200))
 			{
-				bool answered = On(() =>
+				bool answered = (bool)ui.Invoke(new Func<bool>(() =>
 				{
-					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f != form);
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f != ui);
 					Button b = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == button);
 					if (b != null)
 						b.PerformClick();
 					return b != null;
-				});
+				}));
 				if (answered)
 					return true;
 			}
