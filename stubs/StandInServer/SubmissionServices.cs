@@ -1,5 +1,6 @@
 // STAND-IN: the maker's submission operations: the GS service's e-file operations (upload a file, the last submission
-// of a return, a submission's status, cancelling a 94x), the 94x forms service (a 94x built and sent from the company's
+// of a return, a submission's status, cancelling a 94x), the EFP service's status of a submission for the history
+// viewer, the 94x forms service (a 94x built and sent from the company's
 // filing snapshot, data/submissions/snapshots.txt) and the GSAPI's snapshot validation. The server keeps each submission
 // it accepts, under an id it hands out, for as long as it runs, and answers from what it holds.
 using System;
@@ -134,6 +135,43 @@ namespace Syvetix.StandIn
 					answer.Add(new XElement(ns + "names", status.Select(p => new XElement(ns + "string", p.Key))),
 						new XElement(ns + "vals", status.Select(p => new XElement(ns + "string", p.Value))));
 					return answer;
+				}
+			}
+			return null;
+		}
+	}
+
+	public class EFPSubmissionService : Service
+	{
+		public override string Path { get { return "/EFPWebService"; } }
+
+		/// <summary>A submission by its id or its friendly id ("FGS" and the number padded to eight digits).</summary>
+		private static Submission Find(string id)
+		{
+			int number;
+			if (id != null && id.StartsWith("FGS") && int.TryParse(id.Substring(3), out number))
+				id = "EFP" + number;
+			return Submission.Find(id);
+		}
+
+		public override XElement Call(string operation, XElement request)
+		{
+			switch (operation)
+			{
+				case "GetSubmissionInfoFromFriendlySubmissionID":
+				{
+					Submission s = Find(Arg(request, "friendlySubmissionID"));
+					return Result(request, s == null ? "" : s.ID + " " + (s.SubType ?? s.TaxType) + " " + s.RepDate.ToString("yyyy-MM-dd") + " received " + s.Received.ToString("s"));
+				}
+				case "GetHTMLForTFCHistory":
+				{
+					Submission s = Find(Arg(request, "submissionID"));
+					XElement html = s == null ? new XElement("HTML", "There is no submission " + Arg(request, "submissionID") + ".")
+						: new XElement("HTML", new XElement("table",
+							new XElement("tr", new XElement("td", "Submission"), new XElement("td", s.ID)),
+							new XElement("tr", new XElement("td", "Return"), new XElement("td", (s.SubType ?? s.TaxType) + " for the period ending " + s.RepDate.ToString("yyyy-MM-dd"))),
+							new XElement("tr", new XElement("td", "Status"), new XElement("td", (s.Test ? "Received (test) on " : "Received on ") + s.Received.ToString("s")))));
+					return Result(request, html.ToString(SaveOptions.DisableFormatting));
 				}
 			}
 			return null;
