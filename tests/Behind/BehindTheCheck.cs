@@ -60,6 +60,7 @@ namespace Syvetix.Tests.Behind
 			{
 				try
 				{
+					MainForm.modFilingWizard = null; // as in a new process: the form loads the filer of its own arguments
 					Form = new MainForm(args == null || args.Length == 0 ? Package() : args);
 					typeof(MainForm).GetField("regInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, registration);
 					typeof(MainForm).GetField("mf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form); // as Main does
