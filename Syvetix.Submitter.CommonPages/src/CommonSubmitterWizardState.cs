@@ -6,9 +6,9 @@ using Syvetix.WizardControl;
 namespace Syvetix.Submitter.CommonPages
 {
 	/// <summary>
-	/// What a submitter's pages work on: the return handed on by the filer (FilingInfo: the built e-file is its OutputFile), the registration, and FilePath,
-	/// the build's history folder, where the submission is recorded. OnSubmissionComplete tells the host that the
-	/// submission ended.
+	/// What a submitter's pages work on: the return handed on by the filer (FilingInfo; the built e-file is its
+	/// OutputFile), the registration, and FilePath, the build's history folder, where the submission is recorded.
+	/// OnSubmissionComplete tells the host that the submission ended.
 	/// </summary>
 	[Serializable]
 	public class CommonSubmitterWizardState : WizardState

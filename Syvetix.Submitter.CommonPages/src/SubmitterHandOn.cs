@@ -13,8 +13,9 @@ namespace Syvetix.Submitter.CommonPages
 	/// <summary>
 	/// The submitter's part of the filer's wizard, from the filer's page "ViewFilingInfo" on (the filer's factory makes it
 	/// there). The first submitter of the libraries Syvetix.Submitter.*.dll beside this one that supports the return, or
-	/// else the common pages alone, names the pages; its state gets the built return (with the id it was sent under, for a
-	/// build reopened from its history folder), the registration and the build's history folder. A submission that goes through is told to the wizard, whose host marks it on the calendar.
+	/// else the common pages alone, names the pages; its state gets the built return (with the id it was sent under, for
+	/// a build reopened from its history folder), the registration and the build's history folder. A submission that
+	/// goes through is told to the wizard, whose host marks it on the calendar.
 	/// </summary>
 	public class SubmitterHandOn : IWizardFactory
 	{

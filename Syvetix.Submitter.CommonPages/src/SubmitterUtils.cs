@@ -1,18 +1,20 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using GSClientSecurityCommon.GSSecureService;
 using Syvetix.GSUtils;
 using Syvetix.Registration;
+using Syvetix.StandAloneFiler;
 using Syvetix.StandAloneFiler.HistoryClasses;
 using Syvetix.TalreVia.GsWebServiceSpace;
-using Syvetix.StandAloneFiler;
 
 namespace Syvetix.Submitter
 {
-	/// <summary>What the submitters' pages share (the 94x Submit page names it from its namespace beside this one): the return as the GS service knows it, the checks before it is sent and its record in the history.</summary>
+	/// <summary>
+	/// What the submitters' pages share (in Syvetix.Submitter, where the 94x Submit page finds it): the return as the GS
+	/// service knows it, the checks before it is sent and its record in the history.
+	/// </summary>
 	public static class SubmitterUtils
 	{
 		internal const string ServiceKey = "<service-password>";
