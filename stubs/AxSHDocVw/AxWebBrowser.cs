@@ -27,6 +27,13 @@ namespace AxSHDocVw
 		/// <summary>The saved state of the ActiveX control; kept, as there is no ActiveX control to hand it to.</summary>
 		public AxHost.State OcxState { get; set; }
 
+		/// <summary>Enables the browser as any control is enabled (WebBrowser refuses the setting).</summary>
+		public new bool Enabled
+		{
+			get { return ((Control)this).Enabled; }
+			set { ((Control)this).Enabled = value; }
+		}
+
 		public void Navigate(string url, ref object flags, ref object targetFrameName, ref object postData, ref object headers)
 		{
 			Navigate(url);
