@@ -23,6 +23,12 @@ namespace Syvetix.GSUtils
 		public static void DeCompRess(string compressedFile, string outputFile)
 		{
 			using (FileStream input = File.OpenRead(compressedFile))
+				DeCompRess(input, outputFile);
+		}
+
+		/// <summary>Writes the content of compressed bytes (as CompressFileToBytes makes them) to a file.</summary>
+		public static void DeCompRess(Stream input, string outputFile)
+		{
 			using (var gzip = new GZipStream(input, CompressionMode.Decompress))
 			using (FileStream output = File.Create(outputFile))
 				gzip.CopyTo(output);

@@ -781,10 +781,13 @@ namespace SyveTix
 				DateTime start = DateTime.Now;
 
 				start = DateTime.Now;
+				string prunedxml, prunedxsl;
+				Pruner.Prune(datafname, formfname, out prunedxml, out prunedxsl, progressCallback);
 				if (progressCallback != null)
 					progressCallback("Merging Data", 3, 4);
 
-				DataMerge.Merge(formfname, datafname, xmlfname);
+				DataMerge.Merge(prunedxsl, prunedxml, xmlfname);
+				File.Delete(prunedxml);
 
 				TimeSpan d = DateTime.Now - start;
 				
