@@ -43,17 +43,21 @@ namespace Syvetix.TalreVia.Controls
             webBrowserContent.DocumentText = recentChange.desc;
 
             // Assigning DocumentText loads asynchronously. Messages are pumped until Document
-            // exists, because Write and Body below need it.
-            while (webBrowserContent.Document == null)
+            // exists, because Write and Body below need it. A browser without an engine (Mono)
+            // never starts loading: its Document never comes and it keeps its designer height.
+            while (webBrowserContent.Document == null && webBrowserContent.ReadyState != WebBrowserReadyState.Uninitialized)
             {
                 Application.DoEvents();
             }
 
-            webBrowserContent.Document.Write(recentChange.desc);
+            if (webBrowserContent.Document != null)
+            {
+                webBrowserContent.Document.Write(recentChange.desc);
 
-            // Scroll bars are disabled in the designer, so the browser is sized to the full
-            // content height plus a margin.
-            webBrowserContent.Height = webBrowserContent.Document.Body.ScrollRectangle.Height + 28;
+                // Scroll bars are disabled in the designer, so the browser is sized to the full
+                // content height plus a margin.
+                webBrowserContent.Height = webBrowserContent.Document.Body.ScrollRectangle.Height + 28;
+            }
 
             Height = webBrowserContent.Height + lHeader.Height + 10;
         }
@@ -94,11 +98,11 @@ namespace Syvetix.TalreVia.Controls
                 navigated = DateTime.Now;
             }
 
-            System.Diagnostics.Process.Start(e.Url.AbsoluteUri);
+            System.Diagnostics.Process.Start("iexplore", e.Url.AbsoluteUri);
         }
 
         /// <summary>
-        /// Only absolute http, https and mailto URIs are handed to the shell.
+        /// Only absolute http, https and mailto URIs are handed to the browser.
         /// </summary>
         private static bool IsBrowserLink(Uri url)
         {

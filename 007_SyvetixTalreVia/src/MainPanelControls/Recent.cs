@@ -63,8 +63,12 @@ namespace Syvetix.TalreVia.MainPanelControls
         {
             panControls.Controls.Clear();
             // The web service call runs off the UI thread so the panel stays responsive while it
-            // waits.
-            Thread getRecentChangesThread = new Thread(GetRecentChangesThreaded);
+            // waits; the answer is then laid out on the UI thread.
+            Thread getRecentChangesThread = new Thread(delegate()
+            {
+                GetRecentChangesThreaded();
+                Invoke(new MethodInvoker(LoadChangesVisually));
+            });
             getRecentChangesThread.Start();
         }
 
@@ -199,7 +203,7 @@ namespace Syvetix.TalreVia.MainPanelControls
                 return;
             if (e.Url.Scheme != Uri.UriSchemeHttp && e.Url.Scheme != Uri.UriSchemeHttps && e.Url.Scheme != Uri.UriSchemeMailto)
                 return;
-            Process.Start(e.Url.ToString());
+            Process.Start("iexplore", e.Url.ToString());
         }
 
         private void picHelp_Click(object sender, EventArgs e)
