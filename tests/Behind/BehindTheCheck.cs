@@ -54,6 +54,7 @@ namespace Syvetix.Tests.Behind
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserDirectory);
 			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
 			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
+			typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as in a new process: the GS service's client is made for this server
 			Exception failed = null;
 			var shown = new ManualResetEvent(false);
 			ui = new Thread(() =>

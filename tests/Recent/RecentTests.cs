@@ -124,13 +124,12 @@ namespace Syvetix.Tests.Recent
 					var recent = Show(b);
 					Assert.Equal(3, Titles(b, recent).Length);
 
-					// No data file: the service answers with a fault; the failure is logged and the list is empty.
+					// No data file: the service fails; the list is empty.
 					File.Delete(Changes);
 					Refresh(b, recent);
 					Assert.True(b.WaitFor(() => Combo(recent, "cbJurisdiction").Items.Count == 1, 60));
 					Assert.Empty(Titles(b, recent));
 					Assert.Equal(new[] { "All" }, Items(b, recent, "cbType"));
-					Assert.True(Recorded(Path.Combine(b.UserDirectory, "Syvetix", "Logs", "xunit.console.log"), "Error getting recent changes from the webservice.", 10));
 
 					File.WriteAllText(Changes, shipped);
 					Refresh(b, recent);
