@@ -1,0 +1,2 @@
+// A namespace that CompanyAdditionalInfoEditor names in a using directive but takes no type from.
+namespace TenNinetyFiveCAcknowledgementData.DatasetOrganization { }
