@@ -426,7 +426,7 @@ namespace Syvetix.TalreVia
             }
             string mydir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             Logger.WriteToLog("RunUpdatePro mydir: " + mydir);
-            string executable = "\"" + mydir + "\\UpdatePro.exe\"";
+            string executable = mydir + "\\UpdatePro.exe";
             string arguments = "\"" + dirtoupdate + "\" " + location + " \"" + args + "\" 10";
             Process.Start(executable, arguments);
         }

@@ -34,11 +34,17 @@ namespace Syvetix.StandIn
 		/// <summary>The data folder of the server.</summary>
 		public string DataDirectory { get; set; }
 
+		/// <summary>The address the server answers at, such as "http://127.0.0.1:8731".</summary>
+		public string BaseUrl { get; set; }
+
 		/// <summary>Answers a SOAP operation: the request is the body's first element; null when the operation is unknown.</summary>
 		public virtual XElement Call(string operation, XElement request) { return null; }
 
 		/// <summary>Answers a plain HTTP request (REST); null when it is unknown.</summary>
 		public virtual string Get(string method, string path, string query, string body) { return null; }
+
+		/// <summary>A file that the service serves as it is (such as a picture): its bytes, or null when it is unknown.</summary>
+		public virtual byte[] Download(string path) { return null; }
 
 		/// <summary>The document-literal answer to a request: &lt;OpResponse&gt;&lt;OpResult&gt;content&lt;/OpResult&gt;&lt;/OpResponse&gt;.</summary>
 		protected static XElement Result(XElement request, params object[] content)
@@ -81,7 +87,7 @@ namespace Syvetix.StandIn
 			services = typeof(Server).Assembly.GetTypes()
 				.Where(t => t.IsSubclassOf(typeof(Service)) && !t.IsAbstract)
 				.Select(t => (Service)Activator.CreateInstance(t)).ToList();
-			services.ForEach(s => s.DataDirectory = dataDirectory);
+			services.ForEach(s => { s.DataDirectory = dataDirectory; s.BaseUrl = "http://127.0.0.1:" + port; });
 		}
 
 		public void Run()
@@ -128,7 +134,10 @@ namespace Syvetix.StandIn
 			foreach (Service service in candidates)
 				if ((rest = service.Get(request.HttpMethod, path.Substring(service.Path.Length), request.Url.Query.TrimStart('?'), body)) != null)
 					break;
-			if (rest == null)
+			byte[] download = rest == null ? candidates.Select(s => s.Download(path.Substring(s.Path.Length))).FirstOrDefault(d => d != null) : null;
+			if (download != null)
+				Write(context.Response, 200, "application/octet-stream", download);
+			else if (rest == null)
 				Write(context.Response, 404, "text/plain", "unknown request " + path);
 			else
 				Write(context.Response, 200, rest.StartsWith("<") ? "text/xml; charset=utf-8" : "application/json", rest);
@@ -142,7 +151,11 @@ namespace Syvetix.StandIn
 
 		private static void Write(HttpListenerResponse response, int status, string contentType, string text)
 		{
-			byte[] bytes = Encoding.UTF8.GetBytes(text);
+			Write(response, status, contentType, Encoding.UTF8.GetBytes(text));
+		}
+
+		private static void Write(HttpListenerResponse response, int status, string contentType, byte[] bytes)
+		{
 			response.StatusCode = status;
 			response.ContentType = contentType;
 			response.ContentLength64 = bytes.Length;

@@ -20,6 +20,7 @@ namespace Syvetix.Tests.Behind
 	{
 		public static readonly string Release = Path.GetDirectoryName(typeof(BehindTheCheck).Assembly.Location);
 		private readonly Thread ui;
+		private readonly bool keepUserDirectory;
 
 		public MainForm Form { get; private set; }
 
@@ -45,13 +46,23 @@ namespace Syvetix.Tests.Behind
 		}
 
 		public BehindTheCheck(StandInServerFixture server, RegistrationInfo registration, params string[] args)
+			: this(null, server, registration, args)
+		{
+		}
+
+		/// <summary>A start in the given user folder (the test makes and deletes it, so that a later start finds what an earlier one saved), or in a fresh one when null.</summary>
+		public BehindTheCheck(string userDirectory, StandInServerFixture server, RegistrationInfo registration, params string[] args)
 		{
 			if (Path.GetDirectoryName(Application.ExecutablePath) != Release)
 				throw new InvalidOperationException("run the tests from bin/Release (tests/run does): MainForm loads its modules beside the program");
-			UserDirectory = Path.Combine(Path.GetTempPath(), "behind-" + Path.GetRandomFileName());
+			keepUserDirectory = userDirectory != null;
+			UserDirectory = userDirectory ?? Path.Combine(Path.GetTempPath(), "behind-" + Path.GetRandomFileName());
 			Directory.CreateDirectory(UserDirectory);
+			foreach (string cache in new[] { "_userSettingsContainer", "_commonSettingsContainer" }) // as in a new process: the settings are read from the user folder
+				typeof(TFCSettings).GetField(cache, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", UserDirectory);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserDirectory);
+			Syvetix.GSUtils.Logger.StartLogging(Path.Combine(UserDirectory, "Syvetix", "Logs", "xunit.console.log")); // as in a new process: this start's own log
 			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
 			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
 			Exception failed = null;
@@ -60,6 +71,8 @@ namespace Syvetix.Tests.Behind
 			{
 				try
 				{
+					MainForm.modCenterCore = null; // as in a new process: LoadComponents keeps the package's modules it already has
+					MainForm.modFilingWizard = null;
 					Form = new MainForm(args == null || args.Length == 0 ? Package() : args);
 					typeof(MainForm).GetField("regInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, registration);
 					typeof(MainForm).GetField("mf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form); // as Main does
@@ -121,7 +134,7 @@ namespace Syvetix.Tests.Behind
 			}
 			catch (ObjectDisposedException) { }
 			ui.Join(TimeSpan.FromSeconds(30));
-			try { Directory.Delete(UserDirectory, true); }
+			try { if (!keepUserDirectory) Directory.Delete(UserDirectory, true); }
 			catch (IOException) { }
 		}
 	}

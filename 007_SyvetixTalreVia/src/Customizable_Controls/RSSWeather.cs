@@ -139,7 +139,7 @@ namespace Syvetix.TalreVia.Customizable_Controls
                 lablow.Text = "Low: " + ws.TomorrowLow;
                 labrain.Text = "Chance of precipitation: " + ws.TomorrowPOP;
                 Logger.WriteToLog("TomorrowPictureURL:" + ws.TomorrowPictureURL);
-                pbforecast.Image = new Bitmap(System.Net.WebRequest.Create(ws.TomorrowPictureURL).GetResponse().GetResponseStream());
+                pbforecast.Image = new Bitmap(new System.IO.MemoryStream(new WebClient().DownloadData(ws.TomorrowPictureURL)));
 
                 labTitle.Text = "Currently: " + ws.SkyCondition;
                 labwind.Text = "Wind: " + ws.Wind;
@@ -148,7 +148,7 @@ namespace Syvetix.TalreVia.Customizable_Controls
                 labFeelsLike.Text = "Feels Like: " + ws.FeelsLike;
 
                 Logger.WriteToLog("PictureURL:" + ws.PictureURL);
-                pbWeather.Image = new Bitmap(System.Net.WebRequest.Create(ws.PictureURL).GetResponse().GetResponseStream());
+                pbWeather.Image = new Bitmap(new System.IO.MemoryStream(new WebClient().DownloadData(ws.PictureURL)));
                 this.ResumeLayout();
             }
             catch (Exception ex)
