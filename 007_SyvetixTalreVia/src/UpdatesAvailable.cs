@@ -333,8 +333,8 @@ namespace Syvetix.TalreVia
         private static bool IsWithinFolder(string folder, string path)
         {
             string root = Path.GetFullPath(folder + "\\");
-            if (!root.EndsWith("\\"))
-                root += "\\";
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                root += Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
