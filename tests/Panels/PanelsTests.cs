@@ -125,7 +125,10 @@ namespace Syvetix.Tests.Panels
 			try
 			{
 				using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package("exact")))
-					Assert.True(Recorded(installed, "version=\"2026-12-01\"", 60));
+				{
+					Assert.True(b.WaitFor(() => (bool)Field(b.Form, "updateOnClose"), 60)); // downloaded: the updater runs when it closes
+					Assert.Contains("version=\"2026-12-01\"", File.ReadAllText(installed));
+				}
 				Assert.True(Recorded(updater, "UpdatePro.exe [" + BehindTheCheck.Release + "] [none]", 30));
 			}
 			finally
@@ -170,6 +173,19 @@ namespace Syvetix.Tests.Panels
 			finally
 			{
 				Directory.Delete(user, true);
+			}
+		}
+	
+		[Fact]
+		public void ClosingTheMainWindowEndsItsMessageLoopAsTheProgramEnds()
+		{
+			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package()))
+			{
+				var ui = (Thread)Field(b, "ui");
+				Assert.True(b.WaitFor(() => b.Form.Controls.Find("AdPanel", true).Single().Visible, 60)); // the home screen's threads have run
+				b.On(() => b.Form.Close());
+				Assert.True(ui.Join(TimeSpan.FromSeconds(30)));
+				Assert.True(b.Form.IsDisposed);
 			}
 		}
 	}
