@@ -144,10 +144,13 @@ namespace Syvetix.Tests.Panels
 		{
 			var registration = BehindTheCheck.Registration();
 			registration.ParentCompanyID = 5150; // forms-only in the stand-in's companies.xml
-			// The forms wizard is tested with its own screen: an error it reports here is closed.
-			System.Threading.Tasks.Task.Run(() => Start.X11Windows.WaitFor("Forms Wizard Error", 60, close: true));
+			// The forms wizard is tested with its own screen: an error it reports while the start opens it is closed.
+			var started = new ManualResetEventSlim();
+			var closer = System.Threading.Tasks.Task.Run(() => { while (!started.IsSet) Start.X11Windows.WaitFor("Forms Wizard Error", 1, close: true); });
 			using (var b = new BehindTheCheck(server, registration, BehindTheCheck.Package()))
 			{
+				started.Set();
+				closer.Wait();
 				Assert.True(Recorded(Path.Combine(b.UserDirectory, "Syvetix", "Logs", "xunit.console.log"), "Forms Wizard was Run", 60));
 				string[] shortcuts = { "shortDeadlines", "shortEFile", "shortHistory", "shortRecent", "shortForms" };
 				Assert.Equal(new[] { "shortForms" }, b.On(() => shortcuts.Where(s => b.Form.Controls.Find(s, true).Single().Visible).ToArray()));
