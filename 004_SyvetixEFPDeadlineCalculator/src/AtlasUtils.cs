@@ -6,11 +6,11 @@ namespace Syvetix.EFP.DeadlineCalculator
 {
     /// <summary>
     /// The agencies' payments, returns and jurisdictions, read once from the data interface that
-    /// the program sets.
+    /// the program sets (the EFP web service until it sets one: the deadlines are recalculated at start).
     /// </summary>
     public static class AtlasUtils
     {
-        private static IAtlasDataInterface atlasData;
+        private static IAtlasDataInterface atlasData = new AtlasDataWebService();
         private static List<EPayment> ePayments;
         private static Dictionary<TypeJur, List<EPaymentFrequency>> ePayPaymentFrequencies;
         private static List<EFiling> eFilings;

@@ -60,6 +60,8 @@ namespace Syvetix.Tests.Behind
 			{
 				try
 				{
+					MainForm.modCenterCore = null; // as in a new process: LoadComponents keeps the package's modules it already has
+					MainForm.modFilingWizard = null;
 					Form = new MainForm(args == null || args.Length == 0 ? Package() : args);
 					typeof(MainForm).GetField("regInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Form, registration);
 					typeof(MainForm).GetField("mf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form); // as Main does
