@@ -60,6 +60,11 @@ namespace Syvetix.Tests.Behind
 			{
 				try
 				{
+					// Mono's WindowsFormsSynchronizationContext posts to the thread that made the process's first control; the
+					// program has one UI thread, the tests one per MainForm: here it posts to this one (a GP start's splash
+					// learns there that its loading work is done).
+					WindowsFormsSynchronizationContext.AutoInstall = false;
+					SynchronizationContext.SetSynchronizationContext(new ThisThread());
 					MainForm.modCenterCore = null; // as in a new process: LoadComponents keeps the package's modules it already has
 					MainForm.modFilingWizard = null;
 					Form = new MainForm(args == null || args.Length == 0 ? Package() : args);
@@ -112,6 +117,16 @@ namespace Syvetix.Tests.Behind
 				Thread.Sleep(200);
 			}
 			return false;
+		}
+
+		private sealed class ThisThread : SynchronizationContext
+		{
+			private readonly Control marshal = new Control();
+
+			public ThisThread() { marshal.CreateControl(); }
+			public override void Post(SendOrPostCallback d, object state) { marshal.BeginInvoke(d, state); }
+			public override void Send(SendOrPostCallback d, object state) { marshal.Invoke(d, state); }
+			public override SynchronizationContext CreateCopy() { return this; }
 		}
 
 		public void Dispose()

@@ -133,5 +133,75 @@ namespace Syvetix.Tests.SmartCalendar
 				Assert.Equal(new DateTime(2024, 3, 31), saved.FilingTrackingInfos.Single(f => f.Jurisdiction == "US-IL").ReportedPeriodsThrough);
 			}
 		}
+
+		private static Control Shown(BehindTheCheck b, DeadlineContainer calendar)
+		{
+			Panel content = Find<Panel>(b, calendar, "plContent");
+			return b.On(() => content.Controls.Cast<Control>().Single());
+		}
+
+		[Fact]
+		public void WithoutEPayTheCalendarIsTheClassicOneWithNoToggle()
+		{
+			using (BehindTheCheck b = StartGP(Company(allowEPay: false)))
+			{
+				DeadlineContainer calendar = OpenDeadlines(b);
+
+				Assert.IsType<OldDeadlines>(Shown(b, calendar));
+				Assert.False(b.On(() => calendar.ShowTogglePanel));
+			}
+		}
+
+		[Fact]
+		public void TheCalendarOpensInTheModeTheToggleLastLeft()
+		{
+			RegistrationInfo registration = Company(allowEPay: true);
+			using (BehindTheCheck b = StartGP(registration))
+			{
+				DeadlineContainer calendar = OpenDeadlines(b);
+				Assert.IsType<NewDeadlines>(Shown(b, calendar));   // no mode saved yet
+				Assert.True(b.On(() => calendar.ShowTogglePanel));
+
+				b.On(() => Run(calendar, "llToggle_LinkClicked", null, null));
+
+				Assert.IsType<OldDeadlines>(Shown(b, calendar));
+				Assert.Equal("OldCalendar", DeadlineContainer.LastModeUsed);
+			}
+			using (BehindTheCheck b = StartGP(registration))
+			{
+				DeadlineContainer calendar = OpenDeadlines(b);
+
+				Assert.IsType<OldDeadlines>(Shown(b, calendar));
+				Assert.Equal("Show Intelligent Calendar", Find<LinkLabel>(b, calendar, "llToggle").Text);
+			}
+		}
+
+		[Fact]
+		public void FilingTheCalendarsReturnMovesItsNextDueDateToTheNextQuarter()
+		{
+			RegistrationInfo registration = Company(allowEPay: true);
+			using (BehindTheCheck b = StartGP(registration))
+			{
+				DeadlineContainer calendar = OpenDeadlines(b);
+				ListView deadlines = Find<ListView>(b, calendar, "lvDeadlines");
+				Assert.True(b.WaitFor(() => deadlines.Items.Count == 2, 60), "the deadlines were not worked out");
+				NewDeadlines intelligent = Find<NewDeadlines>(b, calendar, "NewDeadlines");
+
+				b.On(() => { deadlines.Items[1].Selected = true; Run(intelligent, "FileSelectedDeadline"); });
+
+				Assert.NotNull(b.Screen<EFile>());
+				GPReturnState asked = (GPReturnState)((IFilingWizard6)MainForm.modFilingWizard).GetWizardState();
+				Assert.Equal(new object[] { 1, "File", "US", "Withholding", "941", "IRS", new DateTime(2024, 7, 31), new DateTime(2024, 4, 1), new DateTime(2024, 6, 30) },
+					new object[] { asked.AtlasID, asked.SubmissionType, asked.Jurisdiction, asked.Type, asked.ReturnName, asked.AgencyName, asked.DueDate, asked.ReportingBeginDate, asked.ReportingEndDate });
+
+				// the e-file wizard's successful submission of the quarter
+				b.On(() => b.Form.MarkSubmissionSuccessful("US", "Withholding", new DateTime(2024, 4, 1), new DateTime(2024, 6, 30), "File"));
+
+				FilingTrackingInfo filed = new CloudDeadlineTrackerInfo(registration.ParentCompanyID, "TWO").FilingTrackingInfos.Single();
+				Assert.Equal(new DateTime(2024, 6, 30), filed.ReportedPeriodsThrough);
+				Assert.Equal(new DateTime(2024, 10, 31), filed.NextDueDateUTC.Value.ToLocalTime());
+				Assert.Equal(Row(new DateTime(2024, 10, 31), "941", "US", "3rd Quarter 2024", 0m), Rows(b, deadlines)[1]);
+			}
+		}
 	}
 }
