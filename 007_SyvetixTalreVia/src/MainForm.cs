@@ -773,6 +773,7 @@ namespace Syvetix.TalreVia
                 return;
 			}
 			InitializeComponent();
+            CreateHandle(); // Mono runs Load inside the window's creation when it is shown, before it takes this as the window's thread: the loading work's Invokes from the splash's worker then ran on the worker
 			
             LoadFirstTimeSettings();
             DateTime dtp = DateTime.Now;

@@ -38,9 +38,9 @@ namespace Syvetix.GPWizard
 		/// <summary>The arguments of a GP start: package key, update-only, SQL server, company database, user, password.</summary>
 		public void Init(string[] args)
 		{
-			if (args.Length < 6 || !SupportsPackage(args[0]))
+			id = args.Length > 0 ? args[0] : null;
+			if (args.Length < 6 || !SupportsPackage(id))
 				throw new ArgumentException("The GP core was not initialized with a GP package key, server, company database, user and password.");
-			id = args[0];
 			server = args[2];
 			companyID = args[3];
 			payrollViewer = new GPPayrollViewerCached();
