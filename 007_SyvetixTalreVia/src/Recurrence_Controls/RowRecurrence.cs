@@ -58,6 +58,8 @@ namespace Syvetix.TalreVia.Recurrence_Controls
 				return;
 			Selected = radio.Checked;
 			ReadRowParts();
+			// The values are read back: the panel is let go, so the saved reminders hold no control.
+			ClearCon();
 		}
 
 		/// <summary>The row's labels and inputs, left to right.</summary>
