@@ -181,7 +181,8 @@ namespace Syvetix.TalreVia
             this.cbType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbType.Items.AddRange(new object[] {
             "Return",
-            "Payment"});
+            "Payment",
+            "File and Pay"});
             this.cbType.Location = new System.Drawing.Point(80, 72);
             this.cbType.Name = "cbType";
             this.cbType.Size = new System.Drawing.Size(138, 21);

@@ -40,7 +40,7 @@ namespace Syvetix.Tests.Calendar
 
 		private static void Call(object owner, string handler)
 		{
-			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+			owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, null });
 		}
 
 		/// <summary>The classic calendar that the deadlines shortcut shows.</summary>
@@ -57,6 +57,49 @@ namespace Syvetix.Tests.Calendar
 				.Select(v => v.td.filepaytype + " for " + v.td.name + " " + v.td.deadline.ToString("yyyy-MM-dd")).ToArray());
 		}
 
+		/// <summary>Runs a handler that opens a dialog, without waiting for it, and gives the dialog once it shows.</summary>
+		private static T Opens<T>(BehindTheCheck b, object owner, string handler) where T : Form
+		{
+			Exception failed = null;
+			b.Form.BeginInvoke((MethodInvoker)(() =>
+			{
+				try { Call(owner, handler); }
+				catch (Exception ex) { failed = ex; }
+			}));
+			T dialog = null;
+			Assert.True(b.WaitFor(() => failed != null || (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, 30), typeof(T).Name + " did not open");
+			Assert.Null(failed);
+			return dialog;
+		}
+
+		/// <summary>Saves the reminder edited and waits for the dialog to close.</summary>
+		private static void Save(BehindTheCheck b, EditTask edit)
+		{
+			b.On(() => Call(edit, "OnSave"));
+			Assert.True(b.WaitFor(() => !edit.Visible, 30));
+		}
+
+		/// <summary>Opens a reminder of the list in EditTask, as a double click does.</summary>
+		private static EditTask Edit(BehindTheCheck b, ViewTasks tasks, string title)
+		{
+			b.On(() =>
+			{
+				foreach (ListViewItem item in Field<ListView>(tasks, "view").Items)
+					item.Selected = ((DeadlineMaster)item.Tag).Title == title;
+			});
+			return Opens<EditTask>(b, tasks, "view_DoubleClick");
+		}
+
+		/// <summary>Checks a recurrence type ("Monthly", ...) in EditTask and gives the radio buttons of its rows.</summary>
+		private static RadioButton[] ChooseType(BehindTheCheck b, EditTask edit, string type)
+		{
+			return b.On(() =>
+			{
+				Field<Control>(edit, "panRecurTypes").Controls.OfType<RadioButton>().Single(r => r.Text == type).Checked = true;
+				return Field<Control>(edit, "panRecurrences").Controls[0].Controls.OfType<RadioButton>().ToArray();
+			});
+		}
+
 		private static string Log(BehindTheCheck b)
 		{
 			string log = Path.Combine(b.UserDirectory, "Syvetix", "Logs", "xunit.console.log");
@@ -67,6 +110,10 @@ namespace Syvetix.Tests.Calendar
 		public void TheDeadlinesShortcutShowsTheRemindersAndTheyAreKeptWithTheirCompletions()
 		{
 			string completed;
+			DateTime today = DateTime.Today;
+			DateTime twentieth = new DateTime(today.Year, today.Month, 20).AddMonths(today.Day > 20 ? 1 : 0);
+			DateTime quarterEnd = new DateTime(today.Year, (today.Month - 1) / 3 * 3 + 1, 1).AddMonths(3).AddDays(-1);
+			string[] reminders = { "Payment for Federal Withholding " + twentieth.ToString("yyyy-MM-dd"), "Return for State Withholding " + quarterEnd.ToString("yyyy-MM-dd") };
 			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package()))
 			{
 				OldDeadlines calendar = ShowDeadlines(b);
@@ -74,6 +121,44 @@ namespace Syvetix.Tests.Calendar
 				string[] rows = Rows(b, calendar);
 				Assert.Contains(rows, r => r.StartsWith("Return for Federal 941 "));
 				Assert.Contains(rows, r => r.StartsWith("Return for Federal Year End W-2 "));
+				Assert.Contains(rows, r => r.StartsWith("Return for Federal Unemployment "));
+
+				// "Edit Reminders": the customer adds a reminder from the service's deadlines, monthly on the 20th.
+				ViewTasks tasks = Opens<ViewTasks>(b, calendar, "linkEditReminders_LinkClicked");
+				typeof(AddTask).GetField("deadtab", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as the program's first AddTask
+				AddTask add = Opens<AddTask>(b, tasks, "NewClick");
+				Assert.Equal(new[] { "File and Pay", "Payment", "Return" }, b.On(() => Field<ComboBox>(add, "cbFilePay").Items.Cast<string>().ToArray()));
+				// Nothing chosen yet: "Add" adds nothing.
+				b.On(() => Call(add, "AddClick"));
+				Assert.True(b.On(() => add.Visible && add.added == null));
+				b.On(() =>
+				{
+					Field<ComboBox>(add, "cbFilePay").SelectedItem = "Payment";
+					Field<ComboBox>(add, "cbTitle").SelectedItem = "Federal Withholding";
+					Field<ComboBox>(add, "cbJur").SelectedItem = "US";
+				});
+				EditTask edit = Opens<EditTask>(b, add, "AddClick");
+				Assert.Equal(new[] { "Monthly", "Weekly" }, b.On(() => Field<Control>(edit, "panRecurTypes").Controls.OfType<RadioButton>().Select(r => r.Text).ToArray()));
+				Assert.True(ChooseType(b, edit, "Monthly").Single().Checked);
+				b.On(() => Field<Control>(edit, "panRecurrences").Controls[0].Controls.OfType<NumericUpDown>().Single().Value = 20);
+				Save(b, edit);
+				Assert.True(b.WaitFor(() => !add.Visible, 30));
+
+				// They change State Withholding to the last day of each quarter, and leave Federal Unemployment out.
+				edit = Edit(b, tasks, "State Withholding");
+				RadioButton[] quarterly = ChooseType(b, edit, "Quarterly");
+				b.On(() => quarterly[1].Checked = true);
+				Assert.False(b.On(() => quarterly[0].Checked));
+				Save(b, edit);
+				edit = Edit(b, tasks, "Federal Unemployment");
+				b.On(() => Field<CheckBox>(edit, "ckEnabled").Checked = false);
+				Save(b, edit);
+				b.On(() => tasks.Close());
+				Assert.True(b.WaitFor(() => !tasks.Visible, 30));
+				Assert.Equal(6, b.On(() => calendar.masterDeadlines.Count));
+				rows = Rows(b, calendar);
+				Assert.Subset(new System.Collections.Generic.HashSet<string>(rows), new System.Collections.Generic.HashSet<string>(reminders));
+				Assert.DoesNotContain(rows, r => r.Contains("Federal Unemployment"));
 
 				// The customer marks the first 941 done: it leaves the pending list.
 				completed = rows.First(r => r.StartsWith("Return for Federal 941 "));
@@ -92,6 +177,8 @@ namespace Syvetix.Tests.Calendar
 			{
 				OldDeadlines calendar = ShowDeadlines(b);
 				string[] rows = Rows(b, calendar);
+				Assert.Subset(new System.Collections.Generic.HashSet<string>(rows), new System.Collections.Generic.HashSet<string>(reminders));
+				Assert.DoesNotContain(rows, r => r.Contains("Federal Unemployment"));
 				Assert.DoesNotContain(completed, rows);
 				Assert.Contains(rows, r => r.StartsWith("Return for Federal 941 "));
 

@@ -2,6 +2,9 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
 using GSClientSecurityCommon;
 using GSClientSecurityCommon.GSSecureService;
 using Syvetix.TalreVia;
@@ -24,11 +27,14 @@ namespace Syvetix.Tests.Calendar
 		private static T WithGsServiceAt<T>(string baseUrl, Func<T> code)
 		{
 			FieldInfo client = typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static);
-			object before = client.GetValue(null);
 			string address = ServiceAddresses.BaseUrl;
+			ServiceAddresses.BaseUrl = baseUrl;
+			// MainForm's class constructor makes the client on a thread of its own: that one is made before it is swapped.
+			RuntimeHelpers.RunClassConstructor(typeof(MainForm).TypeHandle);
+			Assert.True(SpinWait.SpinUntil(() => client.GetValue(null) != null, 30000));
+			object before = client.GetValue(null);
 			try
 			{
-				ServiceAddresses.BaseUrl = baseUrl;
 				client.SetValue(null, null);
 				return code();
 			}
@@ -88,6 +94,22 @@ namespace Syvetix.Tests.Calendar
 			DateTime from = DateTime.Parse(start) > DateTime.Today ? DateTime.Parse(start) : DateTime.Today;
 			Assert.True(string.CompareOrdinal(dates.Last(), from.AddYears(1).ToString("yyyy-MM-dd")) < 0);
 			Assert.All(reminder.GetDeadlineDates(), d => Assert.Equal("Federal Quarterly 941", d.name));
+		}
+
+		[Fact]
+		public void AReturnFiledWithItsPaymentStaysFileAndPayWhenItsReminderIsSaved()
+		{
+			var reminder = new DeadlineMaster(new DeadlineType("File and Pay", "SUTA", "State Unemployment",
+				new[] { new RecurrenceDescription(true, "Quarterly", "after", "last") }, "From the service."), null, "FL", DateTime.Today);
+			using (var edit = new EditTask(reminder, (form, topic) => { }))
+			{
+				edit.Show();
+				Application.DoEvents();
+				typeof(EditTask).GetMethod("OnSave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new object[] { null, null });
+			}
+			Assert.Equal("File and Pay", reminder.FilePayType);
+			Assert.Equal("FL", reminder.jur);
+			Assert.False(reminder.GetDeadlineDates().Length == 0);
 		}
 
 		[Fact]

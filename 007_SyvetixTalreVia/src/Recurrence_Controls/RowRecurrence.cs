@@ -31,25 +31,23 @@ namespace Syvetix.TalreVia.Recurrence_Controls
 		public override void InitControl(Control c)
 		{
 			con = c;
-			Panel row = new Panel();
-			row.Location = new Point(0, c.Height);
-			row.Size = new Size(c.Width, 28);
+			// The row's controls go straight on the panel, so that the rows' radio buttons choose one of them.
+			int y = c.Height;
 			radio = new RadioButton();
-			radio.Location = new Point(0, 4);
+			radio.Location = new Point(0, y + 4);
 			radio.Width = 20;
 			radio.Checked = Selected;
-			row.Controls.Add(radio);
+			c.Controls.Add(radio);
 			int x = 22;
 			foreach (Control part in MakeRowParts())
 			{
-				part.Location = new Point(x, part is Label ? 8 : 4);
+				part.Location = new Point(x, y + (part is Label ? 8 : 4));
 				if (part is Label)
 					((Label)part).AutoSize = true;
-				row.Controls.Add(part);
+				c.Controls.Add(part);
 				x += (part is Label ? part.PreferredSize.Width : part.Width) + 4;
 			}
-			c.Controls.Add(row);
-			c.Height += row.Height;
+			c.Height += 28;
 		}
 
 		public override void GetChangesFromControl()
