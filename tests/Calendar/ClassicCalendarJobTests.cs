@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,30 +58,34 @@ namespace Syvetix.Tests.Calendar
 				.Select(v => v.td.filepaytype + " for " + v.td.name + " " + v.td.deadline.ToString("yyyy-MM-dd")).ToArray());
 		}
 
+		/// <summary>The calls of the handlers that opened the dialogs: each ends when its dialog is closed and the handler has returned.</summary>
+		private readonly Dictionary<Form, IAsyncResult> opened = new Dictionary<Form, IAsyncResult>();
+
 		/// <summary>Runs a handler that opens a dialog, without waiting for it, and gives the dialog once it shows.</summary>
-		private static T Opens<T>(BehindTheCheck b, object owner, string handler) where T : Form
+		private T Opens<T>(BehindTheCheck b, object owner, string handler) where T : Form
 		{
 			Exception failed = null;
-			b.Form.BeginInvoke((MethodInvoker)(() =>
+			IAsyncResult call = b.Form.BeginInvoke((MethodInvoker)(() =>
 			{
 				try { Call(owner, handler); }
 				catch (Exception ex) { failed = ex; }
 			}));
 			T dialog = null;
-			Assert.True(b.WaitFor(() => failed != null || (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null, 30), typeof(T).Name + " did not open");
+			Assert.True(b.WaitFor(() => failed != null || (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !opened.ContainsKey(f))) != null, 30), typeof(T).Name + " did not open");
 			Assert.Null(failed);
+			opened[dialog] = call;
 			return dialog;
 		}
 
-		/// <summary>Saves the reminder edited and waits for the dialog to close.</summary>
-		private static void Save(BehindTheCheck b, EditTask edit)
+		/// <summary>Closes a dialog with one of its handlers ("OnSave", ...) and waits until the handler that opened it has returned.</summary>
+		private void Closes(BehindTheCheck b, Form dialog, string handler)
 		{
-			b.On(() => Call(edit, "OnSave"));
-			Assert.True(b.WaitFor(() => !edit.Visible, 30));
+			b.On(() => Call(dialog, handler));
+			Assert.True(b.WaitFor(() => opened[dialog].IsCompleted, 30), dialog.Name + " did not close");
 		}
 
 		/// <summary>Opens a reminder of the list in EditTask, as a double click does.</summary>
-		private static EditTask Edit(BehindTheCheck b, ViewTasks tasks, string title)
+		private EditTask Edit(BehindTheCheck b, ViewTasks tasks, string title)
 		{
 			b.On(() =>
 			{
@@ -125,7 +130,9 @@ namespace Syvetix.Tests.Calendar
 
 				// "Edit Reminders": the customer adds a reminder from the service's deadlines, monthly on the 20th.
 				ViewTasks tasks = Opens<ViewTasks>(b, calendar, "linkEditReminders_LinkClicked");
-				typeof(AddTask).GetField("deadtab", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as the program's first AddTask
+				// The deadline types, as the program's first AddTask reads them from the service. They are read here, off the UI thread:
+				// under Mono a service call made on a thread that runs a message loop at times waits out its timeout.
+				typeof(AddTask).GetField("deadtab", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DeadlineType.LoadDeadlineTable());
 				AddTask add = Opens<AddTask>(b, tasks, "NewClick");
 				Assert.Equal(new[] { "File and Pay", "Payment", "Return" }, b.On(() => Field<ComboBox>(add, "cbFilePay").Items.Cast<string>().ToArray()));
 				// Nothing chosen yet: "Add" adds nothing.
@@ -141,20 +148,19 @@ namespace Syvetix.Tests.Calendar
 				Assert.Equal(new[] { "Monthly", "Weekly" }, b.On(() => Field<Control>(edit, "panRecurTypes").Controls.OfType<RadioButton>().Select(r => r.Text).ToArray()));
 				Assert.True(ChooseType(b, edit, "Monthly").Single().Checked);
 				b.On(() => Field<Control>(edit, "panRecurrences").Controls[0].Controls.OfType<NumericUpDown>().Single().Value = 20);
-				Save(b, edit);
-				Assert.True(b.WaitFor(() => !add.Visible, 30));
+				Closes(b, edit, "OnSave");
+				Assert.True(b.WaitFor(() => opened[add].IsCompleted, 30));
 
 				// They change State Withholding to the last day of each quarter, and leave Federal Unemployment out.
 				edit = Edit(b, tasks, "State Withholding");
 				RadioButton[] quarterly = ChooseType(b, edit, "Quarterly");
 				b.On(() => quarterly[1].Checked = true);
 				Assert.False(b.On(() => quarterly[0].Checked));
-				Save(b, edit);
+				Closes(b, edit, "OnSave");
 				edit = Edit(b, tasks, "Federal Unemployment");
 				b.On(() => Field<CheckBox>(edit, "ckEnabled").Checked = false);
-				Save(b, edit);
-				b.On(() => tasks.Close());
-				Assert.True(b.WaitFor(() => !tasks.Visible, 30));
+				Closes(b, edit, "OnSave");
+				Closes(b, tasks, "CloseClick");
 				Assert.Equal(6, b.On(() => calendar.masterDeadlines.Count));
 				rows = Rows(b, calendar);
 				Assert.Subset(new System.Collections.Generic.HashSet<string>(rows), new System.Collections.Generic.HashSet<string>(reminders));
