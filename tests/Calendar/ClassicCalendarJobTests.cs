@@ -163,7 +163,7 @@ namespace Syvetix.Tests.Calendar
 				Closes(b, tasks, "CloseClick");
 				Assert.Equal(6, b.On(() => calendar.masterDeadlines.Count));
 				rows = Rows(b, calendar);
-				Assert.Subset(new System.Collections.Generic.HashSet<string>(rows), new System.Collections.Generic.HashSet<string>(reminders));
+				Assert.Subset(new HashSet<string>(rows), new HashSet<string>(reminders));
 				Assert.DoesNotContain(rows, r => r.Contains("Federal Unemployment"));
 
 				// The customer marks the first 941 done: it leaves the pending list.
@@ -183,7 +183,7 @@ namespace Syvetix.Tests.Calendar
 			{
 				OldDeadlines calendar = ShowDeadlines(b);
 				string[] rows = Rows(b, calendar);
-				Assert.Subset(new System.Collections.Generic.HashSet<string>(rows), new System.Collections.Generic.HashSet<string>(reminders));
+				Assert.Subset(new HashSet<string>(rows), new HashSet<string>(reminders));
 				Assert.DoesNotContain(rows, r => r.Contains("Federal Unemployment"));
 				Assert.DoesNotContain(completed, rows);
 				Assert.Contains(rows, r => r.StartsWith("Return for Federal 941 "));
