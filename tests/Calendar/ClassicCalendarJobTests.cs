@@ -119,6 +119,7 @@ namespace Syvetix.Tests.Calendar
 			DateTime twentieth = new DateTime(today.Year, today.Month, 20).AddMonths(today.Day > 20 ? 1 : 0);
 			DateTime quarterEnd = new DateTime(today.Year, (today.Month - 1) / 3 * 3 + 1, 1).AddMonths(3).AddDays(-1);
 			string[] reminders = { "Payment for Federal Withholding " + twentieth.ToString("yyyy-MM-dd"), "Return for State Withholding " + quarterEnd.ToString("yyyy-MM-dd") };
+			ClassicCalendarRulesTests.GsServiceAt(server.BaseUrl);
 			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package()))
 			{
 				OldDeadlines calendar = ShowDeadlines(b);

@@ -23,25 +23,34 @@ namespace Syvetix.Tests.Calendar
 			this.server = server;
 		}
 
-		/// <summary>Runs the code with MainForm's GS service client at the given address.</summary>
-		private static T WithGsServiceAt<T>(string baseUrl, Func<T> code)
+		/// <summary>
+		/// Points MainForm's GS service client at the address, as the program's start makes it (in MainForm's class constructor,
+		/// on a thread of its own); gives the client it had. In the test process it may have been made for another address.
+		/// </summary>
+		internal static object GsServiceAt(string baseUrl)
 		{
 			FieldInfo client = typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static);
-			string address = ServiceAddresses.BaseUrl;
 			ServiceAddresses.BaseUrl = baseUrl;
-			// MainForm's class constructor makes the client on a thread of its own: that one is made before it is swapped.
 			RuntimeHelpers.RunClassConstructor(typeof(MainForm).TypeHandle);
 			Assert.True(SpinWait.SpinUntil(() => client.GetValue(null) != null, 30000));
 			object before = client.GetValue(null);
+			client.SetValue(null, null);
+			return before;
+		}
+
+		/// <summary>Runs the code with MainForm's GS service client at the given address.</summary>
+		private static T WithGsServiceAt<T>(string baseUrl, Func<T> code)
+		{
+			string address = ServiceAddresses.BaseUrl;
+			object before = GsServiceAt(baseUrl);
 			try
 			{
-				client.SetValue(null, null);
 				return code();
 			}
 			finally
 			{
 				ServiceAddresses.BaseUrl = address;
-				client.SetValue(null, before);
+				typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, before);
 			}
 		}
 
