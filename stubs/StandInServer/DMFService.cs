@@ -19,7 +19,7 @@ namespace Syvetix.StandIn
 	public class DMFService : Service
 	{
 		private class Formset { public int ID, ParentCompanyID, Year, Forms; public string TheirName, FormTypeID; public List<string> TheirIDs; }
-		private class Import { public int ID, ParentCompanyID, ChildCompanyID, Year, Replace, Append, FormsetID, Forms; public string FormTypeID, Error, Email; public bool Asked; }
+		private class Import { public int ID, ParentCompanyID, ChildCompanyID, Year, Replace, Append, Forms; public string FormTypeID, Error, Email; public bool Asked; }
 		private class Child { public int ID, ParentCompanyID; public string TheirID, TheirName; }
 
 		private List<Formset> formsets;
@@ -197,7 +197,6 @@ namespace Syvetix.StandIn
 					TheirName = child.TheirName, Year = import.Year, FormTypeID = import.FormTypeID
 				});
 			target.Forms = target.ID == import.Replace ? import.Forms : target.Forms + import.Forms;
-			import.FormsetID = target.ID;
 			if (!target.TheirIDs.Contains(child.TheirID))
 				target.TheirIDs.Add(child.TheirID);
 		}

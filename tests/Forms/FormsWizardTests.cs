@@ -92,10 +92,13 @@ namespace Syvetix.Tests.Forms
 					.Invoke(wizard.CurrentPage, new object[] { null, null }));
 				Assert.True(b.WaitFor(() => File.Exists(browserLog) && File.ReadAllText(browserLog).Contains("adminsignin.aspx?Formset=" + state.formsetID), 10));
 
-				// The service read the compressed upload: the company's new formset holds the export's three employees.
-				WSFormsetInformation formset = new DMFService().GetFormsetsThatCanAcceptMerge(state.DMFWSKey, int.Parse(year), "W2", 1001).Single();
+				// The service read the compressed upload: the company's new formset holds the export's three employees; the
+				// contacts are as they were.
+				var dmf = new DMFService();
+				WSFormsetInformation formset = dmf.GetFormsetsThatCanAcceptMerge(state.DMFWSKey, int.Parse(year), "W2", 1001).Single();
 				Assert.Equal(state.formsetID, formset.FormsetID);
 				Assert.Equal("Acme Payroll " + year + " W2 (3 forms)", formset.FormsetName);
+				Assert.Equal(new[] { "Dana Cole True", "Sam Ortiz False" }, dmf.GetAllContacts(state.DMFWSKey, 1001).Select(c => c.Name + " " + c.DMFAccess));
 			}
 			File.Delete(browserLog);
 		}
