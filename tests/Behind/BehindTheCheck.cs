@@ -52,8 +52,7 @@ namespace Syvetix.Tests.Behind
 			Directory.CreateDirectory(UserDirectory);
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", UserDirectory);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserDirectory);
-			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
-			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
+			UseServer(server);
 			Exception failed = null;
 			var shown = new ManualResetEvent(false);
 			ui = new Thread(() =>
@@ -73,6 +72,17 @@ namespace Syvetix.Tests.Behind
 			ui.Start();
 			if (!shown.WaitOne(TimeSpan.FromMinutes(5)) || failed != null)
 				throw new InvalidOperationException("MainForm did not show", failed);
+		}
+
+		/// <summary>
+		/// Points the program's service clients at the stand-in server; MainForm's GS service client, made once per process
+		/// at the address of its time (another test's screen may have made it first), is made again on its next use.
+		/// </summary>
+		public static void UseServer(StandInServerFixture server)
+		{
+			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
+			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
+			typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		/// <summary>Runs a handler of MainForm (such as "shortDeadlines_Click") on its UI thread, as a click does.</summary>

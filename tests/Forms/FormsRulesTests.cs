@@ -4,12 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using GSClientSecurityCommon;
 using Syvetix.GSUtils;
 using Syvetix.Registration;
 using Syvetix.TalreVia;
 using Syvetix.TalreVia.Controls;
 using Syvetix.TalreVia.FormsWizardPages;
+using Syvetix.Tests.Behind;
 using Syvetix.Tests.Start;
 using Syvetix.WizardControl;
 using Xunit;
@@ -41,7 +41,7 @@ namespace Syvetix.Tests.Forms
 	{
 		public FormsRulesTests(StandInServerFixture server)
 		{
-			ServiceAddresses.BaseUrl = server.BaseUrl;
+			BehindTheCheck.UseServer(server);
 		}
 
 		private static FormsWizardState State(int parentCompanyID, string theirID, string year, string formtypeid)
@@ -95,7 +95,7 @@ namespace Syvetix.Tests.Forms
 			Assert.IsType<FLOption>(localFactory.GetNext("PickTypeYear"));
 			local.formsLiteOption = "View";
 			Assert.Null(localFactory.GetNext("FLOption"));
-			for (int i = 0; i < 100 && !File.Exists(formsLiteLog); i++)
+			for (int i = 0; i < 100 && !(File.Exists(formsLiteLog) && File.ReadAllText(formsLiteLog).EndsWith(Environment.NewLine)); i++)
 				Thread.Sleep(100);
 			Assert.Equal(workspace + " WORK", File.ReadAllText(formsLiteLog).Trim());
 			Directory.Delete(GeneralProperties.GSCDataDirectory, true);
