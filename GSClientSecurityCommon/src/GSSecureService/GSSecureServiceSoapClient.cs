@@ -37,6 +37,7 @@ namespace GSClientSecurityCommon.GSSecureService
 			catch
 			{
 				inner.Abort();
+				secureFactory = null; // Mono disposes the factory's inner channel factory with a channel that failed: the next call makes a new one
 				throw;
 			}
 		}
