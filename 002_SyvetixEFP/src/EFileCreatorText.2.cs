@@ -77,8 +77,7 @@ namespace Syvetix.EFP
             // missing. SSN and EIN are exempt from this missing-field error.
             if (Required && (valueString.Length == 0 || (!ignoreZeroCheck && value is decimal && (decimal)value == 0)) && (Name != "SSN" && Name != "EIN"))
             {
-                string? empName = this.LastGetValue;
-                Errors.Add(new EFPError($"The required field '{Name}' is missing.", EFPErrorType.Missing, EFPErrorSeverity.Low, base.GetString("CompanyID"), GetEmployeeOrVendorID(), GetFriendlyEmployeeOrCompany(), empName, null, 5019));
+                Errors.Add(new EFPError($"The required field '{Name}' is missing.", EFPErrorType.Missing, EFPErrorSeverity.Low, base.GetString("CompanyID"), GetEmployeeOrVendorID(), GetFriendlyEmployeeOrCompany(), Name, null, 5019));
             }
             if (valueString.Length < Length)
             {

@@ -134,11 +134,18 @@ namespace Syvetix.StandAloneFiler
 		public string HistoryPath;
 		public bool HasBuildResult;
 		public FilingInfo FilingInfo;
+		/// <summary>The return chosen to build, and what its build found and totalled.</summary>
+		public EFileReturn Return;
+		[NonSerialized]
+		public List<EFPError> Errors;
+		[NonSerialized]
+		public List<EFPTotal> Totals;
 	}
 
 	/// <summary>
-	/// The factory of the stand-alone filer's wizard. Its pages (reading the export, choosing the filing, building
-	/// and submitting) are the e-file engine's; until they are in the build the wizard has no first page.
+	/// The factory of the stand-alone filer's wizard: ChooseFiling (the returns the export holds), BuildEFile (the
+	/// engine builds the chosen return) and ViewFilingInfo (the built file, its totals and errors). A calendar's new
+	/// build starts at BuildEFile, a build opened from its history folder at ViewFilingInfo.
 	/// </summary>
 	public class StandAloneFilerFactory : MultiStateBaseFactory
 	{
@@ -148,12 +155,23 @@ namespace Syvetix.StandAloneFiler
 
 		public override WizardPage GetFirst()
 		{
-			throw new NotSupportedException("The e-file wizard's pages are not in this build.");
+			StandAloneFilerWizardState state = (StandAloneFilerWizardState)GetState(null);
+			if (state.HistoryPath != null && state.XmlPath == null)
+				return GetCachedPage("ViewFilingInfo");
+			return GetCachedPage(state.IsNewBuild ? "BuildEFile" : "ChooseFiling");
 		}
 
 		public override WizardPage GetNext(string id)
 		{
-			return null;
+			switch (id)
+			{
+				case "ChooseFiling":
+					return GetCachedPage("BuildEFile");
+				case "BuildEFile":
+					return GetCachedPage("ViewFilingInfo");
+				default:
+					return null;
+			}
 		}
 
 		internal static void ShowWizard(StandAloneFilerFactory factory)
@@ -215,6 +233,9 @@ namespace Syvetix.StandAloneFiler
 		public string SubType;
 		public string JurisdictionAbbr;
 		public DateTime RepDate;
+		/// <summary>The built e-file, and whether the build was opened from its history folder.</summary>
+		public string OutputFile;
+		public bool FromHistory;
 	}
 }
 
@@ -245,7 +266,7 @@ namespace Syvetix.StandAloneFiler.HistoryClasses
 	[Serializable]
 	public class EFPSubmissionCollection
 	{
-		public const string FileName = "EFPSubmissions.xml";
+		public const string FileName = "EFPSubmissionCollection.xml";
 
 		public List<SubmissionInfo> Submissions = new List<SubmissionInfo>();
 

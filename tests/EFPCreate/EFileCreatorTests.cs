@@ -19,6 +19,14 @@ namespace Syvetix.Tests.EFPCreate
 		/// <summary>The test export with the additions, and one attribute of a row changed (or removed when value is null).</summary>
 		internal static EFileDataProvider Export(string element = null, string id = null, string attribute = null, string value = null)
 		{
+			string path = ExportFile(element, id, attribute, value);
+			try { return new EFileDataProvider(path); }
+			finally { File.Delete(path); }
+		}
+
+		/// <summary>The same export, written to a temporary file (the caller deletes it).</summary>
+		internal static string ExportFile(string element = null, string id = null, string attribute = null, string value = null)
+		{
 			XDocument export = XDocument.Load(Path.Combine(Bin, "EFP", "Export.xml"));
 			foreach (XElement row in XDocument.Load(Path.Combine(Bin, "EFPCreate", "ExportAdditions.xml")).Root.Elements())
 			{
@@ -34,8 +42,7 @@ namespace Syvetix.Tests.EFPCreate
 				export.Root.Elements(element).First(e => e.Attributes().Any(a => a.Value == id)).SetAttributeValue(attribute, value);
 			string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
 			export.Save(path);
-			try { return new EFileDataProvider(path); }
-			finally { File.Delete(path); }
+			return path;
 		}
 
 		internal static byte[] Spec(string name)
