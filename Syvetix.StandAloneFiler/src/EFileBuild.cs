@@ -130,7 +130,7 @@ namespace Syvetix.StandAloneFiler
 			state.Totals = new List<EFPTotal>();
 			state.HistoryPath = null;
 			state.HasBuildResult = false;
-			byte[] efile = null;
+			byte[] efile = null, pdf = null;
 			EFileDataProvider export = null;
 			try
 			{
@@ -148,6 +148,7 @@ namespace Syvetix.StandAloneFiler
 				if (xsd != null && spec.Attribute("Schemas") != null)
 					state.Errors.AddRange(xsd.ValidateFile((int)spec.Attribute("SpecID"), efile, File.ReadAllBytes(Path.Combine(SpecsDirectory, (string)spec.Attribute("Schemas")))));
 
+				pdf = CopyFor(r, export, state.Errors);
 				state.Totals = EFPSelectionHelper.GetTotals(export, SubmissionType.Filing, r.AtlasType, filing, r.PeriodStart, r.PeriodEnd, creator.Totals, state.Errors, SourceWorkspaceType.GSC);
 				if (state.Totals.Count == 0)
 					state.Totals = creator.Totals;
@@ -159,7 +160,24 @@ namespace Syvetix.StandAloneFiler
 			}
 			if (state.Errors.Any(MustBeFixed))
 				return;
-			WriteHistory(state, export, efile);
+			WriteHistory(state, export, efile, pdf);
+		}
+
+		/// <summary>The customer's PDF copy of the return, when a PDF spec (with its Template) of the same filing is shipped; else null.</summary>
+		private static byte[] CopyFor(EFileReturn r, EFileDataProvider export, List<EFPError> errors)
+		{
+			foreach (string spec in Directory.GetFiles(SpecsDirectory, "*.xml"))
+			{
+				XElement root = XDocument.Load(spec).Root;
+				JurType jurType = new JurType((string)root.Attribute("Jurisdiction"), (string)root.Attribute("AtlasType"), null);
+				if (root.Attribute("Template") == null || jurType.AtlasJurisdiction != r.Jurisdiction || jurType.AtlasType != r.AtlasType)
+					continue;
+				var creator = new PdfCreator { EParameters = Parameters(export, r.PeriodEnd) };
+				byte[] pdf = creator.CreatePdf(File.ReadAllBytes(spec), File.ReadAllBytes(Path.Combine(SpecsDirectory, (string)root.Attribute("Template"))), export);
+				errors.AddRange(creator.Errors);
+				return pdf;
+			}
+			return null;
 		}
 
 		/// <summary>The export's parameters, with the last day of the period filed for as ReportingDate.</summary>
@@ -176,9 +194,9 @@ namespace Syvetix.StandAloneFiler
 		/// Writes the build's history folder where the Tax Filing Center's history reads it: a build from the export under
 		/// {data}\{yyyyMMdd_HHmmss}\{company}\{abbr}-{abbr} {TaxType}--{SubType}, a new build of a calendar return under
 		/// {data}\NewBuildProcess\{yyyy-MM-dd}\{company}\{jurisdiction} - {return} Filing. It holds the e-file, fi.dat
-		/// (FilingInfo), AtlasEFiling.xml, Totals.txt and totals.html, and the export compressed (xml.tmp) for rebuilds.
+		/// (FilingInfo), AtlasEFiling.xml, the PDF copy when there is one, Totals.txt and totals.html, and the export compressed (xml.tmp) for rebuilds.
 		/// </summary>
-		private static void WriteHistory(StandAloneFilerWizardState state, EFileDataProvider export, byte[] efile)
+		private static void WriteHistory(StandAloneFilerWizardState state, EFileDataProvider export, byte[] efile, byte[] pdf)
 		{
 			EFileReturn r = state.Return;
 			string company = FileUtils.GetFileSafeName(state.CompanyName ?? export.Companies.Select(c => c.GetString("CompanyName")).FirstOrDefault() ?? "Company");
@@ -192,6 +210,8 @@ namespace Syvetix.StandAloneFiler
 			bool xml = efile.Length > 0 && efile[0] == (byte)'<';
 			string output = Path.Combine(folder, FileUtils.GetFileSafeName(r.SubType) + (xml ? ".xml" : ".txt"));
 			File.WriteAllBytes(output, efile);
+			if (pdf != null)
+				File.WriteAllBytes(Path.ChangeExtension(output, ".pdf"), pdf);
 			File.WriteAllBytes(Path.Combine(folder, "xml.tmp"), Crypto.CompressFileToBytes(state.XmlPath));
 
 			state.FilingInfo = new FilingInfo { TaxType = r.TaxType, SubType = r.SubType, JurisdictionAbbr = r.JurisdictionAbbr, RepDate = r.PeriodEnd, OutputFile = output };
