@@ -99,6 +99,7 @@ namespace Syvetix.Tests.EFPCreate
 
 			EFPError error = Assert.Single(creator.Errors);
 			Assert.Equal("The required field 'LastName' is missing.", error.Message);
+			Assert.Equal("LastName", error.Field);
 			Assert.Equal(EFPErrorType.Missing, error.ErrorType);
 			Assert.Equal(5019, error.Code);
 			Assert.Equal("C100", error.CompanyID);

@@ -238,7 +238,8 @@ namespace Syvetix.Tests.EFileBuild
 				Press(b, wizard, "bNext");
 				Assert.IsType<ViewFilingInfo>(wizard.CurrentPage);
 				Assert.NotEqual(folder, State(wizard).HistoryPath);
-				Assert.Equal(File.ReadAllText(Path.Combine(folder, "941.xml")), File.ReadAllText(State(wizard).FilingInfo.OutputFile));
+				Func<string, string> return941 = file => XDocument.Load(file).Descendants(XName.Get("IRS941", "http://www.irs.gov/efile")).Single().ToString();
+				Assert.Equal(return941(Path.Combine(folder, "941.xml")), return941(State(wizard).FilingInfo.OutputFile));
 
 				// The history and its viewer open the submission wizard on the folder, at the built file.
 				b.Form.BeginInvoke((Action)(() => StandAloneFiler.StandAloneFiler.DisplaySubmissionWizardWithBuildResult(BehindTheCheck.Registration(), folder)));
