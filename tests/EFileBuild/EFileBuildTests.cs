@@ -21,15 +21,22 @@ namespace Syvetix.Tests.EFileBuild
 {
 	/// <summary>"Create E-File Returns": the stand-alone filer's wizard builds the returns of the package's export and records each build in the history.</summary>
 	[Collection("StandInServer")]
-	public class EFileBuildTests
+	public class EFileBuildTests : IDisposable
 	{
 		private readonly StandInServerFixture server;
+		private readonly System.Collections.Generic.List<string> dataFolders = new System.Collections.Generic.List<string>();
 
 		public EFileBuildTests(StandInServerFixture server)
 		{
 			this.server = server;
 			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
 			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
+		}
+
+		public void Dispose()
+		{
+			foreach (string folder in dataFolders.Where(Directory.Exists))
+				Directory.Delete(folder, true);
 		}
 
 		/// <summary>MainForm on an export (the test export with the year-end additions), with a data folder and a filer of its own.</summary>
@@ -127,9 +134,10 @@ namespace Syvetix.Tests.EFileBuild
 		}
 	
 		/// <summary>The filer's wizard on an export, in a form of its own, with the history in a folder of its own.</summary>
-		private static Wizard Open(Action<StandAloneFiler.StandAloneFiler> init, Form form)
+		private Wizard Open(Action<StandAloneFiler.StandAloneFiler> init, Form form)
 		{
 			GeneralProperties.GSCDataDirectory = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+			dataFolders.Add(GeneralProperties.GSCDataDirectory);
 			var filer = new StandAloneFiler.StandAloneFiler();
 			init(filer);
 			var wizard = new Wizard();
@@ -139,7 +147,7 @@ namespace Syvetix.Tests.EFileBuild
 			return wizard;
 		}
 
-		private static Wizard Open(string export, SelectedReports reports, Form form)
+		private Wizard Open(string export, SelectedReports reports, Form form)
 		{
 			return Open(f => f.InitFromEFile(export, reports, new DateTime(2023, 4, 1), new DateTime(2024, 3, 31), "Acme Payroll", BehindTheCheck.Registration()), form);
 		}
