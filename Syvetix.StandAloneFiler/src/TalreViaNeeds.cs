@@ -262,7 +262,7 @@ namespace Syvetix.StandAloneFiler.HistoryClasses
 		public HistoryUtils.SubmissionMode SubmissionMode;
 	}
 
-	/// <summary>The submissions of a build, kept in its history folder (EFPSubmissions.xml).</summary>
+	/// <summary>The submissions of a build, kept in its history folder (EFPSubmissionCollection.xml, the name History reads).</summary>
 	[Serializable]
 	public class EFPSubmissionCollection
 	{
