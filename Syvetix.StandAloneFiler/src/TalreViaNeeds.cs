@@ -134,26 +134,56 @@ namespace Syvetix.StandAloneFiler
 		public string HistoryPath;
 		public bool HasBuildResult;
 		public FilingInfo FilingInfo;
+		/// <summary>The return chosen to build, and what its build found and totalled.</summary>
+		public EFileReturn Return;
+		[NonSerialized]
+		public List<EFPError> Errors;
+		[NonSerialized]
+		public List<EFPTotal> Totals;
 	}
 
 	/// <summary>
-	/// The factory of the stand-alone filer's wizard. Its pages (reading the export, choosing the filing, building
-	/// and submitting) are the e-file engine's; until they are in the build the wizard has no first page.
+	/// The factory of the stand-alone filer's wizard: ChooseFiling (the returns the export holds), BuildEFile (the
+	/// engine builds the chosen return) and ViewFilingInfo (the built file, its totals and errors). A calendar's new
+	/// build starts at BuildEFile, a build opened from its history folder at ViewFilingInfo. Next on ViewFilingInfo hands
+	/// the return on to its submitter (Syvetix.Submitter.CommonPages), whose pages and state follow.
 	/// </summary>
 	public class StandAloneFilerFactory : MultiStateBaseFactory
 	{
+		private IWizardFactory submitter;
+
 		public StandAloneFilerFactory(StandAloneFilerWizardState state) : base(state, new WizardState[] { state })
 		{
 		}
 
 		public override WizardPage GetFirst()
 		{
-			throw new NotSupportedException("The e-file wizard's pages are not in this build.");
+			StandAloneFilerWizardState state = (StandAloneFilerWizardState)GetState(null);
+			if (state.HistoryPath != null && state.XmlPath == null)
+				return GetCachedPage("ViewFilingInfo");
+			return GetCachedPage(state.IsNewBuild ? "BuildEFile" : "ChooseFiling");
 		}
 
 		public override WizardPage GetNext(string id)
 		{
-			return null;
+			switch (id)
+			{
+				case "ChooseFiling":
+					return GetCachedPage("BuildEFile");
+				case "BuildEFile":
+					return GetCachedPage("ViewFilingInfo");
+				case "ViewFilingInfo":
+					// The submitters' library takes the built return on: it names the submitter's pages and state from here.
+					submitter = (IWizardFactory)Activator.CreateInstance(Type.GetType("Syvetix.Submitter.CommonPages.SubmitterHandOn, Syvetix.Submitter.CommonPages", true), GetState(null), GetCachedPage(id).WizardControl);
+					return submitter.GetFirst();
+				default:
+					return submitter == null ? null : submitter.GetNext(id);
+			}
+		}
+
+		public override WizardState GetState(string stateName)
+		{
+			return submitter != null && !string.IsNullOrEmpty(stateName) && stateName != "StandAloneFilerWizardState" ? submitter.GetState(stateName) : base.GetState(stateName);
 		}
 
 		internal static void ShowWizard(StandAloneFilerFactory factory)
@@ -259,7 +289,7 @@ namespace Syvetix.StandAloneFiler.HistoryClasses
 		public HistoryUtils.SubmissionMode SubmissionMode;
 	}
 
-	/// <summary>The submissions of a build, kept in its history folder (EFPSubmissions.xml).</summary>
+	/// <summary>The submissions of a build, kept in its history folder (EFPSubmissionCollection.xml, the name History reads).</summary>
 	[Serializable]
 	public class EFPSubmissionCollection
 	{

@@ -8,7 +8,15 @@ using Syvetix.StandAloneFiler;
 using Syvetix.StandAloneFiler.HistoryClasses;
 using Syvetix.Submitter.CommonPages;
 using Syvetix.Submitter.S94x;
+using Syvetix.EFP.DeadlineCalculator;
+using Syvetix.EFP.EFPCommon;
+using Syvetix.GSUtils;
+using Syvetix.TalreVia;
+using Syvetix.Tests.Behind;
+using Syvetix.Tests.EFPCreate;
+using System.Windows.Forms;
 using Xunit;
+using Wizard = Syvetix.WizardControl.WizardControl;
 
 namespace Syvetix.Tests.EFileSubmit
 {
@@ -16,8 +24,11 @@ namespace Syvetix.Tests.EFileSubmit
 	[Collection("StandInServer")]
 	public class SubmitterTests
 	{
+		private readonly StandInServerFixture server;
+
 		public SubmitterTests(StandInServerFixture server)
 		{
+			this.server = server;
 			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
 			GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
 		}
@@ -36,32 +47,70 @@ namespace Syvetix.Tests.EFileSubmit
 		}
 
 		[Fact]
-		public void A941SentThroughTheSubmitterPagesIsHeldByTheServiceRecordedInTheHistoryAndToldToTheWizard()
+		public void A941BuiltFromTheExportIsSentFromTheFilersWizardRecordedInItsHistoryAndMarkedOnTheCalendar()
 		{
-			using (var w = new SubmitterWizard(SubmitterWizard.Built941()))
+			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
+			var calendar = new CloudDeadlineTrackerInfo(1001, "1001");
+			calendar.FilingTrackingInfos.Add(new FilingTrackingInfo { Type = "Withholding", Jurisdiction = "US", TrackingStatus = "Active", ReportedPeriodsThrough = new DateTime(2023, 12, 31) });
+			calendar.SaveAll();
+			string export = EFileCreatorTests.ExportFile();
+			GeneralProperties.GSCDataDirectory = null;
+			string[] args = BehindTheCheck.Package();
+			args[5] = export;
+			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), args))
 			{
-				Assert.IsType<Submitter94x>(w.HandOn.Submitter);
-				Assert.Equal("NCC", w.Page);
-				w.Press("bNext");
-				Assert.True(w.WaitFor(() => w.Wizard.CurrentPage is VerifyContactInfo, 30));
-				w.Type("tbName", "Dana Acme");
-				w.Type("tbEmail", "dana@acme.example");
-				w.Press("bNext");
-				Assert.True(w.Answer("Return Past Due", "Yes"));
-				Assert.True(w.WaitFor(() => w.State.FilingInfo.EFileID != null, 60));
-				Assert.Equal("GenericSubmit", w.Page);
+				// The calendar the main form tracks when the filer hands it a payroll viewer.
+				var tracked = new CloudDeadlineTrackerInfo(1001, "1001");
+				b.On(() => b.Form.deadlineTrackerInfo = tracked);
+				b.Click("shortEFile_Click");
+				Wizard wizard = b.On(() => b.Screen<EFile>().Controls.OfType<Wizard>().Single());
+				b.On(() =>
+				{
+					var list = (ListBox)wizard.CurrentPage.Controls.Find("lstReturns", true).Single();
+					list.SelectedItem = list.Items.Cast<EFileReturn>().Single(r => r.SubType == "941");
+				});
+				Press(b, wizard, "bNext");
+				Press(b, wizard, "bNext");
+				Assert.IsType<ViewFilingInfo>(b.On(() => wizard.CurrentPage));
+				var filer = (StandAloneFilerWizardState)b.On(() => wizard.CurrentPage.State);
+				Press(b, wizard, "bNext");
+				Assert.IsType<NCC>(b.On(() => wizard.CurrentPage));
+				Press(b, wizard, "bNext");
+				b.On(() => wizard.CurrentPage.Controls.Find("tbName", true).Single().Text = "Dana Acme");
+				b.On(() => wizard.CurrentPage.Controls.Find("tbEmail", true).Single().Text = "dana@acme.example");
+				b.Form.BeginInvoke(new Action(() => ((Button)wizard.Controls.Find("bNext", true).Single()).PerformClick()));
+				Assert.True(SubmitterWizard.Answer(b.Form, "Return Past Due", "Yes"));
+				Assert.True(b.WaitFor(() => filer.FilingInfo.EFileID != null, 60));
+				Assert.IsType<GenericSubmit>(b.On(() => wizard.CurrentPage));
 
-				string id = w.State.FilingInfo.EFileID;
-				Assert.Equal(new FileInfo(w.Filer.FilingInfo.OutputFile).Length + " bytes", Held(id, "Size"));
-				SubmissionInfo recorded = Recorded(w.Filer.HistoryPath).Submissions.Single();
+				string id = filer.FilingInfo.EFileID;
+				Assert.Equal(new FileInfo(filer.FilingInfo.OutputFile).Length + " bytes", Held(id, "Size"));
+				Assert.True(File.Exists(Path.Combine(filer.HistoryPath, "EFPSubmissionCollection.xml")));
+				SubmissionInfo recorded = Recorded(filer.HistoryPath).Submissions.Single();
 				Assert.Equal(id, recorded.SubmissionID);
 				Assert.Equal(HistoryUtils.SubmissionMode.AUTOMATIC, recorded.SubmissionMode);
-				Assert.Contains("<SubmissionMode>AUTOMATIC</SubmissionMode>", File.ReadAllText(Path.Combine(w.Filer.HistoryPath, EFPSubmissionCollection.FileName)));
 
-				w.Press("bNext");
-				Assert.True(w.WaitFor(() => w.Successful.Count > 0, 30));
-				Assert.Equal(new[] { "US/Withholding/2024-03-31/File" }, w.Successful);
+				Press(b, wizard, "bNext");
+				Assert.True(b.WaitFor(() => b.Screen<EFile>() == null, 30));
+
+				// Reopened from its history folder (the history viewer's resubmit), the build goes on to the submission's status.
+				b.Form.BeginInvoke(new Action(() => StandAloneFiler.StandAloneFiler.DisplaySubmissionWizardWithBuildResult(BehindTheCheck.Registration(), filer.HistoryPath)));
+				Wizard reopened = null;
+				Assert.True(b.WaitFor(() => (reopened = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Wizard>()).FirstOrDefault()) != null, 30));
+				Assert.IsType<ViewFilingInfo>(b.On(() => reopened.CurrentPage));
+				Press(b, reopened, "bNext");
+				Assert.IsType<Status>(b.On(() => reopened.CurrentPage));
+				Assert.True(b.On(() => reopened.CurrentPage.Controls.Find("lvStatus", true).OfType<ListView>().Single().Items.Cast<ListViewItem>()
+					.Any(i => i.Text == "SubmissionID" && i.SubItems[1].Text == id)));
+				Press(b, reopened, "bQuit");
 			}
+			File.Delete(export);
+			Assert.Equal(new DateTime(2024, 3, 31), new CloudDeadlineTrackerInfo(1001, "1001").FilingTrackingInfos.Single(f => f.Jurisdiction == "US" && f.Type == "Withholding").ReportedPeriodsThrough);
+		}
+
+		private static void Press(BehindTheCheck b, Wizard wizard, string button)
+		{
+			b.On(() => ((Button)wizard.Controls.Find(button, true).Single()).PerformClick());
 		}
 
 		[Fact]
