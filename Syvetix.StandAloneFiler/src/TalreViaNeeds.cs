@@ -145,10 +145,13 @@ namespace Syvetix.StandAloneFiler
 	/// <summary>
 	/// The factory of the stand-alone filer's wizard: ChooseFiling (the returns the export holds), BuildEFile (the
 	/// engine builds the chosen return) and ViewFilingInfo (the built file, its totals and errors). A calendar's new
-	/// build starts at BuildEFile, a build opened from its history folder at ViewFilingInfo.
+	/// build starts at BuildEFile, a build opened from its history folder at ViewFilingInfo. Next on ViewFilingInfo hands
+	/// the return on to its submitter (Syvetix.Submitter.CommonPages), whose pages and state follow.
 	/// </summary>
 	public class StandAloneFilerFactory : MultiStateBaseFactory
 	{
+		private IWizardFactory submitter;
+
 		public StandAloneFilerFactory(StandAloneFilerWizardState state) : base(state, new WizardState[] { state })
 		{
 		}
@@ -169,9 +172,18 @@ namespace Syvetix.StandAloneFiler
 					return GetCachedPage("BuildEFile");
 				case "BuildEFile":
 					return GetCachedPage("ViewFilingInfo");
+				case "ViewFilingInfo":
+					// The submitters' library takes the built return on: it names the submitter's pages and state from here.
+					submitter = (IWizardFactory)Activator.CreateInstance(Type.GetType("Syvetix.Submitter.CommonPages.SubmitterHandOn, Syvetix.Submitter.CommonPages", true), GetState(null), GetCachedPage(id).WizardControl);
+					return submitter.GetFirst();
 				default:
-					return null;
+					return submitter == null ? null : submitter.GetNext(id);
 			}
+		}
+
+		public override WizardState GetState(string stateName)
+		{
+			return submitter != null && !string.IsNullOrEmpty(stateName) && stateName != "StandAloneFilerWizardState" ? submitter.GetState(stateName) : base.GetState(stateName);
 		}
 
 		internal static void ShowWizard(StandAloneFilerFactory factory)
@@ -225,7 +237,10 @@ namespace Syvetix.StandAloneFiler
 		public SubmissionType SubmissionType;
 	}
 
-	/// <summary>The filing an older build was made for (fi.dat in its history folder).</summary>
+	/// <summary>
+	/// The filing a build was made for (fi.dat in its history folder), as the filer hands it on to a submitter: the built
+	/// e-file, and once it is sent the service's id of the submission and who to contact about it.
+	/// </summary>
 	[Serializable]
 	public class FilingInfo
 	{
@@ -236,6 +251,18 @@ namespace Syvetix.StandAloneFiler
 		/// <summary>The built e-file, and whether the build was opened from its history folder.</summary>
 		public string OutputFile;
 		public bool FromHistory;
+		public string EFileID;
+		public ContactInfo ContactInfo = new ContactInfo();
+		public RegistrationInfo RegistrationInfo;
+	}
+
+	/// <summary>Who to contact about a submission.</summary>
+	[Serializable]
+	public class ContactInfo
+	{
+		public string Name;
+		public string Email;
+		public string Phone;
 	}
 }
 
