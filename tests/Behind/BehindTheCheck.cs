@@ -87,6 +87,7 @@ namespace Syvetix.Tests.Behind
 				shown.Set();
 			});
 			ui.SetApartmentState(ApartmentState.STA);
+			ui.IsBackground = true; // a start whose window a test left open doesn't keep the test run from ending
 			ui.Start();
 			if (!shown.WaitOne(TimeSpan.FromMinutes(5)) || failed != null)
 				throw new InvalidOperationException("MainForm did not show", failed);
@@ -151,8 +152,15 @@ namespace Syvetix.Tests.Behind
 		{
 			try
 			{
+				// As the program's end does: every window of this start (the intro, a dialog left open) goes with it,
+				// so that no window outlives the thread whose messages it needs.
 				if (Form != null && Form.IsHandleCreated)
-					On(() => Form.Close());
+					On(() =>
+					{
+						foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != Form && !f.InvokeRequired).ToList())
+							open.Dispose();
+						Form.Close();
+					});
 			}
 			catch (ObjectDisposedException) { }
 			ui.Join(TimeSpan.FromSeconds(30));
