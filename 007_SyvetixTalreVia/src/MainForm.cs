@@ -955,6 +955,7 @@ namespace Syvetix.TalreVia
             try
             {
                 modCenterCore.SetRegistration(regInfo);
+                Logger.WriteToLog("Data directory: " + TFCSettings.DataDirectory);
                 if (modFilingWizard != null)
                 {
                     modFilingWizard.SetRegistration(this.regInfo);

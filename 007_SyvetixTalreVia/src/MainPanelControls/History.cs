@@ -139,6 +139,7 @@ namespace Syvetix.TalreVia.MainPanelControls
             string parentDir = GeneralProperties.GSCDataDirectory;
             
             Logger.WriteToLog("Data Dir: " + parentDir);
+            HistoryArchive.ArchiveOldBuilds(parentDir);
             //new build process directory
             string newDir = System.IO.Path.Combine(parentDir, "NewBuildProcess");
             if (System.IO.Directory.Exists(newDir))
@@ -557,9 +558,9 @@ namespace Syvetix.TalreVia.MainPanelControls
                     {
                         try
                         {
-                            // Both the executable and the form path are quoted so that paths
-                            // containing spaces reach FormsLite as single arguments.
-                            System.Diagnostics.Process.Start("\"" + GeneralProperties.NewFormsLitePathAndFile + "\"", "\"" + hi.Path + @"\form.gsf" + "\"");
+                            // The form path is quoted so that a path containing spaces reaches
+                            // FormsLite as a single argument.
+                            System.Diagnostics.Process.Start(GeneralProperties.NewFormsLitePathAndFile, "\"" + hi.Path + @"\form.gsf" + "\"");
                         }
                         catch (Exception err)
                         {

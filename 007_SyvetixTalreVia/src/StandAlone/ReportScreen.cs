@@ -2027,8 +2027,8 @@ namespace StandAlone {
           mmfile = saveObj.mmfile;
           specid = saveObj.specid;
           try {
-            SyveTix.Utils.DeCompRess(saveObj.compressedXML, path + "uncomp.xml");
-            sourcefile = path + "uncomp.xml";
+            SyveTix.Utils.DeCompRess(saveObj.compressedXML, Path.Combine(path, "uncomp.xml"));
+            sourcefile = Path.Combine(path, "uncomp.xml");
           } catch (Exception cruy) {
             cruy.ToString();
           }

@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Syvetix.EFP;
+using Syvetix.EFP.EFPCommon;
+using Syvetix.GSUtils;
+using Syvetix.StandAloneFiler;
+using Syvetix.StandAloneFiler.HistoryClasses;
+using Syvetix.TalreVia;
+using Syvetix.TalreVia.MainPanelControls;
+using Syvetix.Tests.Behind;
+using Syvetix.Tests.Start;
+using Xunit;
+using HistoryViewerForm = Syvetix.TalreVia.HistoryViewer.HistoryViewer;
+
+namespace Syvetix.Tests.History
+{
+	/// <summary>"View Filing History": the history lists the builds' folders of the data folder and opens each one's view.</summary>
+	[Collection("StandInServer")]
+	public class HistoryTests
+	{
+		private const string Company = "Acme Payroll";
+
+		public HistoryTests(StandInServerFixture server)
+		{
+			EFPWebService.Url = server.BaseUrl + "/EFPWebService.svc";
+			this.server = server;
+		}
+
+		private readonly StandInServerFixture server;
+
+		/// <summary>MainForm behind the check, with the data folder it set for this run.</summary>
+		private BehindTheCheck Start(out string data)
+		{
+			GeneralProperties.GSCDataDirectory = null; // as in a new run of the program
+			var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package());
+			Assert.True(b.WaitFor(() => GeneralProperties.GSCDataDirectory != null, 60));
+			data = GeneralProperties.GSCDataDirectory;
+			return b;
+		}
+
+		private static void Write<T>(string path, T value)
+		{
+			using (FileStream fs = File.Create(path))
+				new XmlSerializer(typeof(T)).Serialize(fs, value);
+		}
+
+		/// <summary>A new build's folder as the filer writes it: its filing, totals and, when it was sent, its submissions.</summary>
+		private static string NewBuild(string data, string reportingDate, string name, AtlasEFiling filing, params SubmissionInfo[] submissions)
+		{
+			string folder = Path.Combine(data, "NewBuildProcess", reportingDate, Company, name);
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "Totals.txt"), "Total\tValue\r\nTotal Wages\t85000.00\r\nTotal Tax\t1234.56\r\n");
+			if (filing != null)
+				Write(Path.Combine(folder, "AtlasEFiling.xml"), filing);
+			if (submissions.Length > 0)
+			{
+				var collection = new EFPSubmissionCollection();
+				collection.Submissions.AddRange(submissions);
+				Write(Path.Combine(folder, "EFPSubmissionCollection.xml"), collection);
+				Write(Path.Combine(folder, EFPSubmissionCollection.FileName), collection);
+			}
+			return folder;
+		}
+
+		/// <summary>An older build's folder: {yyyyMMdd_HHmmss}\{company}\{abbr}-{jur} {type}--{subtype}, with the media file, its totals and messages.</summary>
+		private static string OlderBuild(string data, string name)
+		{
+			string folder = Path.Combine(data, "20231231_101500", Company, name);
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "W2REPORT.txt"), "RAAcme Payroll W-2 media\r\n");
+			File.WriteAllText(Path.Combine(folder, "tot.tmp"), "<Totals><Total Name=\"Total Wages\" Value=\"85000.00\"/></Totals>");
+			File.WriteAllText(Path.Combine(folder, "log.tmp"), "Company[EIN:123456789]\r\nWARNING~Employer Contact~no value or default value\r\n\r\n");
+			return folder;
+		}
+
+		/// <summary>history.dat as an older build saves it: where its spec came from and the spec's media file.</summary>
+		private static void WriteHistoryDat(string folder)
+		{
+			var spec = new SyveTix.SpecType(null) { filename = "W2REPORT.txt" };
+			using (FileStream fs = File.Create(Path.Combine(folder, "history.dat")))
+				new BinaryFormatter().Serialize(fs, new object[] { new SyveTix.LocalInfo { SpecId = 12 }, spec });
+		}
+
+		private static Syvetix.TalreVia.MainPanelControls.History Listed(BehindTheCheck b)
+		{
+			b.Click("shortHistory_Click");
+			return b.Screen<Syvetix.TalreVia.MainPanelControls.History>();
+		}
+
+		private static ListView View(Syvetix.TalreVia.MainPanelControls.History history)
+		{
+			return Field<ListView>(history, "view");
+		}
+
+		private static HistoryInfo[] Rows(BehindTheCheck b, Syvetix.TalreVia.MainPanelControls.History history)
+		{
+			return b.On(() => View(history).Items.Cast<ListViewItem>().Select(i => (HistoryInfo)i.Tag).ToArray());
+		}
+
+		/// <summary>Selects the row of the folder and runs one of the screen's handlers on it, as the customer's click does (without waiting for a dialog it opens).</summary>
+		private static void Run(BehindTheCheck b, Syvetix.TalreVia.MainPanelControls.History history, string folder, string handler)
+		{
+			MethodInfo method = typeof(Syvetix.TalreVia.MainPanelControls.History).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+			b.On(() =>
+			{
+				foreach (ListViewItem item in View(history).Items)
+					item.Selected = ((HistoryInfo)item.Tag).Path == folder;
+			});
+			b.Form.BeginInvoke(new Action(() => method.Invoke(history, new object[] { null, EventArgs.Empty })));
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		/// <summary>Closes the views that a failed check left open (a report screen is modal).</summary>
+		private static void CloseViews(BehindTheCheck b)
+		{
+			b.On(() => Application.OpenForms.Cast<Form>().Where(f => f != b.Form && f.Visible).ToList().ForEach(f => f.Close()));
+		}
+
+		private static T Opened<T>(BehindTheCheck b) where T : Form
+		{
+			T form = null;
+			Assert.True(b.WaitFor(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault()) != null && form.Visible, 60), typeof(T).Name + " did not open");
+			return form;
+		}
+
+		[Fact]
+		public void TheHistoryListsTheBuildsAndEachViewShowsItsFiling()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			try
+			{
+				string sent = NewBuild(data, "2024-03-31", "US - 941 Filing",
+					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 3, 31), SubmissionType = SubmissionType.FilingOnly },
+					new SubmissionInfo { SubmissionID = "EFP1001", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
+				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
+				string older = OlderBuild(data, "US-US W2--W2");
+				WriteHistoryDat(older);
+
+				var history = Listed(b);
+				HistoryInfo[] rows = Rows(b, history);
+				Assert.Equal(new[] { older, payment, sent }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
+				HistoryInfo row = rows.Single(r => r.Path == sent);
+				Assert.Equal(new object[] { "941", "Return", new DateTime(2024, 3, 31) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
+				row = rows.Single(r => r.Path == payment);
+				Assert.Equal(new object[] { "Unemployment", "Form and Payment", "WA", new DateTime(2024, 6, 30) }, new object[] { row.Type, row.FilingType, row.JurisdictionAbbr, row.ReportingDate });
+				row = rows.Single(r => r.Path == older);
+				Assert.Equal(new object[] { "W2", "W2", "US", new DateTime(2023, 12, 31) }, new object[] { row.Type, row.SubType, row.JurisdictionAbbr, row.ReportingDate });
+
+				// The sent build: its submission's status page, as the EFP service makes it for that submission.
+				Run(b, history, sent, "view_DoubleClick");
+				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
+				Assert.Equal("Q1 2024 US 941 History", b.On(() => viewer.Text));
+				// (Mono's browser keeps no page: the status page is the one the viewer asks the service for, for its last submission.)
+				string status = b.On(() =>
+				{
+					var submissions = (EFPSubmissionCollection)typeof(HistoryViewerForm).GetProperty("efpSubmissionCollection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+					return (string)typeof(HistoryViewerForm).GetMethod("GetSubmissionStatusHTML", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(viewer, new object[] { "941", submissions.LastSubmission.SubmissionID, null, null });
+				});
+				Assert.Contains("EFP1001", status);
+				Assert.Contains("941 for the period ending 03/31/2024", status);
+				Assert.Contains("Accepted", status);
+				b.On(() => viewer.Close());
+
+				// The payment build has no build result: its totals page.
+				Run(b, history, payment, "view_DoubleClick");
+				Form detail = Opened<PTSHistoryDetail>(b);
+				string totals = File.ReadAllText(Path.Combine(payment, "historyTotalsAndDetails.html"));
+				Assert.Contains("<td>Total Wages</td><td style=\"text-align:Right\">85000.00</td>", totals);
+				Assert.Contains("<td>Total Tax</td><td style=\"text-align:Right\">1234.56</td>", totals);
+				b.On(() => detail.Close());
+
+				// The older build: the report screen, with its messages, totals and media file.
+				Run(b, history, older, "view_DoubleClick");
+				StandAlone.ReportScreen report = Opened<StandAlone.ReportScreen>(b);
+				Assert.Contains("Missing the Employer Contact.", File.ReadAllText(Path.Combine(older, "rsHome.html")));
+				b.On(() =>
+				{
+					var tc = Field<TabControl>(report, "tc");
+					tc.SelectedIndex = 1;
+					tc.SelectedIndex = 4;
+				});
+				Assert.Contains("<td>Total Wages</td><td>85,000</td>", File.ReadAllText(Path.Combine(older, "rsTotals.html")));
+				Assert.Contains("RAAcme Payroll W-2 media", b.On(() => Field<RichTextBox>(report, "rtb").Text));
+				b.On(() => report.Close());
+			}
+			finally
+			{
+				CloseViews(b);
+			}
+		}
+	}
+}
