@@ -146,10 +146,16 @@ namespace Syvetix.Tests.History
 				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
 				string older = OlderBuild(data, "US-US W2--W2");
 				WriteHistoryDat(older);
+				string form = OlderBuild(data, "US-US W2--W-3(Form)");
+				WriteHistoryDat(form);
+				File.WriteAllText(Path.Combine(form, "form.gsf"), "W-3");
+				string formsLiteLog = Path.Combine(data, "FormsLite.log");
+				Environment.SetEnvironmentVariable("FORMSLITE_LOG", formsLiteLog);
 
 				var history = Listed(b);
 				HistoryInfo[] rows = Rows(b, history);
-				Assert.Equal(new[] { older, payment, sent }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
+				Assert.Equal(new[] { older, form, payment, sent }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
+				Assert.True(rows.Single(r => r.Path == form).Form);
 				HistoryInfo row = rows.Single(r => r.Path == sent);
 				Assert.Equal(new object[] { "941", "Return", new DateTime(2024, 3, 31) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
 				row = rows.Single(r => r.Path == payment);
@@ -194,11 +200,125 @@ namespace Syvetix.Tests.History
 				Assert.Contains("<td>Total Wages</td><td>85,000</td>", File.ReadAllText(Path.Combine(older, "rsTotals.html")));
 				Assert.Contains("RAAcme Payroll W-2 media", b.On(() => Field<RichTextBox>(report, "rtb").Text));
 				b.On(() => report.Close());
+
+				// A form: FormsLite opens its forms file.
+				Run(b, history, form, "view_DoubleClick");
+				Assert.True(b.WaitFor(() => File.Exists(formsLiteLog), 60), "FormsLite did not start");
+				Assert.Equal(form + "\\form.gsf", File.ReadAllText(formsLiteLog).Trim());
+			}
+			finally
+			{
+				CloseViews(b);
+				Environment.SetEnvironmentVariable("FORMSLITE_LOG", null);
+			}
+		}
+			/// <summary>An older build's folder of the filer: its filing (fi.dat) and, when saved, its export (xml.tmp).</summary>
+		private static string FilerBuild(string data, string name, FilingInfo filing, bool savedExport)
+		{
+			string folder = Path.Combine(data, "20240331_090000", Company, name);
+			Directory.CreateDirectory(folder);
+			using (FileStream fs = File.Create(Path.Combine(folder, "fi.dat")))
+				new BinaryFormatter().Serialize(fs, filing);
+			if (savedExport)
+				File.WriteAllBytes(Path.Combine(folder, "xml.tmp"), Crypto.CompressFileToBytes(BehindTheCheck.Package()[5]));
+			return folder;
+		}
+
+		private static SubmissionInfo Manual(string id)
+		{
+			return new SubmissionInfo { SubmissionID = id, UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.MANUAL };
+		}
+
+		[Fact]
+		public void TheViewerNamesTheFilingFromItsAtlasEFilingOrElseFromItsFilingInfo()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			try
+			{
+				string atlas = NewBuild(data, "2024-12-31", "US-PA-Pittsburgh-CityEWT - EIT Filing",
+					new AtlasEFiling { Jurisdiction = "US-PA-Pittsburgh-CityEWT", Type = "EIT", DefaultFrequency = "Annual", ReportingPeriodEndDate = new DateTime(2024, 12, 31), SubmissionType = SubmissionType.FilingAndPayment },
+					Manual("EFP1002"));
+				string filingInfo = FilerBuild(data, "US-US 94x--941", new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) }, false);
+				var collection = new EFPSubmissionCollection();
+				collection.Submissions.Add(Manual("EFP1001"));
+				Write(Path.Combine(filingInfo, "EFPSubmissionCollection.xml"), collection);
+				Write(Path.Combine(filingInfo, EFPSubmissionCollection.FileName), collection);
+
+				var history = Listed(b);
+				HistoryInfo[] rows = Rows(b, history);
+				Assert.Equal("Return and Payment", rows.Single(r => r.Path == atlas).FilingType);
+				Assert.True(rows.Single(r => r.Path == filingInfo).CreatedBySAF);
+
+				Run(b, history, atlas, "view_DoubleClick");
+				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
+				Assert.Equal("2024 Pittsburgh-City E W T EIT History", b.On(() => viewer.Text));
+				Assert.True(b.On(() => Field<Button>(viewer, "btnResubmit").Visible)); // a manual submission may be sent again
+				b.On(() => viewer.Close());
+
+				Run(b, history, filingInfo, "view_DoubleClick");
+				viewer = Opened<HistoryViewerForm>(b);
+				Assert.Equal("Q1 2024 US 941 History", b.On(() => viewer.Text));
+				b.On(() => viewer.Close());
 			}
 			finally
 			{
 				CloseViews(b);
 			}
+		}
+
+		[Fact]
+		public void AFilingIsRebuiltOnlyFromItsSavedExport()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			try
+			{
+				var filing = new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) };
+				string saved = FilerBuild(data, "US-US 94x--941", filing, true);
+				var history = Listed(b);
+				Assert.True(Rows(b, history).Single(r => r.Path == saved).HasSavedXML);
+
+				// The export is gone since the history was listed: "Cannot Rebuild".
+				File.Delete(Path.Combine(saved, "xml.tmp"));
+				Run(b, history, saved, "ReRun");
+				Assert.True(X11Windows.WaitFor("Cannot Rebuild", 30, close: true), "no Cannot Rebuild message");
+				Assert.False(File.Exists(Path.Combine(saved, "out.xml")));
+			}
+			finally
+			{
+				CloseViews(b);
+			}
+		}
+
+		[Fact]
+		public void BuildsOlderThanTheArchiveCutOffLeaveTheHistoryForTheArchive()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			{
+				string recent = OlderBuild(data, "US-US W2--W2");
+				WriteHistoryDat(recent);
+				string old = Path.Combine(data, "20230930_080000", Company, "US-US W2--W2");
+				Directory.CreateDirectory(Path.GetDirectoryName(old));
+				CopyFolder(recent, old);
+				DateTime longAgo = DateTime.Now.AddDays(-(StandAloneFiler.StandAloneFiler.ArchiveCutOff + 1));
+				foreach (string file in Directory.GetFiles(old))
+					File.SetLastWriteTime(file, longAgo);
+
+				HistoryInfo[] rows = Rows(b, Listed(b));
+				Assert.Equal(10d, StandAloneFiler.StandAloneFiler.ArchiveCutOff); // the setting's first value
+				Assert.Equal(new[] { recent }, rows.Select(r => r.Path));
+				Assert.False(Directory.Exists(old));
+				Assert.True(File.Exists(Path.Combine(data, "Archive", "20230930_080000", Company, "US-US W2--W2", "history.dat")));
+			}
+		}
+
+		private static void CopyFolder(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
 		}
 	}
 }
