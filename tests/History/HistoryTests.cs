@@ -268,6 +268,35 @@ namespace Syvetix.Tests.History
 		}
 
 		[Fact]
+		public void AnOlderBuildsSavedReportOpensWithItsXmlDecompressedInItsFolder()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			try
+			{
+				string older = OlderBuild(data, "US-US 94x--941");
+				string export = BehindTheCheck.Package()[5];
+				var info = new StandAlone.ReportInfo
+				{
+					compname = Company, compressedXML = Convert.ToBase64String(Crypto.CompressFileToBytes(export)),
+					mmfile = "W2REPORT.txt", packid = "gssa", regkey = "", specid = "941", others = new ArrayList()
+				};
+				using (FileStream fs = File.Create(Path.Combine(older, "RegInfogInfo.dat")))
+					new BinaryFormatter().Serialize(fs, info);
+
+				Run(b, Listed(b), older, "view_DoubleClick");
+				StandAlone.ReportScreen report = Opened<StandAlone.ReportScreen>(b);
+				Assert.Equal(File.ReadAllText(export), File.ReadAllText(Path.Combine(older, "uncomp.xml")));
+				Assert.Contains("Missing the Employer Contact.", File.ReadAllText(Path.Combine(older, "rsHome.html")));
+				b.On(() => report.Close());
+			}
+			finally
+			{
+				CloseViews(b);
+			}
+		}
+
+		[Fact]
 		public void AFilingIsRebuiltOnlyFromItsSavedExport()
 		{
 			string data;
