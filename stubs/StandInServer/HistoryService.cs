@@ -1,6 +1,7 @@
 // STAND-IN: the maker's EFP web service, for the two operations that the filing history's viewer calls: the
 // submission a friendly id names, and the HTML page of a submission's status. It answers from the submissions the
-// server holds (data/history/Submissions.txt, one row a submission).
+// server holds (data/history/Submissions.txt, one row a submission); a submission it doesn't hold is left to the
+// other services of the path.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,13 +22,13 @@ namespace Syvetix.StandIn
 				case "GetSubmissionInfoFromFriendlySubmissionID":
 				{
 					Dictionary<string, string> s = Find(Arg(request, "friendlySubmissionID"));
-					return s == null ? NoSubmission(Arg(request, "friendlySubmissionID")) : Result(request, s["SubmissionID"]);
+					return s == null ? null : Result(request, s["SubmissionID"]);
 				}
 				case "GetHTMLForTFCHistory":
 				{
 					Dictionary<string, string> s = Find(Arg(request, "submissionID"));
 					if (s == null)
-						return NoSubmission(Arg(request, "submissionID"));
+						return null;
 					DateTime repDate = DateTime.Parse(s["RepDate"], CultureInfo.InvariantCulture);
 					DateTime received = DateTime.Parse(s["Received"], CultureInfo.InvariantCulture);
 					var rows = new[]
@@ -42,18 +43,13 @@ namespace Syvetix.StandIn
 			return null;
 		}
 
-		/// <summary>The submission of an id as the service hands it out ("EFP1001") or in its friendly form ("FGS00001001").</summary>
+		/// <summary>The submission of an id as the service hands it out ("EFP501") or in its friendly form ("FGS00000501").</summary>
 		private Dictionary<string, string> Find(string id)
 		{
 			id = (id ?? "").Trim();
 			if (id.StartsWith("FGS"))
 				id = "EFP" + id.Substring(3).TrimStart('0');
 			return TabSeparatedRows(DataFile(System.IO.Path.Combine("history", "Submissions.txt"))).FirstOrDefault(r => r["SubmissionID"] == id);
-		}
-
-		private static XElement NoSubmission(string id)
-		{
-			return new XElement(Soap + "Fault", new XElement("faultcode", "soap:Client"), new XElement("faultstring", "There is no submission " + id + "."));
 		}
 	}
 }

@@ -142,7 +142,7 @@ namespace Syvetix.Tests.History
 			{
 				string sent = NewBuild(data, "2024-03-31", "US - 941 Filing",
 					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 3, 31), SubmissionType = SubmissionType.FilingOnly },
-					new SubmissionInfo { SubmissionID = "EFP1001", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
+					new SubmissionInfo { SubmissionID = "EFP501", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
 				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
 				string older = OlderBuild(data, "US-US W2--W2");
 				WriteHistoryDat(older);
@@ -174,7 +174,7 @@ namespace Syvetix.Tests.History
 					return (string)typeof(HistoryViewerForm).GetMethod("GetSubmissionStatusHTML", BindingFlags.NonPublic | BindingFlags.Instance)
 						.Invoke(viewer, new object[] { "941", submissions.LastSubmission.SubmissionID, null, null });
 				});
-				Assert.Contains("EFP1001", status);
+				Assert.Contains("EFP501", status);
 				Assert.Contains("941 for the period ending 03/31/2024", status);
 				Assert.Contains("Accepted", status);
 				b.On(() => viewer.Close());
@@ -238,10 +238,10 @@ namespace Syvetix.Tests.History
 			{
 				string atlas = NewBuild(data, "2024-12-31", "US-PA-Pittsburgh-CityEWT - EIT Filing",
 					new AtlasEFiling { Jurisdiction = "US-PA-Pittsburgh-CityEWT", Type = "EIT", DefaultFrequency = "Annual", ReportingPeriodEndDate = new DateTime(2024, 12, 31), SubmissionType = SubmissionType.FilingAndPayment },
-					Manual("EFP1002"));
+					Manual("EFP502"));
 				string filingInfo = FilerBuild(data, "US-US 94x--941", new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) }, false);
 				var collection = new EFPSubmissionCollection();
-				collection.Submissions.Add(Manual("EFP1001"));
+				collection.Submissions.Add(Manual("EFP501"));
 				Write(Path.Combine(filingInfo, "EFPSubmissionCollection.xml"), collection);
 				Write(Path.Combine(filingInfo, EFPSubmissionCollection.FileName), collection);
 
