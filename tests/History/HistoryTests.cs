@@ -16,9 +16,10 @@ using Syvetix.TalreVia.MainPanelControls;
 using Syvetix.Tests.Behind;
 using Syvetix.Tests.Start;
 using Xunit;
+using HistoryScreen = Syvetix.TalreVia.MainPanelControls.History;
 using HistoryViewerForm = Syvetix.TalreVia.HistoryViewer.HistoryViewer;
 
-namespace Syvetix.Tests.History
+namespace Syvetix.Tests.FilingHistory
 {
 	/// <summary>"View Filing History": the history lists the builds' folders of the data folder and opens each one's view.</summary>
 	[Collection("StandInServer")]
@@ -87,26 +88,26 @@ namespace Syvetix.Tests.History
 				new BinaryFormatter().Serialize(fs, new object[] { new SyveTix.LocalInfo { SpecId = 12 }, spec });
 		}
 
-		private static Syvetix.TalreVia.MainPanelControls.History Listed(BehindTheCheck b)
+		private static HistoryScreen Listed(BehindTheCheck b)
 		{
 			b.Click("shortHistory_Click");
-			return b.Screen<Syvetix.TalreVia.MainPanelControls.History>();
+			return b.Screen<HistoryScreen>();
 		}
 
-		private static ListView View(Syvetix.TalreVia.MainPanelControls.History history)
+		private static ListView View(HistoryScreen history)
 		{
 			return Field<ListView>(history, "view");
 		}
 
-		private static HistoryInfo[] Rows(BehindTheCheck b, Syvetix.TalreVia.MainPanelControls.History history)
+		private static HistoryInfo[] Rows(BehindTheCheck b, HistoryScreen history)
 		{
 			return b.On(() => View(history).Items.Cast<ListViewItem>().Select(i => (HistoryInfo)i.Tag).ToArray());
 		}
 
 		/// <summary>Selects the row of the folder and runs one of the screen's handlers on it, as the customer's click does (without waiting for a dialog it opens).</summary>
-		private static void Run(BehindTheCheck b, Syvetix.TalreVia.MainPanelControls.History history, string folder, string handler)
+		private static void Run(BehindTheCheck b, HistoryScreen history, string folder, string handler)
 		{
-			MethodInfo method = typeof(Syvetix.TalreVia.MainPanelControls.History).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo method = typeof(HistoryScreen).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
 			b.On(() =>
 			{
 				foreach (ListViewItem item in View(history).Items)
