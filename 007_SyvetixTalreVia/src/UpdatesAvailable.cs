@@ -333,8 +333,8 @@ namespace Syvetix.TalreVia
         private static bool IsWithinFolder(string folder, string path)
         {
             string root = Path.GetFullPath(folder + "\\");
-            if (!root.EndsWith("\\"))
-                root += "\\";
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                root += Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(path);
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
@@ -426,7 +426,7 @@ namespace Syvetix.TalreVia
             }
             string mydir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             Logger.WriteToLog("RunUpdatePro mydir: " + mydir);
-            string executable = "\"" + mydir + "\\UpdatePro.exe\"";
+            string executable = mydir + "\\UpdatePro.exe";
             string arguments = "\"" + dirtoupdate + "\" " + location + " \"" + args + "\" 10";
             Process.Start(executable, arguments);
         }
