@@ -63,9 +63,7 @@ namespace Syvetix.Tests.Behind
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", UserDirectory);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserDirectory);
 			Syvetix.GSUtils.Logger.StartLogging(Path.Combine(UserDirectory, "Syvetix", "Logs", "xunit.console.log")); // as in a new process: this start's own log
-			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
-			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
-			typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as in a new process: the GS service's client is made for this server
+			UseServer(server);
 			Exception failed = null;
 			var shown = new ManualResetEvent(false);
 			ui = new Thread(() =>
@@ -92,6 +90,14 @@ namespace Syvetix.Tests.Behind
 			ui.Start();
 			if (!shown.WaitOne(TimeSpan.FromMinutes(5)) || failed != null)
 				throw new InvalidOperationException("MainForm did not show", failed);
+		}
+
+		/// <summary>Points the program's service clients at the stand-in server (also for tests of screens without MainForm).</summary>
+		public static void UseServer(StandInServerFixture server)
+		{
+			GSClientSecurityCommon.ServiceAddresses.BaseUrl = server.BaseUrl;
+			GSC.Messenger.Manager.GSAPIMessenger.BaseUrl = server.BaseUrl + "/GSAPI/";
+			typeof(MainForm).GetField("_gsService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as in a new process: the GS service's client is made for this server
 		}
 
 		/// <summary>Runs a handler of MainForm (such as "shortDeadlines_Click") on its UI thread, as a click does.</summary>
