@@ -63,7 +63,6 @@ namespace Syvetix.Tests.FilingHistory
 			{
 				var collection = new EFPSubmissionCollection();
 				collection.Submissions.AddRange(submissions);
-				Write(Path.Combine(folder, "EFPSubmissionCollection.xml"), collection);
 				Write(Path.Combine(folder, EFPSubmissionCollection.FileName), collection);
 			}
 			return folder;
@@ -141,9 +140,15 @@ namespace Syvetix.Tests.FilingHistory
 			using (BehindTheCheck b = Start(out data))
 			try
 			{
-				string sent = NewBuild(data, "2024-03-31", "US - 941 Filing",
-					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 3, 31), SubmissionType = SubmissionType.FilingOnly },
-					new SubmissionInfo { SubmissionID = "EFP501", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
+				// A 941 of the test export that the filer built, and sent since.
+				string export = BehindTheCheck.Package()[5];
+				var build = new StandAloneFilerWizardState { XmlPath = export, CompanyName = Company, RegistrationInfo = BehindTheCheck.Registration() };
+				build.Return = EFileBuilder.ReturnsIn(new EFileDataProvider(export), DateTime.MinValue, EFileBuilder.ReadReportingDate(export)).Single(r => r.SubType == "941");
+				EFileBuilder.Build(build);
+				string sent = build.HistoryPath;
+				var submissions = new EFPSubmissionCollection();
+				submissions.Submissions.Add(new SubmissionInfo { SubmissionID = "EFP501", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
+				Write(Path.Combine(sent, EFPSubmissionCollection.FileName), submissions);
 				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
 				string older = OlderBuild(data, "US-US W2--W2");
 				WriteHistoryDat(older);
@@ -158,7 +163,7 @@ namespace Syvetix.Tests.FilingHistory
 				Assert.Equal(new[] { older, form, payment, sent }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
 				Assert.True(rows.Single(r => r.Path == form).Form);
 				HistoryInfo row = rows.Single(r => r.Path == sent);
-				Assert.Equal(new object[] { "941", "Return", new DateTime(2024, 3, 31) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
+				Assert.Equal(new object[] { "941", true, build.Return.PeriodEnd }, new object[] { row.Type, row.CreatedBySAF, row.ReportingDate });
 				row = rows.Single(r => r.Path == payment);
 				Assert.Equal(new object[] { "Unemployment", "Form and Payment", "WA", new DateTime(2024, 6, 30) }, new object[] { row.Type, row.FilingType, row.JurisdictionAbbr, row.ReportingDate });
 				row = rows.Single(r => r.Path == older);
@@ -167,13 +172,13 @@ namespace Syvetix.Tests.FilingHistory
 				// The sent build: its submission's status page, as the EFP service makes it for that submission.
 				Run(b, history, sent, "view_DoubleClick");
 				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
-				Assert.Equal("Q1 2024 US 941 History", b.On(() => viewer.Text));
+				Assert.Equal(string.Format("Q{0} {1} US {2} History", (build.Return.PeriodEnd.Month + 2) / 3, build.Return.PeriodEnd.Year, build.Return.AtlasType), b.On(() => viewer.Text));
 				// (Mono's browser keeps no page: the status page is the one the viewer asks the service for, for its last submission.)
 				string status = b.On(() =>
 				{
-					var submissions = (EFPSubmissionCollection)typeof(HistoryViewerForm).GetProperty("efpSubmissionCollection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+					var held = (EFPSubmissionCollection)typeof(HistoryViewerForm).GetProperty("efpSubmissionCollection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
 					return (string)typeof(HistoryViewerForm).GetMethod("GetSubmissionStatusHTML", BindingFlags.NonPublic | BindingFlags.Instance)
-						.Invoke(viewer, new object[] { "941", submissions.LastSubmission.SubmissionID, null, null });
+						.Invoke(viewer, new object[] { "941", held.LastSubmission.SubmissionID, null, null });
 				});
 				Assert.Contains("EFP501", status);
 				Assert.Contains("941 for the period ending 03/31/2024", status);
@@ -243,7 +248,6 @@ namespace Syvetix.Tests.FilingHistory
 				string filingInfo = FilerBuild(data, "US-US 94x--941", new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) }, false);
 				var collection = new EFPSubmissionCollection();
 				collection.Submissions.Add(Manual("EFP501"));
-				Write(Path.Combine(filingInfo, "EFPSubmissionCollection.xml"), collection);
 				Write(Path.Combine(filingInfo, EFPSubmissionCollection.FileName), collection);
 
 				var history = Listed(b);
@@ -304,16 +308,22 @@ namespace Syvetix.Tests.FilingHistory
 			using (BehindTheCheck b = Start(out data))
 			try
 			{
-				var filing = new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) };
-				string saved = FilerBuild(data, "US-US 94x--941", filing, true);
+				string saved = FilerBuild(data, "US-US 94x--941", new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) }, true);
+				string lost = FilerBuild(data, "US-US W2--W2", new FilingInfo { TaxType = "W2", SubType = "W2", JurisdictionAbbr = "US", RepDate = new DateTime(2023, 12, 31) }, true);
 				var history = Listed(b);
-				Assert.True(Rows(b, history).Single(r => r.Path == saved).HasSavedXML);
+				Assert.True(Rows(b, history).All(r => r.HasSavedXML));
 
 				// The export is gone since the history was listed: "Cannot Rebuild".
-				File.Delete(Path.Combine(saved, "xml.tmp"));
-				Run(b, history, saved, "ReRun");
+				File.Delete(Path.Combine(lost, "xml.tmp"));
+				Run(b, history, lost, "ReRun");
 				Assert.True(X11Windows.WaitFor("Cannot Rebuild", 30, close: true), "no Cannot Rebuild message");
-				Assert.False(File.Exists(Path.Combine(saved, "out.xml")));
+				Assert.False(File.Exists(Path.Combine(lost, "out.xml")));
+
+				// The saved export is decompressed beside it, and the filer's wizard opens on it.
+				Run(b, history, saved, "ReRun");
+				Assert.True(b.WaitFor(() => b.Screen<EFile>() != null, 60), "the e-file wizard did not open");
+				Assert.Equal(File.ReadAllText(BehindTheCheck.Package()[5]), File.ReadAllText(Path.Combine(saved, "out.xml")));
+				Assert.True(b.WaitFor(() => ((ListBox)b.Screen<EFile>().Controls.Find("lstReturns", true).Single()).Items.Count > 0, 60), "the wizard offers no return of the export");
 			}
 			finally
 			{
