@@ -162,7 +162,7 @@ namespace Syvetix.StandAloneFiler
 		}
 	}
 
-	/// <summary>The built e-file: its name and folder (the build's history folder), its totals and its errors.</summary>
+	/// <summary>The built e-file: its name and folder (the build's history folder), its totals and its errors; Next sends it.</summary>
 	public class ViewFilingInfo : FilerPage
 	{
 		private readonly TextBox txtResults = ResultsBox();
@@ -170,7 +170,6 @@ namespace Syvetix.StandAloneFiler
 		public ViewFilingInfo()
 		{
 			WizTitle = "The e-file is built";
-			DisplayButtons = WizardButtonSets.StandardButtonsWithFinish;
 			Controls.Add(txtResults);
 			txtResults.BringToFront();
 		}

@@ -103,7 +103,7 @@ namespace Syvetix.Tests.EFileBuild
 				Assert.Equal("45000.00", irs941.Element(efile + "WagesAmt").Value);
 				Assert.Equal("12285.00", irs941.Element(efile + "TotalTaxBeforeAdjustmentAmt").Value);
 				Assert.Equal(1, new iTextSharp.text.pdf.PdfReader(Path.ChangeExtension(nine41.OutputFile, ".pdf")).NumberOfPages);
-				Press(b, wizard, "bFinish");
+				Press(b, wizard, "bQuit");
 				Assert.True(b.WaitFor(() => b.Screen<EFile>() == null, 10));
 
 				b.Click("shortEFile_Click");
@@ -115,7 +115,7 @@ namespace Syvetix.Tests.EFileBuild
 				Assert.Equal(new[] { "RA", "RE", "RW", "RW", "RO", "RW", "RT", "RF" }, lines.Select(l => l.Substring(0, 2)));
 				Assert.Equal("000000004500000", lines[6].Substring(9, 15));
 				Assert.Contains("Federal Wages: 45000.00", Text(b, wizard, "txtResults"));
-				Press(b, wizard, "bFinish");
+				Press(b, wizard, "bQuit");
 
 				// Each build has its folder, as the history reads it.
 				Assert.Equal(new DateTime(2024, 3, 31), nine41.RepDate);
@@ -228,7 +228,7 @@ namespace Syvetix.Tests.EFileBuild
 				Choose(b, wizard, "941");
 				Press(b, wizard, "bNext");
 				string folder = State(wizard).HistoryPath;
-				Press(b, wizard, "bFinish");
+				Press(b, wizard, "bQuit");
 				File.Delete(export);
 
 				// The history's "Rebuild Electronic Media" opens the wizard on the export kept in the folder, with the return marked.
@@ -258,7 +258,7 @@ namespace Syvetix.Tests.EFileBuild
 				Assert.True(State(fromHistory).FilingInfo.FromHistory);
 				Assert.Contains("File: 941.xml", Text(b, fromHistory, "lblInfo"));
 				Assert.Contains("Total 941 Wages\t45000.00", Text(b, fromHistory, "txtResults"));
-				Press(b, fromHistory, "bFinish");
+				Press(b, fromHistory, "bQuit");
 				Assert.True(b.WaitFor(() => opened() == null, 20));
 			}
 		}
