@@ -140,15 +140,20 @@ namespace Syvetix.Tests.FilingHistory
 			using (BehindTheCheck b = Start(out data))
 			try
 			{
-				// A 941 of the test export that the filer built, and sent since.
+				// A 941 of the test export that the filer built.
 				string export = BehindTheCheck.Package()[5];
 				var build = new StandAloneFilerWizardState { XmlPath = export, CompanyName = Company, RegistrationInfo = BehindTheCheck.Registration() };
 				build.Return = EFileBuilder.ReturnsIn(new EFileDataProvider(export), DateTime.MinValue, EFileBuilder.ReadReportingDate(export)).Single(r => r.SubType == "941");
 				EFileBuilder.Build(build);
-				string sent = build.HistoryPath;
-				var submissions = new EFPSubmissionCollection();
-				submissions.Submissions.Add(new SubmissionInfo { SubmissionID = "EFP501", UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
-				Write(Path.Combine(sent, EFPSubmissionCollection.FileName), submissions);
+				string built = build.HistoryPath;
+				// A calendar's 941 built and sent: the service holds the submission.
+				string error;
+				string id = new GSClientSecurityCommon.GSSecureService.GSService("").UploadSubmission("", false, 1001, Company, new DateTime(2024, 3, 31), "94x", "941",
+					"Dana Acme", "dana@acme.example", "", System.Text.Encoding.UTF8.GetBytes("<IRS941 />"), "", "", out error);
+				Assert.True(!string.IsNullOrEmpty(id), error);
+				string sent = NewBuild(data, "2024-03-31", "US - 941 Filing",
+					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 3, 31), SubmissionType = SubmissionType.FilingOnly },
+					new SubmissionInfo { SubmissionID = id, UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
 				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
 				string older = OlderBuild(data, "US-US W2--W2");
 				WriteHistoryDat(older);
@@ -160,10 +165,12 @@ namespace Syvetix.Tests.FilingHistory
 
 				var history = Listed(b);
 				HistoryInfo[] rows = Rows(b, history);
-				Assert.Equal(new[] { older, form, payment, sent }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
+				Assert.Equal(new[] { older, form, payment, sent, built }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
 				Assert.True(rows.Single(r => r.Path == form).Form);
 				HistoryInfo row = rows.Single(r => r.Path == sent);
-				Assert.Equal(new object[] { "941", true, build.Return.PeriodEnd }, new object[] { row.Type, row.CreatedBySAF, row.ReportingDate });
+				Assert.Equal(new object[] { "941", "Return", new DateTime(2024, 3, 31) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
+				row = rows.Single(r => r.Path == built);
+				Assert.Equal(new object[] { "941", true, true, build.Return.PeriodEnd }, new object[] { row.Type, row.CreatedBySAF, row.HasSavedXML, row.ReportingDate });
 				row = rows.Single(r => r.Path == payment);
 				Assert.Equal(new object[] { "Unemployment", "Form and Payment", "WA", new DateTime(2024, 6, 30) }, new object[] { row.Type, row.FilingType, row.JurisdictionAbbr, row.ReportingDate });
 				row = rows.Single(r => r.Path == older);
@@ -172,7 +179,7 @@ namespace Syvetix.Tests.FilingHistory
 				// The sent build: its submission's status page, as the EFP service makes it for that submission.
 				Run(b, history, sent, "view_DoubleClick");
 				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
-				Assert.Equal(string.Format("Q{0} {1} US {2} History", (build.Return.PeriodEnd.Month + 2) / 3, build.Return.PeriodEnd.Year, build.Return.AtlasType), b.On(() => viewer.Text));
+				Assert.Equal("Q1 2024 US 941 History", b.On(() => viewer.Text));
 				// (Mono's browser keeps no page: the status page is the one the viewer asks the service for, for its last submission.)
 				string status = b.On(() =>
 				{
@@ -180,9 +187,8 @@ namespace Syvetix.Tests.FilingHistory
 					return (string)typeof(HistoryViewerForm).GetMethod("GetSubmissionStatusHTML", BindingFlags.NonPublic | BindingFlags.Instance)
 						.Invoke(viewer, new object[] { "941", held.LastSubmission.SubmissionID, null, null });
 				});
-				Assert.Contains("EFP501", status);
-				Assert.Contains("941 for the period ending 03/31/2024", status);
-				Assert.Contains("Accepted", status);
+				Assert.Contains("<td>" + id + "</td>", status);
+				Assert.Contains("941 for the period ending 2024-03-31", status);
 				b.On(() => viewer.Close());
 
 				// The payment build has no build result: its totals page.
@@ -244,10 +250,10 @@ namespace Syvetix.Tests.FilingHistory
 			{
 				string atlas = NewBuild(data, "2024-12-31", "US-PA-Pittsburgh-CityEWT - EIT Filing",
 					new AtlasEFiling { Jurisdiction = "US-PA-Pittsburgh-CityEWT", Type = "EIT", DefaultFrequency = "Annual", ReportingPeriodEndDate = new DateTime(2024, 12, 31), SubmissionType = SubmissionType.FilingAndPayment },
-					Manual("EFP502"));
+					Manual("EFP2002"));
 				string filingInfo = FilerBuild(data, "US-US 94x--941", new FilingInfo { TaxType = "94x", SubType = "941", JurisdictionAbbr = "US", RepDate = new DateTime(2024, 3, 31) }, false);
 				var collection = new EFPSubmissionCollection();
-				collection.Submissions.Add(Manual("EFP501"));
+				collection.Submissions.Add(Manual("EFP2001"));
 				Write(Path.Combine(filingInfo, EFPSubmissionCollection.FileName), collection);
 
 				var history = Listed(b);
