@@ -148,11 +148,11 @@ namespace Syvetix.Tests.FilingHistory
 				string built = build.HistoryPath;
 				// A calendar's 941 built and sent: the service holds the submission.
 				string error;
-				string id = new GSClientSecurityCommon.GSSecureService.GSService("").UploadSubmission("", false, 1001, Company, new DateTime(2024, 3, 31), "94x", "941",
+				string id = new GSClientSecurityCommon.GSSecureService.GSService("").UploadSubmission("", false, 1001, Company, new DateTime(2022, 6, 30), "94x", "941",
 					"Dana Acme", "dana@acme.example", "", System.Text.Encoding.UTF8.GetBytes("<IRS941 />"), "", "", out error);
 				Assert.True(!string.IsNullOrEmpty(id), error);
-				string sent = NewBuild(data, "2024-03-31", "US - 941 Filing",
-					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 3, 31), SubmissionType = SubmissionType.FilingOnly },
+				string sent = NewBuild(data, "2022-06-30", "US - 941 Filing",
+					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2022, 6, 30), SubmissionType = SubmissionType.FilingOnly },
 					new SubmissionInfo { SubmissionID = id, UserName = "payroll", SubmissionDate = DateTime.Now, SubmissionMode = HistoryUtils.SubmissionMode.AUTOMATIC });
 				string payment = NewBuild(data, "2024-06-30", "US-WA - Unemployment FilingAndPayment", null);
 				string older = OlderBuild(data, "US-US W2--W2");
@@ -168,7 +168,7 @@ namespace Syvetix.Tests.FilingHistory
 				Assert.Equal(new[] { older, form, payment, sent, built }.OrderBy(p => p), rows.Select(r => r.Path).OrderBy(p => p));
 				Assert.True(rows.Single(r => r.Path == form).Form);
 				HistoryInfo row = rows.Single(r => r.Path == sent);
-				Assert.Equal(new object[] { "941", "Return", new DateTime(2024, 3, 31) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
+				Assert.Equal(new object[] { "941", "Return", new DateTime(2022, 6, 30) }, new object[] { row.Type, row.FilingType, row.ReportingDate });
 				row = rows.Single(r => r.Path == built);
 				Assert.Equal(new object[] { "941", true, true, build.Return.PeriodEnd }, new object[] { row.Type, row.CreatedBySAF, row.HasSavedXML, row.ReportingDate });
 				row = rows.Single(r => r.Path == payment);
@@ -179,7 +179,7 @@ namespace Syvetix.Tests.FilingHistory
 				// The sent build: its submission's status page, as the EFP service makes it for that submission.
 				Run(b, history, sent, "view_DoubleClick");
 				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
-				Assert.Equal("Q1 2024 US 941 History", b.On(() => viewer.Text));
+				Assert.Equal("Q2 2022 US 941 History", b.On(() => viewer.Text));
 				// (Mono's browser keeps no page: the status page is the one the viewer asks the service for, for its last submission.)
 				string status = b.On(() =>
 				{
@@ -188,7 +188,7 @@ namespace Syvetix.Tests.FilingHistory
 						.Invoke(viewer, new object[] { "941", held.LastSubmission.SubmissionID, null, null });
 				});
 				Assert.Contains("<td>" + id + "</td>", status);
-				Assert.Contains("941 for the period ending 2024-03-31", status);
+				Assert.Contains("941 for the period ending 2022-06-30", status);
 				b.On(() => viewer.Close());
 
 				// The payment build has no build result: its totals page.
