@@ -9,7 +9,7 @@ namespace Syvetix.Tests.Start
 	/// <summary>
 	/// TalreVia.exe as an accounting package starts it: a copy of the program (its config pointing at the stand-in server)
 	/// run by a copy of mono named TalreVia, with its own user folder; its windows are watched on the X display.
-	/// Mono's WCF client now and then misses an answer and waits for its send timeout (2 minutes), hence the long waits.
+	/// Mono's WCF client now and then misses an answer and waits out its open and send timeouts (up to 3 minutes), hence the long waits.
 	/// </summary>
 	[Collection("StandInServer")]
 	public class StartTests
@@ -103,7 +103,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start(null, Package("nosuchpackage", "False")))
 			{
-				Assert.True(X11Windows.WaitFor("Core is Corrupt", 150, close: true));
+				Assert.True(X11Windows.WaitFor("Core is Corrupt", 300, close: true));
 				Assert.True(run.Process.WaitForExit(20000));
 			}
 		}
@@ -113,7 +113,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start(null))
 			{
-				Assert.True(X11Windows.WaitFor("Log In", 150, close: true));
+				Assert.True(X11Windows.WaitFor("Log In", 300, close: true));
 				Assert.True(run.Process.WaitForExit(20000));
 				Assert.DoesNotContain("Looking for core module", run.Log);
 			}
