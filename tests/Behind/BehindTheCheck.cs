@@ -18,6 +18,9 @@ namespace Syvetix.Tests.Behind
 	/// </summary>
 	public sealed class BehindTheCheck : IDisposable
 	{
+		/// <summary>Seconds that a service call takes whose answer Mono's WCF client missed: its open and send timeouts, and some.</summary>
+		public const int MissedAnswer = 200;
+
 		public static readonly string Release = Path.GetDirectoryName(typeof(BehindTheCheck).Assembly.Location);
 		private readonly Thread ui;
 		private readonly bool keepUserDirectory;
@@ -125,10 +128,13 @@ namespace Syvetix.Tests.Behind
 			return On(() => Form.Controls.Find("panRight", true).Single().Controls.OfType<T>().FirstOrDefault());
 		}
 
-		/// <summary>Waits until the condition holds (checked on the UI thread), for at most the given seconds.</summary>
+		/// <summary>
+		/// Waits until the condition holds (checked on the UI thread), for at most the given seconds, and at least as
+		/// long as a service call takes whose answer Mono's client missed (it waits out its open and send timeouts).
+		/// </summary>
 		public bool WaitFor(Func<bool> condition, int seconds)
 		{
-			DateTime end = DateTime.Now.AddSeconds(seconds);
+			DateTime end = DateTime.Now.AddSeconds(Math.Max(seconds, MissedAnswer));
 			while (DateTime.Now < end)
 			{
 				if (On(condition))
