@@ -136,8 +136,9 @@ namespace Syvetix.StandAloneFiler
 			{
 				if (state.IsNewBuild && state.Return == null)
 				{
+					JurType marked = new JurType(state.Jurisdiction, state.Type, null);
 					state.Return = EFileBuilder.ReturnsIn(new EFileDataProvider(state.XmlPath), state.ReportingBeginDate, state.ReportingEndDate)
-						.FirstOrDefault(r => r.Jurisdiction == new JurType(state.Jurisdiction, state.Type, null).AtlasJurisdiction && r.AtlasType == new JurType(state.Jurisdiction, state.Type, null).AtlasType);
+						.FirstOrDefault(r => r.Jurisdiction == marked.AtlasJurisdiction && r.AtlasType == marked.AtlasType);
 					if (state.Return == null)
 					{
 						lblInfo.Text = "No shipped spec builds " + state.ReturnName + " (" + state.Jurisdiction + " " + state.Type + ") from the export.";
