@@ -35,7 +35,7 @@ namespace Syvetix.EFP.EFPCommon
 					binding.MaxReceivedMessageSize = int.MaxValue;
 					binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
 					binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-					_client = new EFPWebServiceClient(binding, new EndpointAddress(Url));
+					_client = new EFPWebServiceClient(GSClientSecurityCommon.NoCallerContextBindingElement.On(binding), new EndpointAddress(Url));
 				}
 				return _client;
 			}

@@ -14,7 +14,15 @@ namespace Syvetix.Tests
 		private readonly Process server;
 		public string BaseUrl { get; }
 
-		public StandInServerFixture()
+		/// <summary>The folder of the data that the server answers from.</summary>
+		public string DataDirectory { get; }
+
+		public StandInServerFixture() : this(null)
+		{
+		}
+
+		/// <summary>A server on a data folder of its own (a test that changes the data gives its server one), or on the shipped one when null.</summary>
+		protected StandInServerFixture(string dataDirectory)
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -22,7 +30,8 @@ namespace Syvetix.Tests
 			probe.Stop();
 			BaseUrl = "http://127.0.0.1:" + port;
 			string exe = Path.Combine(Path.GetDirectoryName(typeof(StandInServerFixture).Assembly.Location), "StandInServer.exe");
-			server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port) { UseShellExecute = false });
+			DataDirectory = dataDirectory ?? Path.Combine(Path.GetDirectoryName(exe), "StandInServerData");
+			server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + DataDirectory + "\"") { UseShellExecute = false });
 			for (int i = 0; i < 100; i++)
 			{
 				try
@@ -35,7 +44,7 @@ namespace Syvetix.Tests
 			throw new InvalidOperationException("the stand-in server did not start");
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			if (!server.HasExited) server.Kill();
 		}

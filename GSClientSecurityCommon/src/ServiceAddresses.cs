@@ -49,7 +49,10 @@ namespace GSClientSecurityCommon
 			return new EndpointAddress(address);
 		}
 
-		/// <summary>The SOAP 1.1 binding of the services, secured by transport when the address is https; big enough for files.</summary>
+		/// <summary>
+		/// The SOAP 1.1 binding of the services, secured by transport when the address is https; big enough for files; its
+		/// calls made without the calling thread's SynchronizationContext (NoCallerContextBindingElement).
+		/// </summary>
 		public static Binding Binding(EndpointAddress address)
 		{
 			var binding = new BasicHttpBinding(address.Uri.Scheme == Uri.UriSchemeHttps ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
@@ -57,7 +60,7 @@ namespace GSClientSecurityCommon
 			binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
 			binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
 			binding.SendTimeout = TimeSpan.FromMinutes(2);
-			return binding;
+			return NoCallerContextBindingElement.On(binding);
 		}
 	}
 }

@@ -158,6 +158,9 @@ namespace Syvetix.StandIn
 		{
 			response.StatusCode = status;
 			response.ContentType = contentType;
+			// Each answer closes its connection: Mono's listener closes a kept-alive connection that has been idle for
+			// 15 s, and a client that sends its next call on it just then fails or waits out its timeouts.
+			response.KeepAlive = false;
 			response.ContentLength64 = bytes.Length;
 			response.OutputStream.Write(bytes, 0, bytes.Length);
 			response.Close();

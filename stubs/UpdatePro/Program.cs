@@ -14,7 +14,21 @@ namespace Syvetix.StandIn.UpdatePro
 		{
 			string log = Environment.GetEnvironmentVariable("UPDATEPRO_LOG") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdatePro.log");
 			string name = Path.GetFileName(Environment.GetCommandLineArgs()[0]);
-			File.AppendAllText(log, name + " " + string.Join(" ", Array.ConvertAll(args, a => "[" + a + "]")) + Environment.NewLine);
+			// The program starts one updater a folder, at once, and Mono's appends of two processes may write at the same
+			// place: a start appends only while it holds the record's lock file (which only one process can create).
+			for (int tries = 0; ; tries++)
+			{
+				try
+				{
+					using (new FileStream(log + ".lock", FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose))
+						File.AppendAllText(log, name + " " + string.Join(" ", Array.ConvertAll(args, a => "[" + a + "]")) + Environment.NewLine);
+					return;
+				}
+				catch (IOException) when (tries < 100)
+				{
+					System.Threading.Thread.Sleep(50);
+				}
+			}
 		}
 	}
 }

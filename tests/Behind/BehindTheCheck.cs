@@ -18,9 +18,6 @@ namespace Syvetix.Tests.Behind
 	/// </summary>
 	public sealed class BehindTheCheck : IDisposable
 	{
-		/// <summary>Seconds that a service call takes whose answer Mono's WCF client missed: its open and send timeouts, and some.</summary>
-		public const int MissedAnswer = 200;
-
 		public static readonly string Release = Path.GetDirectoryName(typeof(BehindTheCheck).Assembly.Location);
 		private readonly Thread ui;
 		private readonly bool keepUserDirectory;
@@ -92,7 +89,7 @@ namespace Syvetix.Tests.Behind
 			ui.SetApartmentState(ApartmentState.STA);
 			ui.IsBackground = true; // a start whose window a test left open doesn't keep the test run from ending
 			ui.Start();
-			if (!shown.WaitOne(TimeSpan.FromMinutes(5)) || failed != null)
+			if (!shown.WaitOne(TimeSpan.FromMinutes(1)) || failed != null)
 				throw new InvalidOperationException("MainForm did not show", failed);
 		}
 
@@ -128,13 +125,10 @@ namespace Syvetix.Tests.Behind
 			return On(() => Form.Controls.Find("panRight", true).Single().Controls.OfType<T>().FirstOrDefault());
 		}
 
-		/// <summary>
-		/// Waits until the condition holds (checked on the UI thread), for at most the given seconds, and at least as
-		/// long as a service call takes whose answer Mono's client missed (it waits out its open and send timeouts).
-		/// </summary>
+		/// <summary>Waits until the condition holds (checked on the UI thread), for at most the given seconds.</summary>
 		public bool WaitFor(Func<bool> condition, int seconds)
 		{
-			DateTime end = DateTime.Now.AddSeconds(Math.Max(seconds, MissedAnswer));
+			DateTime end = DateTime.Now.AddSeconds(seconds);
 			while (DateTime.Now < end)
 			{
 				if (On(condition))
@@ -169,7 +163,11 @@ namespace Syvetix.Tests.Behind
 					});
 			}
 			catch (ObjectDisposedException) { }
-			ui.Join(TimeSpan.FromSeconds(30));
+			// A main window closed in a dialog's message loop (a dialog closed just before may still run its loop) leaves
+			// Mono's main loop waiting: the thread had the dialog's context then, and the quit it posts later goes to the
+			// closed window. Nothing else reaches that loop, so its thread is ended.
+			if (!ui.Join(TimeSpan.FromSeconds(5)))
+				ui.Abort();
 			try { if (!keepUserDirectory) Directory.Delete(UserDirectory, true); }
 			catch (IOException) { }
 		}

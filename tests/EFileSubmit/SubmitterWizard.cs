@@ -103,7 +103,7 @@ namespace Syvetix.Tests.EFileSubmit
 		/// <summary>Answers a message box that the UI thread of the control shows.</summary>
 		public static bool Answer(Control ui, string title, string button, int seconds = 60)
 		{
-			for (DateTime end = DateTime.Now.AddSeconds(Math.Max(seconds, Syvetix.Tests.Behind.BehindTheCheck.MissedAnswer)); DateTime.Now < end; Thread.Sleep(200))
+			for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(200))
 			{
 				bool answered = (bool)ui.Invoke(new Func<bool>(() =>
 				{
@@ -121,7 +121,7 @@ namespace Syvetix.Tests.EFileSubmit
 
 		public bool WaitFor(Func<bool> condition, int seconds)
 		{
-			for (DateTime end = DateTime.Now.AddSeconds(Math.Max(seconds, Syvetix.Tests.Behind.BehindTheCheck.MissedAnswer)); DateTime.Now < end; Thread.Sleep(200))
+			for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(200))
 				if (On(condition))
 					return true;
 			return false;

@@ -186,7 +186,7 @@ namespace Syvetix.Tests.Panels
 			{
 				var ui = (Thread)Field(b, "ui");
 				Assert.True(b.WaitFor(() => b.Form.Controls.Find("AdPanel", true).Single().Visible, 60)); // the home screen's threads have run
-				b.On(() => b.Form.Close());
+				b.On(() => { b.Form.gscTutorial.Dispose(); b.Form.Close(); }); // the intro ends with the program; no window is left to a thread that has ended
 				Assert.True(ui.Join(TimeSpan.FromSeconds(30)));
 				Assert.True(b.Form.IsDisposed);
 			}

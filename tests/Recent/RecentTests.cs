@@ -15,18 +15,42 @@ namespace Syvetix.Tests.Recent
 {
 	/// <summary>
 	/// "View Recent Tax Changes", behind the registration check: the changes that the stand-in GS service lists
-	/// (StandInServerData/gsservice/RecentChanges.txt, which a test may rewrite for a while), their filters, the refresh,
-	/// and their links, which open in the browser stand-in.
+	/// (gsservice/RecentChanges.txt, which a test may rewrite for a while, in its server's own copy of the data),
+	/// their filters, the refresh, and their links, which open in the browser stand-in.
 	/// </summary>
-	[Collection("StandInServer")]
-	public class RecentTests
+	public class RecentTests : IClassFixture<RecentTests.OwnData>
 	{
-		private static readonly string Changes = Path.Combine(BehindTheCheck.Release, "StandInServerData", "gsservice", "RecentChanges.txt");
+		/// <summary>The stand-in server on a copy of the shipped data, which no other test's server reads.</summary>
+		public sealed class OwnData : StandInServerFixture
+		{
+			public OwnData() : base(Copy(Path.Combine(BehindTheCheck.Release, "StandInServerData"), Path.Combine(Path.GetTempPath(), "standin-" + Path.GetRandomFileName())))
+			{
+			}
+
+			private static string Copy(string from, string to)
+			{
+				Directory.CreateDirectory(to);
+				foreach (string file in Directory.GetFiles(from))
+					File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+				foreach (string folder in Directory.GetDirectories(from))
+					Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+				return to;
+			}
+
+			public override void Dispose()
+			{
+				base.Dispose();
+				Directory.Delete(DataDirectory, true);
+			}
+		}
+
+		private readonly string Changes;
 		private readonly StandInServerFixture server;
 
-		public RecentTests(StandInServerFixture server)
+		public RecentTests(OwnData server)
 		{
 			this.server = server;
+			Changes = Path.Combine(server.DataDirectory, "gsservice", "RecentChanges.txt");
 		}
 
 		/// <summary>MainForm behind the check, once its background load of the changes has the shipped three, showing them.</summary>

@@ -9,7 +9,6 @@ namespace Syvetix.Tests.Start
 	/// <summary>
 	/// TalreVia.exe as an accounting package starts it: a copy of the program (its config pointing at the stand-in server)
 	/// run by a copy of mono named TalreVia, with its own user folder; its windows are watched on the X display.
-	/// Mono's WCF client now and then misses an answer and waits out its open and send timeouts (up to 3 minutes), hence the long waits.
 	/// </summary>
 	[Collection("StandInServer")]
 	public class StartTests
@@ -86,7 +85,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start("ABCD-1234-EFGH", Package("gssa", "False")))
 			{
-				Assert.True(X11Windows.WaitFor("Unlock the Tax Filing Center", 300, close: true));
+				Assert.True(X11Windows.WaitFor("Unlock the Tax Filing Center", 60, close: true));
 				Assert.Contains("Returned From Test GSService:GSService answered", run.Log);
 				Assert.Contains("Invalid UserName or Password", run.Log);
 				Assert.Contains("Loaded Core Component", run.Log);
@@ -103,7 +102,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start(null, Package("nosuchpackage", "False")))
 			{
-				Assert.True(X11Windows.WaitFor("Core is Corrupt", 300, close: true));
+				Assert.True(X11Windows.WaitFor("Core is Corrupt", 60, close: true));
 				Assert.True(run.Process.WaitForExit(20000));
 			}
 		}
@@ -113,7 +112,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start(null))
 			{
-				Assert.True(X11Windows.WaitFor("Log In", 300, close: true));
+				Assert.True(X11Windows.WaitFor("Log In", 60, close: true));
 				Assert.True(run.Process.WaitForExit(20000));
 				Assert.DoesNotContain("Looking for core module", run.Log);
 			}
@@ -124,7 +123,7 @@ namespace Syvetix.Tests.Start
 		{
 			using (Run run = Start(null, Package("gssa", "True")))
 			{
-				Assert.True(run.Process.WaitForExit(600000));
+				Assert.True(run.Process.WaitForExit(60000));
 				Assert.Contains("Checking to see if updater can be run.", run.Log);
 				Assert.DoesNotContain("Validating registration", run.Log);
 			}

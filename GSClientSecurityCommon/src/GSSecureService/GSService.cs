@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 
 namespace GSClientSecurityCommon.GSSecureService
 {
@@ -19,7 +20,7 @@ namespace GSClientSecurityCommon.GSSecureService
 			CompanyInstalledCert selected = CertManager.Instance.SelectedCert;
 			if (selected != null && address.Uri.Scheme == System.Uri.UriSchemeHttps)
 			{
-				((BasicHttpBinding)Endpoint.Binding).Security.Transport.ClientCredentialType = HttpClientCredentialType.Certificate;
+				((CustomBinding)Endpoint.Binding).Elements.Find<HttpsTransportBindingElement>().RequireClientCertificate = true;
 				ClientCredentials.ClientCertificate.Certificate = selected.TheCert;
 			}
 			// Opened here: the program's threads share one client, and Mono's channel, opened by the first call, fails a second call made while it opens.
