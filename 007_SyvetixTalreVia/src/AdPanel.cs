@@ -44,6 +44,7 @@ namespace Syvetix.TalreVia
 		{
 			InitializeComponent();
 			Visible = false;
+			CreateHandle(); // the window is made here, on the UI thread: Mono would make a hidden panel's window on the thread of the first Invoke, the ad-loading thread, whose messages nothing pumps
 		}
 
 		int lastindex = 0;

@@ -74,6 +74,8 @@ namespace Syvetix.Tests.Panels
 					// The ads for company 1001 (ads.xml's "*" ad): its picture shows, and a click opens its address.
 					AdPanel ads = b.On(() => b.Form.Controls.Find("AdPanel", true).OfType<AdPanel>().Single());
 					Assert.True(b.WaitFor(() => ads.Visible && ((PictureBox)Field(ads, "adbox")).Image != null, 60));
+					Assert.False(b.On(() => ads.InvokeRequired)); // its window is the UI thread's, whose messages paint it
+					Assert.Equal(new[] { new System.Drawing.Size(18, 17), new System.Drawing.Size(18, 18) }, b.On(() => new[] { ((PictureBox)Field(ads, "picXWhite")).Size, ((PictureBox)Field(ads, "picXDark")).Size }));
 					b.On(() => Call(ads, "adbox_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0)));
 					Assert.True(Recorded(browser, "http://127.0.0.1:8731/ads/year-end-forms", 20));
 
