@@ -11,8 +11,8 @@ namespace Syvetix.StandAloneFiler
 {
 	/// <summary>
 	/// The e-file engine's data, read from the accounting package's export file. Every element under the root is a row
-	/// whose attributes (or plain child elements) are its named values; the element's name says what the row is:
-	/// ReportingDate, Submitter, Company, CompanyCanada, StateCompany, LocalCompany, Employee, StateEmployee,
+	/// whose attributes (or plain child elements: their Value attribute, else their text) are its named values; the
+	/// element's name says what the row is: ReportingDate, Submitter, Company, CompanyCanada, StateCompany, LocalCompany, Employee, StateEmployee,
 	/// LocalEmployee (LocalType names the other local taxes, such as "Local Services"), NewHire, Worksite, Liability,
 	/// PaymentHistory, Payment, EParameter, Vendor (Form says which 1099, 1098, W-2G or 1042-S), Company941ScheduleR,
 	/// Company940StateCreditReduction, AdditionalWageBase, RecipientT4 / T4A / T5 / RL1, Company1094CInfo, Employee1095C.
@@ -31,7 +31,7 @@ namespace Syvetix.StandAloneFiler
 				{
 					var row = new Dictionary<string, object>();
 					foreach (XElement value in element.Elements().Where(e => !e.HasElements))
-						row[value.Name.LocalName] = Typed(element.Name.LocalName, value.Name.LocalName, value.Value);
+						row[value.Name.LocalName] = Typed(element.Name.LocalName, value.Name.LocalName, (string)value.Attribute("Value") ?? value.Value);
 					foreach (XAttribute value in element.Attributes())
 						row[value.Name.LocalName] = Typed(element.Name.LocalName, value.Name.LocalName, value.Value);
 					Kind(element.Name.LocalName).Add(row);

@@ -53,6 +53,15 @@ namespace Syvetix.Tests.EFP
 		}
 
 		[Fact]
+		public void AValueOfAPlainChildElementIsItsValueAttribute()
+		{
+			// The employees' year-end amounts as the forms wizard reads them too: <FederalWages Value="15000.00" />.
+			var export = new EFileDataProvider(ExportFile);
+			Assert.Equal(45000m, export.TotalFederalEmployeeColumn("C100", "FederalWages"));
+			Assert.Equal(5400m, export.TotalFederalEmployeeColumn("C100", "FederalTaxWithheld"));
+		}
+
+		[Fact]
 		public void Federal941TotalsComeFromTheExport()
 		{
 			var errors = new List<EFPError>();

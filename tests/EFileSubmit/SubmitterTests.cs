@@ -53,11 +53,8 @@ namespace Syvetix.Tests.EFileSubmit
 			var calendar = new CloudDeadlineTrackerInfo(1001, "1001");
 			calendar.FilingTrackingInfos.Add(new FilingTrackingInfo { Type = "Withholding", Jurisdiction = "US", TrackingStatus = "Active", ReportedPeriodsThrough = new DateTime(2023, 12, 31) });
 			calendar.SaveAll();
-			string export = EFileCreatorTests.ExportFile();
 			GeneralProperties.GSCDataDirectory = null;
-			string[] args = BehindTheCheck.Package();
-			args[5] = export;
-			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), args))
+			using (var b = new BehindTheCheck(server, BehindTheCheck.Registration(), BehindTheCheck.Package())) // the README's start, on the example export
 			{
 				// The calendar the main form tracks when the filer hands it a payroll viewer.
 				var tracked = new CloudDeadlineTrackerInfo(1001, "1001");
@@ -84,6 +81,7 @@ namespace Syvetix.Tests.EFileSubmit
 				Assert.IsType<GenericSubmit>(b.On(() => wizard.CurrentPage));
 
 				string id = filer.FilingInfo.EFileID;
+				Assert.Contains("<IRS941", File.ReadAllText(filer.FilingInfo.OutputFile));
 				Assert.Equal(new FileInfo(filer.FilingInfo.OutputFile).Length + " bytes", Held(id, "Size"));
 				Assert.True(File.Exists(Path.Combine(filer.HistoryPath, "EFPSubmissionCollection.xml")));
 				SubmissionInfo recorded = Recorded(filer.HistoryPath).Submissions.Single();
@@ -104,7 +102,6 @@ namespace Syvetix.Tests.EFileSubmit
 					.Any(i => i.Text == "SubmissionID" && i.SubItems[1].Text == id)));
 				Press(b, reopened, "bQuit");
 			}
-			File.Delete(export);
 			Assert.Equal(new DateTime(2024, 3, 31), new CloudDeadlineTrackerInfo(1001, "1001").FilingTrackingInfos.Single(f => f.Jurisdiction == "US" && f.Type == "Withholding").ReportedPeriodsThrough);
 		}
 

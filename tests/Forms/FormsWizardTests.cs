@@ -58,8 +58,10 @@ namespace Syvetix.Tests.Forms
 				Assert.True(b.On(() => Find<RadioButton>(wizard, "radNewFormset").Checked));
 				b.On(() => next.PerformClick());
 
-				// The upload of the export.
+				// The upload of the export, with its W-2 totals.
 				Assert.IsType<UploadXML>(page());
+				Assert.Equal("3 employees with \r\n$45,000.00 in Wages, tips, other compensation and \r\n$5,400.00 in Federal income tax withheld",
+					b.On(() => Find<Label>(wizard, "labTotals").Text));
 				Assert.False(b.On(() => next.Enabled));
 				b.On(() => Find<Button>(wizard, "bUpload").PerformClick());
 				Assert.True(b.On(() => next.Enabled));
