@@ -360,11 +360,15 @@ namespace Syvetix.Tests.FilingHistory
 			}
 		}
 
-		private static void CopyFolder(string from, string to)
+		/// <summary>Copies a folder with its files and folders; returns the copy's path.</summary>
+		internal static string CopyFolder(string from, string to)
 		{
 			Directory.CreateDirectory(to);
 			foreach (string file in Directory.GetFiles(from))
 				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(from))
+				CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
+			return to;
 		}
 	}
 }

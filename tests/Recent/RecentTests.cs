@@ -23,18 +23,8 @@ namespace Syvetix.Tests.Recent
 		/// <summary>The stand-in server on a copy of the shipped data, which no other test's server reads.</summary>
 		public sealed class OwnData : StandInServerFixture
 		{
-			public OwnData() : base(Copy(Path.Combine(BehindTheCheck.Release, "StandInServerData"), Path.Combine(Path.GetTempPath(), "standin-" + Path.GetRandomFileName())))
+			public OwnData() : base(FilingHistory.HistoryTests.CopyFolder(Path.Combine(BehindTheCheck.Release, "StandInServerData"), Path.Combine(Path.GetTempPath(), "standin-" + Path.GetRandomFileName())))
 			{
-			}
-
-			private static string Copy(string from, string to)
-			{
-				Directory.CreateDirectory(to);
-				foreach (string file in Directory.GetFiles(from))
-					File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-				foreach (string folder in Directory.GetDirectories(from))
-					Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
-				return to;
 			}
 
 			public override void Dispose()
