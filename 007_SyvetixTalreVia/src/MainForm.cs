@@ -807,6 +807,7 @@ namespace Syvetix.TalreVia
                     if (closeMainForm)
                     {
                         Close();
+                        return;
                     }
                     Point cent = new Point(whoCares.Left + (whoCares.Width / 2), whoCares.Top + (whoCares.Height / 2));
                     cent.X = Math.Max(0, cent.X - (this.Width / 2));
@@ -816,6 +817,11 @@ namespace Syvetix.TalreVia
                 else
                 {
                     DoLoadingWork(this);
+                    if (closeMainForm)
+                    {
+                        Close();
+                        return;
+                    }
                 }
             }
             catch (Exception ex)

@@ -81,7 +81,7 @@ namespace Syvetix.Tests.Start
 		}
 
 		[Fact]
-		public void APackageStartIsRefusedByTheRegistrationServiceAndOpensSettingsThatCenterControlCloses()
+		public void APackageStartIsRefusedByTheRegistrationServiceAndOpensSettingsAndEndsWhenSettingsCloses()
 		{
 			using (Run run = Start("ABCD-1234-EFGH", Package("gssa", "False")))
 			{
@@ -90,10 +90,10 @@ namespace Syvetix.Tests.Start
 				Assert.Contains("Invalid UserName or Password", run.Log);
 				Assert.Contains("Loaded Core Component", run.Log);
 				Assert.Contains("Loaded Filing Component", run.Log);
-				Assert.True(X11Windows.WaitFor("Settings", 30));
+				Assert.True(X11Windows.WaitFor("Settings", 30, close: true));
 
-				typeof(Syvetix.TalreVia.CenterControl).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "CLOSE" } });
-				Assert.True(run.Process.WaitForExit(10000));
+				Assert.True(run.Process.WaitForExit(60000));
+				Assert.Equal(0, run.Process.ExitCode);
 			}
 		}
 
