@@ -25,9 +25,8 @@ namespace Syvetix.EFP
         [Method("Write the Q Record for the 1042-S (this is used for better validation).")]
         public void Write1042SVendorRecord()
         {
-            // The shared counter is advanced and saved before any check. Every call therefore
-            // moves the sequence on by one, including a call that later returns because gross
-            // income is zero or negative.
+            // The shared counter is advanced and saved before any check. A call that later
+            // returns because gross income is zero or negative saves the previous value again.
             int RecordSequence = GetInt("RecordSequence");
             RecordSequence++;
             SetVariable("RecordSequence", VariableType.Number, RecordSequence.ToString());
@@ -153,7 +152,8 @@ namespace Syvetix.EFP
             if (GrossIncome <= 0.0M)
             {
                 // Nothing is written and no totals are added for this vendor. The sequence number
-                // taken above is not given back.
+                // taken above is given back.
+                SetVariable("RecordSequence", VariableType.Number, (RecordSequence - 1).ToString());
                 return;
             }
 
@@ -614,7 +614,7 @@ namespace Syvetix.EFP
                     foreach (Dictionary<string, object> company in dataProvider.CompaniesForState())
                     {
                         if (submitter.ContainsKey("CompanyID") && company.ContainsKey("CompanyID")
-                                && (submitter["CompanyID"] == company["CompanyID"]) && company.ContainsKey("State")
+                                && object.Equals(submitter["CompanyID"], company["CompanyID"]) && company.ContainsKey("State")
                                 && (company["State"] != null) && (company["State"].ToString() == "WI") && company.ContainsKey("StateSutaID"))
                         {
                             // The break ends only the inner loop, so a match under a later
