@@ -715,17 +715,17 @@ namespace Syvetix.EFP
                 output = delimiterQualifierChar.ToString() + output.Replace(delimiterQualifierChar.ToString(), "") + delimiterQualifierChar.ToString();
             }
                
-            // outputPosition is a running character count, not a field count. A first field of 0
-            // or 1 characters leaves it at 1 or less, so the next field also gets no leading
-            // delimiter; for example, "A" followed by "B" gives "AB". outputPosition is never
-            // reset here when a record ends.
+            // outputPosition is a running 1-based character position, in which an empty field
+            // counts as one character, so every field after the first gets a leading delimiter;
+            // for example, "" followed by "B" gives ",B". outputPosition is never reset here when
+            // a record ends.
             if(outputPosition > 1)
             {
                 output = delimiterChar.ToString() + output;
             }
             // The count grows even when dontWrite skips the write, so the delimiter decision for
             // later fields still treats this field as written.
-            outputPosition += output.Length;
+            outputPosition += Math.Max(output.Length, 1);
 
             if (dontWrite)
                 return;
@@ -742,10 +742,10 @@ namespace Syvetix.EFP
             decimal totalCountyLiability = .00M;
             decimal totalLiability = .00M;
 
-            // A county's code is its 1-based position in InCounties, with Adams as 1. A name that
-            // is not in the enum, such as "Howard" (the enum member is Howard1), gets IndexOf -1,
-            // which becomes code 0.
-            string[] counties = Enum.GetNames(typeof(InCounties));
+            // A county's code is its 1-based position in InCounties, with Adams as 1. The enum
+            // member Howard1 is matched as "Howard". A name that is not in the enum gets IndexOf
+            // -1, which becomes code 0.
+            string[] counties = Enum.GetNames(typeof(InCounties)).Select(c => c == InCounties.Howard1.ToString() ? "Howard" : c).ToArray();
             string companyID = (string)this.Get("CompanyID");
             // Liabilities cover the period from getFirstDayOfPeriod up to ReportingDate. For an
             // unknown PaymentFrequency the start date is DateTime.MinValue.
