@@ -111,7 +111,7 @@ namespace Syvetix.EFP
             this.applyToNextIndicator = GetBool("ApplyToNextIndicator");
             this.semiweeklyDepositorIndicator = GetBool("SemiweeklyDepositorIndicator");
             this.monthlyDepositorIndicator = GetBool("MonthlyDepositorIndicator");
-            this.applyToNextIndicator = GetBool("ApplyToNextIndicator");
+            this.final941ReturnIndicator = GetBool("Final941ReturnIndicator");
         }
 
         /// <summary>
@@ -208,16 +208,16 @@ namespace Syvetix.EFP
 
         /// <summary>
         /// The return itself counts as 1. Schedule B adds one for semiweekly depositors, and the
-        /// Form 8974 attachment is counted only inside that branch. The final payroll statement
+        /// Form 8974 attachment adds one whenever it is emitted. The final payroll statement
         /// adds one.
         /// </summary>
         private void GetDocCount() {
             this.docCount = 1;
             if (this.semiweeklyDepositorIndicator) {
                 this.docCount++;
-                if (!string.IsNullOrWhiteSpace(this.form8974FileNameAndExt)) {
-                    this.docCount++;
-                }
+            }
+            if (!string.IsNullOrWhiteSpace(this.form8974FileNameAndExt)) {
+                this.docCount++;
             }
             if (this.final941ReturnIndicator) {
                 this.docCount++;
@@ -236,10 +236,9 @@ namespace Syvetix.EFP
                 new Nine41XmlAttributes("xmlns:xsd", "http://www.w3.org/2001/XMLSchema"),
                 new Nine41XmlAttributes("xmlns", "http://www.irs.gov/efile"),
                 new Nine41XmlAttributes("returnVersion", this.returnVersion) }));
-            // The binary attachment count is fixed at "0" whether or not a Form 8974 attachment is
-            // emitted.
+            // The binary attachment count is "1" when a Form 8974 attachment is emitted, else "0".
             this.nodes.Add(new Nine41XmlNode(NodeType.Beginning, "ReturnHeader", new List<Nine41XmlAttributes>() {
-                new Nine41XmlAttributes("binaryAttachmentCnt", "0") }));
+                new Nine41XmlAttributes("binaryAttachmentCnt", string.IsNullOrWhiteSpace(this.form8974FileNameAndExt) ? "0" : "1") }));
             this.nodes.Add(new Nine41XmlNode(NodeType.Standard, DataType.String, "ReturnTypeCd", "941")); //Standard node are ones that have a value and have no attributes
             // The timestamp is taken at the moment of generation, in UTC.
             this.nodes.Add(new Nine41XmlNode(NodeType.Standard, DataType.String, "ReturnTs", Format(GetDateUTC(), "yyyy-MM-ddTHH:mm:ssZ")));
@@ -509,11 +508,10 @@ namespace Syvetix.EFP
         }
 
         private void PayrollTaxCreditNodes() {
-            // The node has no value. It only references the PDF attachment, and it is emitted only
-            // when a Form 8974 file name is set.
+            // The node carries the line 11 amount and references the PDF attachment. It is emitted
+            // only when a Form 8974 file name is set.
             if (!string.IsNullOrWhiteSpace(this.form8974FileNameAndExt)) {
-                this.nodes.Add(new Nine41XmlNode(NodeType.Beginning, "PayrollTaxCreditAmt", new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("referenceDocumentId", "PDF-8974-" + this.counterFor8974.ToString()) }));
-                this.nodes.Add(new Nine41XmlNode(NodeType.End, "PayrollTaxCreditAmt"));
+                this.nodes.Add(new Nine41XmlNode(NodeType.Standard, DataType.Decimal, "PayrollTaxCreditAmt", this.line11, new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("referenceDocumentId", "PDF-8974-" + this.counterFor8974.ToString()) }));
             }
         }
 
