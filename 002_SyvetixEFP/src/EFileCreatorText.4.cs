@@ -441,6 +441,12 @@ namespace Syvetix.EFP
                         }
                         break;
                     case NodeType.Standard:
+                        // A node with one attribute is written with it inside its tag.
+                        if (node.AttributeList != null && node.AttributeList.Count == 1)
+                        {
+                            WriteXmlNodeWithAttribute(node.nodeName, node.AttributeList[0].name, node.AttributeList[0].value, node.dataValue);
+                            break;
+                        }
                         switch (node.dataType)
                         {
                             case DataType.Decimal:
@@ -456,9 +462,9 @@ namespace Syvetix.EFP
                                 WriteXmlNode(node.nodeName, node.dataValue.ToString());
                                 break;
                         }
-                        // After a Standard node is written, no begin tag is open, so any attribute
-                        // here is recorded as an error rather than written. The same applies after
-                        // End nodes.
+                        // After a Standard node is written, no begin tag is open, so any further
+                        // attribute here is recorded as an error rather than written. The same
+                        // applies after End nodes.
                         foreach (Nine41XmlAttributes att in node.AttributeList)
                         {
                             WriteXmlAttribute(att.name, att.value);

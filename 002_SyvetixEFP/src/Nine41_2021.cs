@@ -227,9 +227,9 @@ namespace Syvetix.EFP
             this.line13f = GetDecimal("Form7200TotalQuarterlyAdvancesReceived");
             // BalanceNodes compares line 12 against this value to decide between a balance due and
             // an overpayment.
-            this.line13g = line13 - line13c;
+            this.line13g = line13e - line13f;
             this.line14 = line12 - line13g;
-            this.line15 = line13 - line12;
+            this.line15 = line13g - line12;
             //lines 19-24
             this.line19 = GetDecimal("QualifiedHealthPlanExpensesAndSickLeaveWages");
             this.line20 = GetDecimal("QualifiedHealthPlanExpensesAndFamilyLeaveWages");
@@ -283,13 +283,13 @@ namespace Syvetix.EFP
             if (this.semiweeklyDepositorIndicator)
             {
                 this.docCount++;
+            }
 
-                // Form 8974 is counted only inside the semiweekly branch. Form8974Nodes writes its
-                // attachment whenever a file name is present.
-                if (!string.IsNullOrWhiteSpace(form8974FileNameAndExt))
-                {
-                    this.docCount++;
-                }
+            // Form 8974 is counted whenever a file name is present, as Form8974Nodes writes its
+            // attachment whenever a file name is present.
+            if (!string.IsNullOrWhiteSpace(form8974FileNameAndExt))
+            {
+                this.docCount++;
             }
 
             // Final 941 adds the Final Payroll Information Statement count
@@ -319,7 +319,7 @@ namespace Syvetix.EFP
 
             // Opening Nodes
             nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Beginning, "Return", new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("xmlns:efile", "http://www.irs.gov/efile"), new Nine41XmlAttributes("xmlns:xsd", "http://www.w3.org/2001/XMLSchema"), new Nine41XmlAttributes("xmlns", "http://www.irs.gov/efile"), new Nine41XmlAttributes("returnVersion", this.returnVersion) }));
-            nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Beginning, "ReturnHeader", new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("binaryAttachmentCnt", "0") }));
+            nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Beginning, "ReturnHeader", new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("binaryAttachmentCnt", !scheduleRTesting && !string.IsNullOrWhiteSpace(form8974FileNameAndExt) ? "1" : "0") }));
             nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Standard, DataType.String, "ReturnTypeCd", "941"));
             // The return timestamp is in UTC with a literal Z suffix.
             nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Standard, DataType.String, "ReturnTs", Format(GetDateUTC(), "yyyy-MM-ddTHH:mm:ssZ")));
@@ -714,8 +714,7 @@ namespace Syvetix.EFP
             {
                 // This reference must match the BinaryAttachment documentId built in
                 // Form8974Nodes.
-                nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Beginning, "PayrollTaxCreditAmt", new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("referenceDocumentId", "PDF-8974-" + counterFor8974.ToString()) }));
-                nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.End, "PayrollTaxCreditAmt"));
+                nodes.Add(new Nine41XmlNode(Nine41Classes.NodeType.Standard, DataType.Decimal, "PayrollTaxCreditAmt", this.line11, new List<Nine41XmlAttributes>() { new Nine41XmlAttributes("referenceDocumentId", "PDF-8974-" + counterFor8974.ToString()) }));
             }
             
         }
