@@ -108,7 +108,7 @@ namespace Syvetix.EFP
 			// If no wage base is found, the cap stays at decimal.MaxValue, so the over-base
 			// warning can never fire.
 			decimal maxDisabilityWage = decimal.MaxValue;
-			if (wageBase != null && wageBase.Length > 0) {
+			if (wageBase != null && wageBase.Length > 1) {
 				if (wageBase [1] != null) {
 					maxDisabilityWage = (decimal)wageBase [1];
 				}

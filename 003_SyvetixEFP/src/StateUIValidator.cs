@@ -114,7 +114,7 @@ namespace Syvetix.EFP
                     //If it does not equals the rate table
                     if ((decimal)stateCompany["SutaWageBase"] != rateWagebase)
                     {
-                        decimal rateWagebaseLow = wagebases[1].HasValue ? wagebases[1].Value : 0.00M;
+                        decimal rateWagebaseLow = wagebases.Count > 1 && wagebases[1].HasValue ? wagebases[1].Value : 0.00M;
                         // A company using the exact lower base is accepted without a warning.
                         if ((decimal)stateCompany["SutaWageBase"] == rateWagebaseLow)
                         {
