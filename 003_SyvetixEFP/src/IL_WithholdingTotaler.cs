@@ -30,7 +30,7 @@ namespace Syvetix.EFP {
                 string companyID = ( string ) company [ "CompanyID" ];
                 int employeeCount = dataProvider.CountEmployeesForStateColumn ( companyID , "IL" , "QuarterlyStateWages" );
                 int employeeCountForYear = dataProvider.CountEmployeesForStateColumn ( companyID , "IL" , "AnnualStateWages" );
-                decimal stateWages = dataProvider.TotalEmployeesForStateColumn ( companyID , "IL" , "QuarterlyStateWages" );
+                decimal stateWages = dataProvider.TotalEmployeesForStateColumn ( companyID , "IL" , eFiling.DefaultFrequency.Contains ( "Annual" ) ? "AnnualStateWages" : "QuarterlyStateWages" );
                 decimal incomeTax = dataProvider.TotalLiability ( companyID , "US-IL" , "Withholding" , "State Income Tax" );
                 decimal creditAmt = -dataProvider.TotalLiability ( companyID , "US-IL" , "Withholding" , "Credit" );
                 decimal dceoCreditAmt = -dataProvider.TotalLiability ( companyID , "US-IL" , "Withholding" , "DCEO Credit" );
@@ -41,8 +41,8 @@ namespace Syvetix.EFP {
                 // The yearly employee count is added only when the period ends in December.
                 if ( reportingPeriodEnd.Month == 12 ) ret.Add ( new EFPTotal ( "Total Employees for Year" , employeeCountForYear , companyID , TotalType.Display ) );
                 var wagesPrefix = "Quarterly";
-                // Any frequency containing "Annual" relabels the same quarterly wage column as
-                // annual wages.
+                // Any frequency containing "Annual" labels the wages, taken from the annual wage
+                // column, as annual wages.
                 if ( eFiling.DefaultFrequency.Contains ( "Annual" ) ) wagesPrefix = "Annual";
                 ret.Add ( new EFPTotal ( $"{wagesPrefix} State Wages" , stateWages , companyID , TotalType.Display ) );
 
