@@ -95,12 +95,12 @@ namespace Syvetix.EFP
 				decimal credit = -(dataProvider.TotalLiability(companyID, state, "Unemployment", "Credit"));
 				decimal reserveFund = dataProvider.TotalLiability(companyID, state, "Unemployment", "Reserve Fund");
 				decimal surcharge = dataProvider.TotalLiability(companyID, state, "Unemployment", "Surcharge");
-				// Previous underpayment is read but not added to any total.
+				// Previous underpayment is added to what is owed.
 				decimal previousUnderpayment = dataProvider.TotalLiability(companyID, state, "Unemployment", "Previous Underpayment");
 				// The reserve fund is added to what is owed here, even though it is reported under
 				// the credit type below. Example: 1000 + 0 + 0 + 15 + 30 = 1045; with a credit of
 				// 25 the amount due is 1020.
-				decimal totalOwed = employer + penalty + interest + surcharge + reserveFund;
+				decimal totalOwed = employer + penalty + interest + surcharge + reserveFund + previousUnderpayment;
 				decimal totalAmountDue = totalOwed - credit;
 				decimal payments = dataProvider.TotalPaymentHistory(companyID, state, "Unemployment");
 

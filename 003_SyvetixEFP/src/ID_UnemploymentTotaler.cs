@@ -92,9 +92,9 @@ namespace Syvetix.EFP
 				// Credit is stored as a negative liability and flipped, so a stored -40 becomes
 				// 40.
 				decimal credit = -(dataProvider.TotalLiability(companyID, state, "Unemployment", "Credit"));
-				// Previous underpayment is read but not used in any total.
+				// Previous underpayment is added to the total owed.
 				decimal previousUnderpayment = dataProvider.TotalLiability(companyID, state, "Unemployment", "Previous Underpayment");
-				decimal totalOwed = employer + penalty;
+				decimal totalOwed = employer + penalty + previousUnderpayment;
 				// Example: employer 600 plus penalty 20 gives a total owed of 620; with a credit
 				// of 40 the amount due is 580.
 				decimal totalAmountDue = totalOwed - credit;

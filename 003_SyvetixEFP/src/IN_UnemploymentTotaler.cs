@@ -89,12 +89,12 @@ namespace Syvetix.EFP
 				decimal sutaRate = company.GetDecimal("SutaTaxRate");
 				decimal employer = dataProvider.TotalLiability(companyID, state, "Unemployment", "Employer");
 				decimal penalty = dataProvider.TotalLiability(companyID, state, "Unemployment", "Penalty");
-				// Previous underpayment is read but never added to a total or reported.
+				// Previous underpayment is added to the total amount due but not reported on its own.
 				decimal previousUnderpayment = dataProvider.TotalLiability(companyID, state, "Unemployment", "Previous Underpayment");
 				decimal interest = dataProvider.TotalLiability(companyID, state, "Unemployment", "Interest");
-				// No credit is subtracted here. Example: employer 500, penalty 10, interest 5
-				// gives 515.
-				decimal totalAmountDue = employer + penalty + interest;
+				// No credit is subtracted here. Example: employer 500, penalty 10, interest 5,
+				// no previous underpayment gives 515.
+				decimal totalAmountDue = employer + penalty + previousUnderpayment + interest;
 				decimal payments = dataProvider.TotalPaymentHistory(companyID, state, "Unemployment");
 
 				// Totals list
