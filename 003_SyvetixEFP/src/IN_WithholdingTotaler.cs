@@ -44,7 +44,7 @@ namespace Syvetix.EFP {
 
                         // Keeps only Indiana county localities and skips duplicates. Equality
                         // compares all three codes as text.
-                        if (!string.IsNullOrEmpty(lmi.LocalCode) && lmi.LocalCode == "US-IN" && lmi.LocalityName.EndsWith("County") && !localMunis.Contains(lmi)) localMunis.Add(lmi);
+                        if (!string.IsNullOrEmpty(lmi.LocalCode) && lmi.LocalCode == "US-IN" && lmi.LocalityName != null && lmi.LocalityName.EndsWith("County") && !localMunis.Contains(lmi)) localMunis.Add(lmi);
                     }
                 }
 
@@ -54,8 +54,8 @@ namespace Syvetix.EFP {
                 var summedLocalTaxWithheld = new Dictionary<string, EFPTotal>();
                 decimal totalLocalFromEmployees = 0;
                 foreach (var lmi in localMunis) {
-                    // This total is not filtered by company, unlike localWages below.
-                    var this_muni_amount = dataProvider.TotalEmployeesForLocalColumn(null, null, lmi.LocalCode, lmi.MunicipalityCode, frequency + "LocalTaxWithheld");
+                    // This total is filtered by company, like localWages below.
+                    var this_muni_amount = dataProvider.TotalEmployeesForLocalColumn(companyID, null, lmi.LocalCode, lmi.MunicipalityCode, frequency + "LocalTaxWithheld");
                     totalLocalFromEmployees += this_muni_amount;
 
                     EFPTotal muniTax = null;
