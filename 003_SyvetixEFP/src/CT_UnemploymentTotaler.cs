@@ -64,10 +64,9 @@ namespace Syvetix.EFP
                 // The late filing penalty is read as its own liability type, separate from
                 // "Penalty".
                 decimal lateFiling      = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Late Filing Penalty");
-                // The total is employer + penalty + interest only. The late filing amount is not
-                // part of it, so it is not part of the payment check either. For example, employer
-                // 800, penalty 10, interest 2 and late filing 50 give a total of 812.
-                decimal total           = employer + penalty + interest;
+                // The total is employer + penalty + interest + late filing fee. For example, employer
+                // 800, penalty 10, interest 2 and late filing 50 give a total of 862.
+                decimal total           = employer + penalty + interest + lateFiling;
                 decimal payments        = dataProvider.TotalPaymentHistory(companyId, jurisdiction, "Unemployment");
 
                 // Create message totals
@@ -91,8 +90,7 @@ namespace Syvetix.EFP
                 // payment total (no message number)
                 if (EFPCore.SupportsPayments(sourceWorkspaceType))
                 {
-                    // Payments are compared with the total above, so a payment that also covers
-                    // the late filing fee will not equal it.
+                    // Payments are compared with the total above, late filing fee included.
                     totalList.Add(new EFPTotal("Payments Made", payments, companyId, TotalType.PaymentsMadeInDataEntry, false));
 
                     // validate totals

@@ -92,7 +92,7 @@ namespace Syvetix.EFP
 				decimal sutaRate = company.GetDecimal("SutaTaxRate");
 				decimal employer = dataProvider.TotalLiability(companyID, state, "Unemployment", "Employer");
 				decimal penalty = dataProvider.TotalLiability(companyID, state, "Unemployment", "Penalty");
-				// Late filing penalty and previous underpayment are reported but not added into
+				// Late filing penalty and previous underpayment are reported and added into
 				// the amount due below.
 				decimal lateFilingPenalty = dataProvider.TotalLiability(companyID, state, "Unemployment", "Late Filing Penalty");
 				decimal previousUnderpayment = dataProvider.TotalLiability(companyID, state, "Unemployment", "Previous Underpayment");
@@ -100,8 +100,8 @@ namespace Syvetix.EFP
 				// being subtracted.
 				decimal credit = dataProvider.TotalLiability(companyID, state, "Unemployment", "Credit");
 				// Example: employer 800, penalty 20, credit 30 gives 800 + 20 - 30 = 790; a late
-				// filing fee of 15 would not change it.
-				decimal totalAmountDue = employer + penalty - credit;
+				// filing fee of 15 would raise it to 805.
+				decimal totalAmountDue = employer + penalty + lateFilingPenalty + previousUnderpayment - credit;
 				decimal payments = dataProvider.TotalPaymentHistory(companyID, state, "Unemployment");
 
 				// Totals list
