@@ -118,10 +118,10 @@ namespace Syvetix.EFP
 				decimal totalAmountDue = employer + scuf + penalty + interest - credit;
 				decimal payments = dataProvider.TotalPaymentHistory(companyID, state, "Unemployment");
 
-				// DateTime.Parse uses the current culture, so these month/day strings only parse
-				// as intended where month comes first; both bounds are exclusive, so a start on
+				// These month/day strings are parsed with the invariant culture, so month comes
+				// first on every machine; both bounds are exclusive, so a start on
 				// 06/30/2018 or 01/01/2021 gets no rate.
-				if (reportingPeriodStart > DateTime.Parse("06/30/2018") && reportingPeriodStart < DateTime.Parse("01/01/2021") && sutaRate > 0.00M)
+				if (reportingPeriodStart > DateTime.Parse("06/30/2018", System.Globalization.CultureInfo.InvariantCulture) && reportingPeriodStart < DateTime.Parse("01/01/2021", System.Globalization.CultureInfo.InvariantCulture) && sutaRate > 0.00M)
 				{
 					// from 07/01/2018 to 01/01/2021
 					scufRate = 0.00075M;
