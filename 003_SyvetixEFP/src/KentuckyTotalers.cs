@@ -80,9 +80,8 @@ namespace Syvetix.EFP
                     int employer2ndMonthCount = 0;
                     int employer3rdMonthCount = 0;
 
-                    // Payments are summed with a null jurisdiction, so every withholding payment
-                    // for the company is counted, not just payments to this locality.
-                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, null, "Withholding", null);
+                    // Only payments made to this locality are summed.
+                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, StateJurisdiction, "Withholding", null);
                     decimal totalEmployeeLiability = dataProvider.TotalLiability(companyID, StateJurisdiction, "Withholding", "Employee");
                     decimal totalEmployerLiability = dataProvider.TotalLiability(companyID, StateJurisdiction, "Withholding", "Employer");
 
@@ -222,7 +221,7 @@ namespace Syvetix.EFP
                     decimal totalLocalWithheldCounty;
                     decimal totalLocalWithheldSchool;
 
-                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, null, "Withholding", null);
+                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, StateJurisdiction, "Withholding", null);
 
                     // Semi-monthly filers read the monthly columns. Every frequency other than
                     // Semi-Monthly and Monthly falls through to the quarterly columns.
@@ -380,8 +379,7 @@ namespace Syvetix.EFP
                 {
                     usedInJurisdiction.Add(companyID);
 
-                    // Unlike the other withholding totalers, this one sums only payments made to
-                    // this locality.
+                    // Only payments made to this locality are summed.
                     decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, StateJurisdiction, "Withholding", null);
 
                     // The count result is discarded, so no "Total Employees" row is produced for
@@ -491,9 +489,9 @@ namespace Syvetix.EFP
                 {
                     usedInJurisdiction.Add(companyID);
 
-                    // Payments are summed across all jurisdictions, with null, yet checked below
-                    // against this locality's withholding alone.
-                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, null, "Withholding", null);
+                    // Only payments made to this locality are summed, and they are checked below
+                    // against this locality's withholding.
+                    decimal paymentMade = dataProvider.TotalPaymentHistory(companyID, StateJurisdiction, "Withholding", null);
 
                     int employeeCount = dataProvider.CountEmployeesForLocalColumn(companyID, jurisdiction, StateJurisdiction, null, "QuarterlyLocalWages");
                     decimal totalLocalWages = dataProvider.TotalEmployeesForLocalColumn(companyID, jurisdiction, StateJurisdiction, null, "QuarterlyLocalWages");
