@@ -61,7 +61,7 @@ namespace Syvetix.EFP
                     int EmployeeCount;
                     decimal WagesSubjectTotal, LocalTaxColumn;
 
-                    var PaymentHistory = dataProvider.TotalPaymentHistory(CompanyID);
+                    var PaymentHistory = dataProvider.TotalPaymentHistory(CompanyID, authority, "Withholding");
 
                     // Any frequency other than exactly "Monthly" falls back to the quarterly
                     // columns.
@@ -86,18 +86,18 @@ namespace Syvetix.EFP
 
                     ret.Add(new EFPTotal("Total Employees", EmployeeCount, CompanyID, TotalType.Total_Employees, false));
 
-                    // The total type is parsed from the frequency text, so a frequency such as
-                    // "Monthly" must match a TotalType name like Monthly_Local_Wages; an unmatched
-                    // value throws ArgumentException.
-                    ret.Add(new EFPTotal($"{paymentFreq} Local Wages", WagesSubjectTotal, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Wages"), false));
+                    // The total type is parsed from the column set chosen above, so it matches a
+                    // TotalType name like Monthly_Local_Wages or Quarterly_Local_Wages.
+                    var totalFreq = paymentFreq == "Monthly" ? "Monthly" : "Quarterly";
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Wages", WagesSubjectTotal, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Wages"), false));
 
-                    ret.Add(new EFPTotal($"{paymentFreq} Local Tax Withheld", LocalTaxColumn, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Tax_Withheld"), false));
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Tax Withheld", LocalTaxColumn, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Tax_Withheld"), false));
 
                     // Payments are reported and checked against withheld tax only for workspace
                     // types that support payments; mismatches go into additionalErrors.
                     if (EFPCore.SupportsPayments(sourceWorkspaceType))
                     {
-                        ret.Add(new EFPTotal($"{paymentFreq} Local Payments Made", PaymentHistory, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Payments_Made"), false));
+                        ret.Add(new EFPTotal($"{paymentFreq} Local Payments Made", PaymentHistory, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Payments_Made"), false));
 
                         ValidationHelper.ValidatePaymentsEqualLiabilities(LocalTaxColumn, PaymentHistory, additionalErrors, companyName);
                     }

@@ -59,7 +59,7 @@ namespace Syvetix.EFP
                     int EmployeeCount;
                     decimal WagesSubjectTotal, LocalTaxColumn;
 
-                    var PaymentHistory = dataProvider.TotalPaymentHistory(CompanyID);
+                    var PaymentHistory = dataProvider.TotalPaymentHistory(CompanyID, authority, "Withholding");
 
                     // Only "Monthly" selects the monthly columns; every other frequency uses
                     // quarterly ones.
@@ -84,17 +84,18 @@ namespace Syvetix.EFP
 
                     ret.Add(new EFPTotal("Total Employees", EmployeeCount, CompanyID, TotalType.Total_Employees, false));
 
-                    // The frequency text is turned into an enum name, e.g. "Quarterly" gives
-                    // Quarterly_Local_Wages; a frequency with no matching TotalType throws.
-                    ret.Add(new EFPTotal($"{paymentFreq} Local Wages", WagesSubjectTotal, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Wages"), false));
+                    // The total type is parsed from the column set chosen above, so it matches a
+                    // TotalType name like Monthly_Local_Wages or Quarterly_Local_Wages.
+                    var totalFreq = paymentFreq == "Monthly" ? "Monthly" : "Quarterly";
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Wages", WagesSubjectTotal, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Wages"), false));
 
-                    ret.Add(new EFPTotal($"{paymentFreq} Local Tax Withheld", LocalTaxColumn, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Tax_Withheld"), false));
+                    ret.Add(new EFPTotal($"{paymentFreq} Local Tax Withheld", LocalTaxColumn, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Tax_Withheld"), false));
 
                     // Payment total and its check against withheld tax are added only when the
                     // workspace type supports payments.
                     if (EFPCore.SupportsPayments(sourceWorkspaceType))
                     {
-                        ret.Add(new EFPTotal($"{paymentFreq} Local Payments Made", PaymentHistory, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{paymentFreq}_Local_Payments_Made"), false));
+                        ret.Add(new EFPTotal($"{paymentFreq} Local Payments Made", PaymentHistory, CompanyID, (TotalType)Enum.Parse(typeof(TotalType), $"{totalFreq}_Local_Payments_Made"), false));
 
                         ValidationHelper.ValidatePaymentsEqualLiabilities(LocalTaxColumn, PaymentHistory, additionalErrors, companyName);
                     }
