@@ -76,10 +76,9 @@ namespace Syvetix.EFP
                 lJurisdiction = null;
             }
 
-            // fileInfo is dereferenced here even though the null check above tests it, so a null
-            // fileInfo throws.
+            // A null fileInfo is treated as not requiring zero wage filings.
             result.AddRange(EFPCore.CheckPayrollColumns(companyID, companyName, stateCode, "Local", lJurisdiction, dataProvider, columnsToCheck,
-                                                                  fileInfo.ZeroWageFilingRequired, false, null));
+                                                                  fileInfo?.ZeroWageFilingRequired ?? false, false, null));
 
 			return result;
 		}
