@@ -57,8 +57,7 @@ namespace Syvetix.EFP
                 string companyId = (string)employer["CompanyID"];
                 string companyName = (string)employer["CompanyName"];
                 // Employer, CSSF and UPAF liabilities are looked up separately so each fund is
-                // reported on its own line; only the employer portion is later compared with
-                // payments.
+                // reported on its own line; their sum is later compared with payments.
                 decimal taxDue = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Employer");
                 decimal csTaxDue = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "CS Scholarship Fund");
                 decimal upTaxDue = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "UP Admin Fund");
@@ -124,9 +123,8 @@ namespace Syvetix.EFP
 
                 if (EFPCore.SupportsPayments(sourceWorkspaceType))
                 {
-                    // Only the employer liability is checked against payments, not the CSSF or
-                    // UPAF amounts.
-                    ValidationHelper.ValidatePaymentsEqualLiabilities(taxDue, paymentsMade, additionalErrors, companyName);
+                    // The combined employer, CSSF and UPAF liability is checked against payments.
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(taxDue + csTaxDue + upTaxDue, paymentsMade, additionalErrors, companyName);
                 }
             }
 
