@@ -85,9 +85,7 @@ namespace Syvetix.EFP
 				ret.Add(new EFPTotal("Interest", liabilityInterest, companyId, TotalType.InterestLate_GA_UC_PRE, false));
 				ret.Add(new EFPTotal("Penalty", liabilityPenalty, companyId, TotalType.PenaltyLate_GA_UC_PRE, false));
 				ret.Add(new EFPTotal("Credit", liabilityCredit, companyId, TotalType.Credit_GA_UC_PRE, false));
-				// Total Amount Due shares the Credit total type with the line above, so anything
-				// that looks totals up by type sees two entries of that type.
-				ret.Add(new EFPTotal("Total Amount Due", totalTaxLiability, companyId, TotalType.Credit_GA_UC_PRE, false));
+				ret.Add(new EFPTotal("Total Amount Due", totalTaxLiability, companyId, TotalType.TaxDue, false));
 
 				if(EFPCore.SupportsPayments(sourceWorkspaceType))
 				{

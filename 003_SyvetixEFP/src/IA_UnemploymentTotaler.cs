@@ -97,9 +97,8 @@ namespace Syvetix.EFP
 				decimal surcharge = dataProvider.TotalLiability(companyID, state, "Unemployment", "Surcharge");
 				// Previous underpayment is added to what is owed.
 				decimal previousUnderpayment = dataProvider.TotalLiability(companyID, state, "Unemployment", "Previous Underpayment");
-				// The reserve fund is added to what is owed here, even though it is reported under
-				// the credit type below. Example: 1000 + 0 + 0 + 15 + 30 = 1045; with a credit of
-				// 25 the amount due is 1020.
+				// The reserve fund is added to what is owed here. Example: 1000 + 0 + 0 + 15 + 30 =
+				// 1045; with a credit of 25 the amount due is 1020.
 				decimal totalOwed = employer + penalty + interest + surcharge + reserveFund + previousUnderpayment;
 				decimal totalAmountDue = totalOwed - credit;
 				decimal payments = dataProvider.TotalPaymentHistory(companyID, state, "Unemployment");
@@ -114,8 +113,7 @@ namespace Syvetix.EFP
 				totals.Add(new EFPTotal("Total Wages Paid", dataProvider.TotalEmployeesForStateColumn(companyID, stateShort, "QuarterlySutaWages"), companyID, TotalType.WagesTotal));
 				totals.Add(new EFPTotal("Quarterly Taxable Wages", dataProvider.TotalEmployeesForStateColumn(companyID, stateShort, "QuarterlyTaxableWages"), companyID, TotalType.WagesTaxable));
 				totals.Add(new EFPTotal("Excess Wages", dataProvider.TotalEmployeesForStateColumn(companyID, stateShort, "QuarterlySutaExcessWages"), companyID, TotalType.WagesExcess));
-				// The reserve fund is tagged as a credit, yet it increases total owed above.
-				totals.Add(new EFPTotal("Reserve Fund", reserveFund, companyID, TotalType.Credit));
+				totals.Add(new EFPTotal("Reserve Fund", reserveFund, companyID, TotalType.TaxDue));
 				totals.Add(new EFPTotal("Surcharge", surcharge, companyID, TotalType.TaxDue));
 				totals.Add(new EFPTotal("Interest", interest, companyID, TotalType.TaxDue));
 				totals.Add(new EFPTotal("Penalty", penalty, companyID, TotalType.TaxDue));

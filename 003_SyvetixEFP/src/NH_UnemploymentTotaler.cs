@@ -88,7 +88,7 @@ namespace Syvetix.EFP
                 totals.Add(new EFPTotal("Contribution Due", colTaxDue, companyId, TotalType.AmountDue, false));
                 totals.Add(new EFPTotal("Administrative Contribution Rate", acRate, companyId, TotalType.TotalLiability, false));
                 totals.Add(new EFPTotal("Administrative Contribution Due", acTaxDue, companyId, TotalType.TotalLiability, false));
-                totals.Add(new EFPTotal("Total Tax Due", totalTaxDue, companyId, TotalType.Credit, false));
+                totals.Add(new EFPTotal("Total Tax Due", totalTaxDue, companyId, TotalType.TotalLiability, false));
                 totals.Add(new EFPTotal("Penalty", penalty, companyId, TotalType.Penalty, false));
                 totals.Add(new EFPTotal("Interest", intrest, companyId, TotalType.Interest, false));
                 totals.Add(new EFPTotal("Total Amount Due", totalDue, companyId, TotalType.TotalLiability, false));
