@@ -56,9 +56,8 @@ namespace Syvetix.EFP {
 
                 decimal reemploymentServiceFundLiability = 0;
                 // The Reemployment Service Fund liability is worked out only when the SUTA id does
-                // not start with "04". The id must be at least two characters long or Substring
-                // throws.
-                if (stateSutaId.Substring(0, 2) != "04") {
+                // not start with "04". An empty or missing id does not start with "04".
+                if (stateSutaId == null || !stateSutaId.StartsWith("04", StringComparison.Ordinal)) {
                     // The rate is 0.75% of quarterly taxable wages, rounded to cents. For example,
                     // 12,345.67 × 0.0075 = 92.592525, which rounds to 92.59.
                     reemploymentServiceFundLiability = Math.Round(dataProvider.TotalEmployeesForStateColumn(companyId, state, "QuarterlyTaxableWages") * 0.0075M, 2);
