@@ -48,10 +48,10 @@ namespace Syvetix.EFP
                 string companyID = (string)company["CompanyID"];
                 if (company.ContainsKey("FederalIncomeTaxWithheldAmount"))
                 {
-                    // Each label reads a source key with a different name, for example the
-                    // "Federal Income Tax Withheld" row reads Total941Wages. The label and
-                    // TotalType are what carry the meaning.
-                    returnList.Add(new EFPTotal("Federal Income Tax Withheld", company.GetDecimal("Total941Wages"), companyID, TotalType.Total_Federal_Tax));
+                    // The rows after the first read the export's 941 keys, for example the "Total
+                    // Deposits" row reads TaxableSocialSecurityTips; no key of the export holds
+                    // these 945 amounts.
+                    returnList.Add(new EFPTotal("Federal Income Tax Withheld", company.GetDecimal("FederalIncomeTaxWithheldAmount"), companyID, TotalType.Total_Federal_Tax));
                     returnList.Add(new EFPTotal("Backup Withholding", company.GetDecimal("Total941IncomeTaxWithheld"), companyID, TotalType.Backup_Withholding));
                     returnList.Add(new EFPTotal("Total Taxes", company.GetDecimal("TaxableSocialSecurityWages"), companyID, TotalType.Total_Taxes));
                     returnList.Add(new EFPTotal("Total Deposits", company.GetDecimal("TaxableSocialSecurityTips"), companyID, TotalType.Total_Deposits));
