@@ -54,9 +54,9 @@ namespace Syvetix.EFP
                 // A direct cast, so a missing key or a non-string value throws instead of yielding
                 // a default.
                 string companyID = (string)companyRow["CompanyID"];
-                // The employee count passes null for both the jurisdiction and the category, while
-                // the sums filter by eFiling.Jurisdiction and "Local Services".
-                int totalEmployees = dataProvider.CountEmployeesForLocalOtherColumn(companyID, "PA", null, null, null, "QuarterlyOtherLocalWages");
+                // The employee count and the sums all filter by eFiling.Jurisdiction and
+                // "Local Services".
+                int totalEmployees = dataProvider.CountEmployeesForLocalOtherColumn(companyID, "PA", eFiling.Jurisdiction, null, "Local Services", "QuarterlyOtherLocalWages");
                 decimal totalPaymentsMade = dataProvider.TotalEmployeesForLocalOtherColumn(companyID, "PA", eFiling.Jurisdiction, null, "Local Services", "QuarterlyOtherLocalWages");
                 decimal totalTaxWithheld = dataProvider.TotalEmployeesForLocalOtherColumn(companyID, "PA", eFiling.Jurisdiction, null, "Local Services", "QuarterlyOtherLocalTaxWithheld");
 
