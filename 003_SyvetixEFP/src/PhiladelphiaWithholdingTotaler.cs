@@ -64,9 +64,8 @@ namespace Syvetix.EFP
                 if (seenCompanyIds.Contains(currentCompanyId)) continue;
                 seenCompanyIds.Add(currentCompanyId);
 
-                // The employee count is filtered by state and column only, not by the Philadelphia
-                // jurisdiction.
-                int totalEmployeesWages = dataProvider.CountEmployeesForLocalColumn(currentCompanyId, stateAlphaCode, null, null, "QuarterlyLocalWages");
+                // The employee count is filtered by the Philadelphia jurisdiction, like the sums below.
+                int totalEmployeesWages = dataProvider.CountEmployeesForLocalColumn(currentCompanyId, stateAlphaCode, "US-PA-Philadelphia", null, "QuarterlyLocalWages");
 
                 // The resident and non-resident figures are the same column summed for two
                 // different sub-jurisdictions. The sub-jurisdiction strings must match the stored
@@ -78,9 +77,8 @@ namespace Syvetix.EFP
                 decimal quarterlyLocalTaxWithheldResident = dataProvider.TotalEmployeesForLocalColumn(currentCompanyId, stateAlphaCode, "US-PA-Philadelphia", "US-PA-PhiladelphiaCitySchoolDistrict/PhiladlephiaCity", "QuarterlyLocalTaxWithheld");
                 decimal quarterlyLocalTaxWithheldNonResident = dataProvider.TotalEmployeesForLocalColumn(currentCompanyId, stateAlphaCode, "US-PA-Philadelphia", "US-PA-Philadelphia(PhilCounty)", "QuarterlyLocalTaxWithheld");
 
-                // Payments are summed over all jurisdictions for "Withholding", because the
-                // jurisdiction argument is null.
-                decimal quarterlyLocalPaymentsMade = dataProvider.TotalPaymentHistory(currentCompanyId, null, "Withholding", null);
+                // Payments are summed for "Withholding" in the filing jurisdiction only.
+                decimal quarterlyLocalPaymentsMade = dataProvider.TotalPaymentHistory(currentCompanyId, filingJurisdiction, "Withholding", null);
 
                 totals.Add(new EFPTotal("Total Employees", totalEmployeesWages, currentCompanyId, TotalType.Employees));
                 totals.Add(new EFPTotal("Quarterly Local Wages (Resident)", quarterlyLocalWagesResident, currentCompanyId, TotalType.Other));
