@@ -48,10 +48,11 @@ namespace Syvetix.EFP
 				var companyId = company.GetString("CompanyID");
 				var entityName = company.GetString("CompanyName");
 
-				// Only the "Employer" category counts toward the liability checked against
-				// payments. Penalty and interest are shown below but left out, so payments that
-				// cover them will not equal this figure.
-				var totalTaxLiability = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Employer");
+				// The liability checked against payments is the "Employer" category plus late
+				// penalty and interest, which are also shown as separate lines below.
+				var totalTaxLiability = dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Employer")
+					+ dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Penalty")
+					+ dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Interest");
 				var totalPayments = dataProvider.TotalPaymentHistory(companyId, jurisdiction, "Unemployment");
 
 				ret.Add(new EFPTotal("Total Employees", dataProvider.CountEmployeesForStateColumn(companyId, stateAbbreviation, "QuarterlySutaWages"), companyId, TotalType.TotalEmployees, false));
@@ -61,8 +62,8 @@ namespace Syvetix.EFP
 				ret.Add(new EFPTotal("Total Texas Wages", dataProvider.TotalEmployeesForStateColumn(companyId, stateAbbreviation, "QuarterlySutaWages"), companyId, TotalType.TotalWages, false));
 				ret.Add(new EFPTotal("Texas Taxable Wages", dataProvider.TotalEmployeesForStateColumn(companyId, stateAbbreviation, "QuarterlyTaxableWages"), companyId, TotalType.TotalTaxableWages, false));
 				ret.Add(new EFPTotal("Tax Rate", company.GetDecimal("SutaTaxRate"), companyId, TotalType.TaxRate_Only_TX_C1_EMPLOYER, false));
-				// This is queried again instead of reusing totalTaxLiability; both hold the same
-				// "Employer" total.
+				// This is queried on its own because totalTaxLiability also includes penalty
+				// and interest.
 				ret.Add(new EFPTotal("Tax", dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Employer"), companyId, TotalType.TaxDue, false));
 				ret.Add(new EFPTotal("Late Reporting Penalty", dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Penalty"), companyId, TotalType.PenaltyLate_TX_WF_113, false));
 				ret.Add(new EFPTotal("Late Payment Interest", dataProvider.TotalLiability(companyId, jurisdiction, "Unemployment", "Interest"), companyId, TotalType.InterestLate_TX_WF_105, false));
