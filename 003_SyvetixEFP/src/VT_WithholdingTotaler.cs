@@ -83,7 +83,7 @@ namespace Syvetix.EFP {
                 totals.Add(new EFPTotal("Number Of Employees", numberOfEmployees, companyID, TotalType.GenericNumber));
 
                 // Count employees
-                foreach (Dictionary<string, object> d in dataProvider.EmployeeForState(null, null, "VT")) {
+                foreach (Dictionary<string, object> d in dataProvider.EmployeeForState(companyID, null, "VT")) {
                     // Equals is case-sensitive, so "full-time" would not be counted.
                     if(d.GetString("EmploymentType").Equals("Full-Time")) {
                         fullTimeEmployees++;
@@ -120,9 +120,9 @@ namespace Syvetix.EFP {
                     if(EFPCore.SupportsPayments(sourceWorkspaceType)) {
                         totals.Add(new EFPTotal("Annual State Payments Made", stateTaxPayments, companyID, TotalType.TXAnnualNonConfirmablePaymentAmount));
                     }
-                    // The annual branch shows annual amounts but still checks quarterly
+                    // The annual branch shows annual amounts and checks annual
                     // withholding against payments.
-                    ValidationHelper.ValidatePaymentsEqualLiabilities(stateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(annualStateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
                 }
                 else { // Quarterly
                     totals.Add(new EFPTotal("Quarterly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
