@@ -43,9 +43,8 @@ namespace Syvetix.EFP
 
                 if (atlasType.Contains("Unemployment"))
                 {
-                    // Each record overwrites the flag, so only the last company record's result
-                    // decides the error. An earlier invalid number can be hidden by a later valid
-                    // one.
+                    // Each record's result is combined into the flag, so any invalid company
+                    // record raises the error.
                     foreach (Dictionary<string, object> cRecord in dataprovider.CompaniesForState(state))
                     {
                         // A record without the key is tested as an empty string, which fails any
@@ -54,7 +53,7 @@ namespace Syvetix.EFP
                         if (cRecord.ContainsKey("StateSutaID"))
                             stateSutaID = ((string)cRecord["StateSutaID"]);
 
-                        EmployeeUnemploymentEIN = ValidationHelper.IsValidStateEIN(stateSutaID, jurisdiction, "Unemployment");
+                        EmployeeUnemploymentEIN &= ValidationHelper.IsValidStateEIN(stateSutaID, jurisdiction, "Unemployment");
                     }
                 }
                 if (atlasType.Contains("Withholding"))
@@ -65,7 +64,7 @@ namespace Syvetix.EFP
                         if (cRecord.ContainsKey("StateW2ID"))
                             stateW2ID = ((string)cRecord["StateW2ID"]);
 
-                        EmployeeWithholdingEIN = ValidationHelper.IsValidStateEIN(stateW2ID, jurisdiction, "Withholding");
+                        EmployeeWithholdingEIN &= ValidationHelper.IsValidStateEIN(stateW2ID, jurisdiction, "Withholding");
                     }
                 }
 
