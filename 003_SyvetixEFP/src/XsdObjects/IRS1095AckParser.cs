@@ -422,7 +422,7 @@ namespace Syvetix.EFP.XsdObjects
                 {
                     returnList.Add(GetFriendlyRecordName(acaTrans.Item) + " - " + (acaTrans.ErrorMessageDetail.First<ErrorMessageDetailType>()).ErrorMessageTxt);
                 }
-                else if (acaTrans.ErrorMessageDetail != null && acaTrans.Item == null)
+                else if (acaTrans.ErrorMessageDetail != null && acaTrans.ErrorMessageDetail.Count > 0 && acaTrans.Item == null)
                 {
                     returnList.Add(acaTrans.ErrorMessageDetail.First<ErrorMessageDetailType>().ErrorMessageTxt);
                 }
