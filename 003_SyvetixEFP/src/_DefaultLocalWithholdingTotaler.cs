@@ -68,9 +68,8 @@ namespace Syvetix.EFP
                     int totalEmployees;
                     decimal totalPaymentsMade;
                     decimal totalTaxWithheld;
-                    // Payments are summed with a null jurisdiction, so they are not limited to
-                    // this local.
-                    decimal totalTaxWithheldPayments = dataProvider.TotalPaymentHistory(companyID, null, "Withholding", null);
+                    // Payments are summed for this local's jurisdiction only.
+                    decimal totalTaxWithheldPayments = dataProvider.TotalPaymentHistory(companyID, localJurisdiction, "Withholding", null);
                     // Only "Semi-Monthly" and "Monthly" use the monthly columns. Any other
                     // frequency, including null, falls back to the quarterly columns.
                     if (eFiling.DefaultFrequency == "Semi-Monthly" || eFiling.DefaultFrequency == "Monthly")
