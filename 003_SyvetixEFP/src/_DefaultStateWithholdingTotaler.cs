@@ -110,9 +110,9 @@ namespace Syvetix.EFP {
                     if(EFPCore.SupportsPayments(sourceWorkspaceType)) {
                         totals.Add(new EFPTotal("Annual State Payments Made", stateTaxPayments, companyID, TotalType.TXAnnualNonConfirmablePaymentAmount));
                     }
-                    // The annual branch reports annual amounts but validates the quarterly
+                    // The annual branch reports annual amounts and validates the annual
                     // withheld tax against payments.
-                    ValidationHelper.ValidatePaymentsEqualLiabilities(stateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
+                    ValidationHelper.ValidatePaymentsEqualLiabilities(annualStateTaxWithheld, stateTaxPayments, additionalErrors, companyName);
                 }
                 else { // Quarterly
                     totals.Add(new EFPTotal("Quarterly State Wages", stateWages, companyID, TotalType.GenericDollarAmount, false));
