@@ -221,8 +221,10 @@ namespace Syvetix.EFP.DeadlineCalculator
         {
             get
             {
-                // desiredTimeZone is set only by the constructors that take a time zone.
-                DateTime converted = TimeZoneInfo.ConvertTimeFromUtc(this.DueDateUTC, desiredTimeZone);
+                // desiredTimeZone is set only by the constructors that take a time zone; without
+                // one the date is shown in UTC.
+                TimeZoneInfo zone = desiredTimeZone ?? TimeZoneInfo.Utc;
+                DateTime converted = TimeZoneInfo.ConvertTimeFromUtc(this.DueDateUTC, zone);
                 // This payroll source shows the date alone; other sources add time and zone
                 // abbreviation.
                 if (this.PayrollSource == PayrollViewer.PayrollSources.GSCDataSource)
@@ -231,7 +233,7 @@ namespace Syvetix.EFP.DeadlineCalculator
                 }
                 else
                 {
-                    return converted.ToShortDateString() + " " + converted.ToShortTimeString() + " " + Main.GetTimeZoneAbreviation(desiredTimeZone);
+                    return converted.ToShortDateString() + " " + converted.ToShortTimeString() + " " + Main.GetTimeZoneAbreviation(zone);
                 }
             }
         }
@@ -419,9 +421,14 @@ namespace Syvetix.EFP.DeadlineCalculator
             {
                 if (_underlyingTransactions != null)
                 {
-                    // The stored list is replaced with a sorted copy on every read, so changes
-                    // made to a list taken earlier are lost after the next read.
-                    this._underlyingTransactions = _underlyingTransactions.OrderBy(t => t.TransactionDate).ToList();
+                    // The stored list is reordered in place when out of order, so a list taken
+                    // earlier remains the one the deadline holds.
+                    List<TaxWithheldTransaction> sorted = _underlyingTransactions.OrderBy(t => t.TransactionDate).ToList();
+                    if (!sorted.SequenceEqual(_underlyingTransactions))
+                    {
+                        _underlyingTransactions.Clear();
+                        _underlyingTransactions.AddRange(sorted);
+                    }
                 }
                 return _underlyingTransactions;
             }
