@@ -13,10 +13,10 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
     class KYQuarterlyDueEOMFilingWorker : FilingWorker
     {
         /// <summary>
-        /// The entries must match Jurisdiction exactly. The last entry has no "US-" prefix, so it
-        /// matches only a jurisdiction written that way.
+        /// The entries must match Jurisdiction exactly. Warren County School is listed with the
+        /// "US-" prefix like the others, and also without it for a jurisdiction written that way.
         /// </summary>
-        List<string> jursSupported = new List<string> { "US-KY-ButlerCounty", "US-KY-JeffersontownCity", "US-KY-MarionCounty", "US-KY-PulaskiCounty", "US-KY-ShivelyCounty", "US-KY-TaylorCounty", "US-KY-WarrenCounty", "US-KY-ParisCity", "US-KY-OwentonCity", "US-KY-VersaillesCity", "US-KY-ShepherdsvilleCity", "US-KY-SimpsonvilleCity", "US-KY-RussellCounty", "US-KY-RussellCity", "US-KY-StMatthewsCity", "US-KY-SilverGroveCity", "US-KY-LaGrange", "KY-WarrenCountySchool" };
+        List<string> jursSupported = new List<string> { "US-KY-ButlerCounty", "US-KY-JeffersontownCity", "US-KY-MarionCounty", "US-KY-PulaskiCounty", "US-KY-ShivelyCounty", "US-KY-TaylorCounty", "US-KY-WarrenCounty", "US-KY-ParisCity", "US-KY-OwentonCity", "US-KY-VersaillesCity", "US-KY-ShepherdsvilleCity", "US-KY-SimpsonvilleCity", "US-KY-RussellCounty", "US-KY-RussellCity", "US-KY-StMatthewsCity", "US-KY-SilverGroveCity", "US-KY-LaGrange", "US-KY-WarrenCountySchool", "KY-WarrenCountySchool" };
 
         public override bool SupportsTJ(TypeJur tj)
         {
