@@ -47,9 +47,9 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
                 if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfMonth(fwc.ReportingPeriodStart)) <= 0)
                     fwc.ReportingPeriodStart = DTGetFirstDayOfNextMonth(fwc.ReportingPeriodStart);
                  fwc.ReportingPeriodEnd = DTGetLastDayOfMonth(fwc.ReportingPeriodStart);
-                 // This is a flat 30 days after month end, not a fixed day of the month. For
-                 // example, a period ending 31 January is due 2 March, or 1 March in a leap year.
-                 fwc.FilingDueDateUTC = fwc.ReportingPeriodEnd.AddDays(30);
+                 // The month is due on the last day of the following month. For example, a
+                 // period ending 31 January is due on the last day of February.
+                 fwc.FilingDueDateUTC = DTGetLastDayOfNextMonth(fwc.ReportingPeriodEnd);
                  fwc.FilingFrequency = "Monthly";
                  fwc.ReportingPeriodName = "Monthly";
             }
