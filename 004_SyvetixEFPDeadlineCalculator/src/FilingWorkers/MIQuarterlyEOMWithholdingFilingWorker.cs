@@ -42,12 +42,12 @@ namespace Syvetix.EFP.DeadlineCalculator.FilingWorkers
             // Only the Quarterly frequency is supported. Monthly or any other value returns null.
             if (frequencyOfPaymentAssociatedWithThisFiling == "Quarterly")
             {
-                // Unlike the other workers, this starts from the next quarter's first day. The
-                // liability window ends at the end of that quarter's first month, and when nothing
-                // is owed the start is reset to the first day of that same quarter.
-                fwc.ReportingPeriodStart = DTGetFirstDayOfNextQuarter(periodEndDateOfMostRecentFiling);
-                if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfMonth(fwc.ReportingPeriodStart)) <= 0)
-                    fwc.ReportingPeriodStart = DTGetFirstDayOfQuarter(fwc.ReportingPeriodStart);
+                // This starts from the quarter holding the most recent filing's period end. When
+                // nothing is owed from the day after that end to the end of that quarter, the
+                // start moves to the next quarter.
+                fwc.ReportingPeriodStart = DTGetFirstDayOfQuarter(periodEndDateOfMostRecentFiling);
+                if ((decimal)payrollViewer.GetPaymentLiability(new TypeJur("Withholding", tj.Jurisdiction), periodEndDateOfMostRecentFiling.AddDays(1), DTGetLastDayOfQuarter(fwc.ReportingPeriodStart)) <= 0)
+                    fwc.ReportingPeriodStart = DTGetFirstDayOfNextQuarter(fwc.ReportingPeriodStart);
                 fwc.ReportingPeriodEnd = DTGetLastDayOfQuarter(fwc.ReportingPeriodStart);
                 fwc.FilingDueDateUTC = DTGetLastDayOfNextMonth(fwc.ReportingPeriodEnd);
                 fwc.FilingFrequency = "Quarterly";
