@@ -37,9 +37,9 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             {
             FillWithMonthlyReportingPeriodDates(liability);
             // Every month uses the last day of the next month, including the first two months of
-            // the quarter that the explanation text describes separately.
+            // the quarter.
             liability.DueDate = DTGetLastDayOfNextMonth(liability.TransactionDate);
-            liability.ExplanationDueDate = "Denver monthly withholding payments are due on the 15th day of the following month for the first two months of the quarter.   Payments are due on the last day of the following month for the last month of the quarter.";
+            liability.ExplanationDueDate = "Denver monthly withholding payments are due on the last day of the following month.";
             return true;
             }
             return false;
