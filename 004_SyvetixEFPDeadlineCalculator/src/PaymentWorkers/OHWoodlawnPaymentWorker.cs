@@ -30,20 +30,20 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             //prev month end 
             DateTime prevMonthEnd = DTGetFirstDayOfQuarter(liability.TransactionDate).AddDays(-1);
             decimal local_M1 = GetMonthLiability(prevMonthEnd, liability.TJ);
-            // The state figure here comes from GetYTDLiability, while the local figure comes from
-            // GetMonthLiability. The two halves of each month's combined amount are therefore
-            // built by different helpers.
-            decimal state_M1 = GetYTDLiability(prevMonthEnd, new TypeJur("Withholding", "US-OH"));
+            // The state figure and the local figure here both come from GetMonthLiability. The
+            // two halves of each month's combined amount are therefore built by the same
+            // helper.
+            decimal state_M1 = GetMonthLiability(prevMonthEnd, new TypeJur("Withholding", "US-OH"));
             decimal combinedtax_M1 = local_M1 + state_M1;
 
             // AddMonths(-1) on a month-end date is clamped to a valid day. For example, 31 March
             // becomes 28 or 29 February, so the date stays in the intended month.
             decimal local_M2 = GetMonthLiability(prevMonthEnd.AddMonths(-1), liability.TJ);
-            decimal state_M2 = GetYTDLiability(prevMonthEnd.AddMonths(-1), new TypeJur("Withholding", "US-OH"));
+            decimal state_M2 = GetMonthLiability(prevMonthEnd.AddMonths(-1), new TypeJur("Withholding", "US-OH"));
             decimal combinedtax_M2 = local_M2 + state_M2;
 
             decimal local_M3 = GetMonthLiability(prevMonthEnd.AddMonths(-2), liability.TJ);
-            decimal state_M3 = GetYTDLiability(prevMonthEnd.AddMonths(-2), new TypeJur("Withholding", "US-OH"));
+            decimal state_M3 = GetMonthLiability(prevMonthEnd.AddMonths(-2), new TypeJur("Withholding", "US-OH"));
             decimal combinedtax_M3 = local_M3 + state_M3;
             // Comparisons are strict. A combined total of exactly 2400, or exactly 200 in any
             // month, falls through to Monthly.
@@ -69,13 +69,13 @@ namespace Syvetix.EFP.DeadlineCalculator.PaymentWorkers
             if (liability.Frequency == "Quarterly")
             {
                 liability.DueDate = DTGetLastDayOfMonthAfterQuarter(liability.TransactionDate);
-                liability.ExplanationDueDate = "OH local jurisdiction quarterly withholding filings are always due the 15th of the month following the quarter.";
+                liability.ExplanationDueDate = "OH local jurisdiction quarterly withholding filings are always due the last day of the month following the quarter.";
                 FillWithQuarterlyReportingPeriodDates(liability);
                 return true;
             }
             else if (liability.Frequency == "Monthly")
             {
-                liability.DueDate = DTGetLastDayOfNextMonth(liability.TransactionDate);
+                liability.DueDate = DTGetDayOfNextMonth(liability.TransactionDate, 15);
                 liability.ExplanationDueDate = "OH local jurisdiction monthly withholding filings are always due the 15th of the next month.";
                 FillWithMonthlyReportingPeriodDates(liability);
                 return true;
