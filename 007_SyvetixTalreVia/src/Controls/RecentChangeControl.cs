@@ -18,7 +18,7 @@ namespace Syvetix.TalreVia.Controls
 
             if (recentChange == null)
             {
-                recentChange = new RecentChange();
+                this.recentChange = recentChange = new RecentChange();
             }
 
             InitializeComponent();
