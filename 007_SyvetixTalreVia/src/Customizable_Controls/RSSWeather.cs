@@ -100,7 +100,15 @@ namespace Syvetix.TalreVia.Customizable_Controls
             if (ws == null)
             {
                 Logger.WriteToLog("Weather retrieved from GS for zip " + zip.ToString() + " is null, no weather will be shown");
-                labTitle.Text = "";
+                try
+                {
+                    if (!IsDisposed)
+                        BeginInvoke(new MethodInvoker(delegate { labTitle.Text = ""; }));
+                }
+                catch (Exception ex3)
+                {
+                    Logger.WriteToLog("Error while invoking UI thread to clear weather.", ex3);
+                }
             }
             else
             {
