@@ -141,7 +141,7 @@ namespace Syvetix.TalreVia.Customizable_Controls
                     }
 
                     tcpClient.Close();
-                    if (postal == null)
+                    if (postal == null || postal.Trim().Length != 5)
                         return 0;
 
                     // If no line passed the checks, postal holds the last PostalCode value.
