@@ -57,8 +57,12 @@ namespace Syvetix.TalreVia
             if (reader.Name == "ReportingDate")
             {
               string reportingDateString = reader.GetAttribute("Value");
-              // If parsing fails, TryParse sets defaultReportingDate to DateTime.MinValue.
-              DateTime.TryParse(reportingDateString, out defaultReportingDate);
+              // If parsing fails, defaultReportingDate keeps its current value.
+              DateTime parsedReportingDate;
+              if (DateTime.TryParse(reportingDateString, out parsedReportingDate))
+              {
+                defaultReportingDate = parsedReportingDate;
+              }
               break;
             }
             readCount += 1;
