@@ -41,7 +41,20 @@ namespace Syvetix.TalreVia
 		
 		private HashCollection recurrences;
 
-		public bool cancelled = false;
+		public bool cancelled = true;
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			// Closing by any route other than Save releases the control held by every recurrence.
+			if (cancelled && recurrences != null)
+			{
+				foreach(Recurrence rs in recurrences.GetAllValues())
+				{
+					rs.ClearCon();
+				}
+			}
+			base.OnFormClosing(e);
+		}
 
 		public EditTask(DeadlineMaster dm, ShowHelpDelegate helpDelegate)
 		{
@@ -486,7 +499,7 @@ namespace Syvetix.TalreVia
 			dm.startDate = dtStart.Value;
 
 			// Go get our selected recurrence
-			ArrayList c = recurrences[SelectedType.Text];
+			ArrayList c = SelectedType == null ? new ArrayList() : recurrences[SelectedType.Text];
 			// Every recurrence of the chosen type reads back from the shared control. Only the
 			// Selected one becomes the reminder's recurrence.
 			foreach(Recurrence rs in c)
