@@ -141,6 +141,7 @@ namespace Syvetix.TalreVia
                         // can still view or load locally. Otherwise the wizard stops.
                         if (File.Exists(realstate.GetFormsPath()))
                         {
+                            gsfPath = realstate.GetFormsPath();
                             return GetCachedPage("FLOption");
                         }
                         else
@@ -165,8 +166,9 @@ namespace Syvetix.TalreVia
                         effTheirID = realstate.ri.TheirID.Substring(first + 1, last - first - 1);
                     }
                     // Candidates are tried in this order, and the first file found wins and
-                    // becomes gsfPath. If none exists, gsfPath keeps its earlier value, which may
-                    // be null, and the File.Exists check below is then false.
+                    // becomes gsfPath. If none exists, gsfPath stays null, and the File.Exists
+                    // check below is then false.
+                    gsfPath = null;
                     var possiblePaths = new List<string> {
                         gsfPath,
                         realstate.GetFormsPath(effTheirID),
