@@ -67,11 +67,11 @@ namespace Syvetix.TalreVia.FormsWizardPages {
             bool wasRegistered = false;
             // Lookup failures are swallowed so the page still shows with the default replace text.
             try {
-                bool registered = ((GSClientSecurityCommon.GSSecureService.GSSecureServiceSoapClient)MainForm.oldGsService).GetCompanyApplicationInfos(SERVICE_PASSWORD, fws.ri.ParentCompanyID).Length > 0;
+                wasRegistered = ((GSClientSecurityCommon.GSSecureService.GSSecureServiceSoapClient)MainForm.oldGsService).GetCompanyApplicationInfos(SERVICE_PASSWORD, fws.ri.ParentCompanyID).Length > 0;
             }catch {}
             // The alternate wording applies only to W2 forms of a registered company. The
             // paystub-client call is made only when both earlier tests hold.
-            if (fws.taxtype.Contains("W2") & wasRegistered &&
+            if (fws.taxtype != null && fws.taxtype.Contains("W2") & wasRegistered &&
                 !((GSClientSecurityCommon.GSSecureService.GSSecureServiceSoapClient)MainForm.oldGsService).IsThirdPartyPaystubClient(SERVICE_PASSWORD, fws.ri.ParentCompanyID))
                 strReplace = STR_REPLACEGOES;
 
