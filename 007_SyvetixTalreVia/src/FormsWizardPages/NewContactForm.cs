@@ -75,12 +75,13 @@ namespace Syvetix.TalreVia.FormsWizardPages {
             }
             catch (Exception err) {
                 Logger.WriteToLog(err,"Error while trying to add a contact.");
+                result = "Exception: " + err.Message;
             }
 
             Cursor = Cursors.Default;
-            // A non-null result is service error text. "not unique" means a duplicate email, and
-            // text with "Exception" becomes a generic message. Any other text is shown as-is, and
-            // the dialog stays open.
+            // A non-null result is error text from the service or the catch above. "not unique"
+            // means a duplicate email, and text with "Exception" becomes a generic message. Any
+            // other text is shown as-is, and the dialog stays open.
             if (result != null) {
                 if (result.Contains("not unique")) {
                     Logger.WriteToLog("Error while adding new contact: " + result);
