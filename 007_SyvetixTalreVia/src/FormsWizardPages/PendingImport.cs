@@ -47,6 +47,11 @@ namespace Syvetix.TalreVia.FormsWizardPages
 
             this.DisplayButtons = WizardButtonSets.StandardButtonsWithFinish;
 
+            if (t != null)
+            {
+                t.Stop();
+                t.Dispose();
+            }
             t = new System.Windows.Forms.Timer();
             stopwatch = new Stopwatch();
             stopwatch.Start();
@@ -221,7 +226,7 @@ namespace Syvetix.TalreVia.FormsWizardPages
                     (FormsWizardState)this.State;
                 // The visible waiting panel means the import is not finished. Leaving at that
                 // point needs an email address, and returning false keeps the wizard on this page.
-                if (panNotReady.Visible == true)
+                if (panNotReady.Visible == true && nd != NavigationDirection.Backwards)
                 { // Wants to be emailed
                     if (this.txtEmail.Text == string.Empty)
                     { // ... but this person didn't give us an email address!
@@ -243,6 +248,15 @@ namespace Syvetix.TalreVia.FormsWizardPages
             return true;
         }
 
+        protected override void OnParentChanged(EventArgs e)
+        {
+            // Taken off the wizard (Back, Finish or Quit): polling stops; WizSetupPage starts it
+            // again when the page is entered forward.
+            if (Parent == null && t != null)
+                t.Stop();
+            base.OnParentChanged(e);
+        }
+
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>
@@ -253,6 +267,10 @@ namespace Syvetix.TalreVia.FormsWizardPages
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if (t != null)
+				{
+					t.Dispose();
 				}
 			}
 			base.Dispose( disposing );
