@@ -277,7 +277,7 @@ namespace Syvetix.TalreVia.FormsWizardPages
                     GSClientSecurityCommon.GSSSOSecureService.SignOnService service = new GSClientSecurityCommon.GSSSOSecureService.SignOnService();
                     string password = "YOUR_SIGNON_SERVICE_PASSWORD";
                     // A null result means the email was sent.
-                    string errMsg = service.SendPasswordReminderEmailWithSite(password, contactID, "https//www.syvetixonline.com");
+                    string errMsg = service.SendPasswordReminderEmailWithSite(password, contactID, "https://www.syvetixonline.com");
 
                     
                     
@@ -311,6 +311,12 @@ namespace Syvetix.TalreVia.FormsWizardPages
 
            
 
+                if (this.dataGridView1.Columns[e.ColumnIndex].Name == "dMFAccessDataGridViewCheckBoxColumn" && ((bool)this.dataGridView1[e.ColumnIndex, e.RowIndex].Value) == false)
+                {
+                    int uncheckedID = (int)this.dataGridView1[0, e.RowIndex].Value;
+                    ((FormsWizardState)this.State).contactsWithDMFAccess.RemoveAll(id => id == uncheckedID);
+                }
+
                 //if there is a checkbox clicked (and it's for DMF) and it's checked, we might need to show that person's e-mail address
                 if (this.dataGridView1.Columns[e.ColumnIndex].Name == "dMFAccessDataGridViewCheckBoxColumn" && ((bool)this.dataGridView1[e.ColumnIndex, e.RowIndex].Value) == true)
                 {
@@ -320,8 +326,7 @@ namespace Syvetix.TalreVia.FormsWizardPages
                     int contactid = (int)this.dataGridView1[0, e.RowIndex].Value;
 
                     FormsWizardState state = (FormsWizardState)this.State;
-                    // The list can hold the same id more than once if the box is ticked
-                    // repeatedly. List.Remove takes out only one occurrence.
+                    // Unticking takes the id out again, so the list holds it at most once.
                     state.contactsWithDMFAccess.Add(contactid);
 
 
@@ -520,6 +525,8 @@ namespace Syvetix.TalreVia.FormsWizardPages
             catch (Exception ex)
             {
                 Logger.WriteToLog(ex, "Error saving contact changes.");
+                VisualUtils.ShowError("Your contact changes could not be updated.", "Update Failed");
+                return false;
 
 
             }
