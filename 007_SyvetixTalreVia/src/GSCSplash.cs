@@ -83,12 +83,15 @@ namespace Syvetix.TalreVia
         /// <param name="e">The <see cref="System.ComponentModel.RunWorkerCompletedEventArgs"/> instance containing the event data.</param>
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Only a clean finish sets DialogResult, which closes a modal form; on failure this
-            // handler logs the error and leaves the form open.
+            // A clean finish sets DialogResult to OK, which closes a modal form; on failure this
+            // handler logs the error and closes the form with Abort.
             if (e.Error == null)
                 DialogResult = DialogResult.OK;
             else
+            {
                 Logger.WriteToLog("There was an exception in the GSCSplash background worker", e.Error);
+                DialogResult = DialogResult.Abort;
+            }
         }
         #endregion
 

@@ -803,7 +803,8 @@ namespace Syvetix.TalreVia
                 if (shouldShowSplash)
                 {
                     GSCSplash whoCares = new GSCSplash(friendlyAccountingPackageName, DoLoadingWork);
-                    whoCares.ShowDialog();
+                    if (whoCares.ShowDialog() == DialogResult.Abort)
+                        closeMainForm = true;
                     if (closeMainForm)
                     {
                         Close();
