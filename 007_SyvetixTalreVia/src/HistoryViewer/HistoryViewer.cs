@@ -39,7 +39,7 @@ namespace Syvetix.TalreVia.HistoryViewer
 
         private void status_Tick(object sender, EventArgs e)
         {
-            string id = this.efpSubmissionCollection.LastSubmission.SubmissionID;
+            string id = this.efpSubmissionCollection.LastSubmission == null ? null : this.efpSubmissionCollection.LastSubmission.SubmissionID;
             // With no submission ID there is nothing to ask the service about, so the panel keeps
             // whatever it last showed.
             if (string.IsNullOrEmpty(id)) { return; }
@@ -243,7 +243,7 @@ namespace Syvetix.TalreVia.HistoryViewer
                 this.panSubmissionStatus.BringToFront();
                 this. wbToPrint = wbSubmissionStatus;
 
-                if (this.efpSubmissionCollection.LastSubmission.SubmissionMode == StandAloneFiler.HistoryClasses.HistoryUtils.SubmissionMode.MANUAL)
+                if (this.efpSubmissionCollection.LastSubmission != null && this.efpSubmissionCollection.LastSubmission.SubmissionMode == StandAloneFiler.HistoryClasses.HistoryUtils.SubmissionMode.MANUAL)
                 {
                     this.btnResubmit.Visible = true;
                 }
@@ -269,7 +269,7 @@ namespace Syvetix.TalreVia.HistoryViewer
                 this.wbToPrint = this.wbSubmissionInstructions;
                 // Resubmit is offered only when the last submission was manual, as on the status
                 // tab.
-                this.btnResubmit.Visible = this.efpSubmissionCollection.LastSubmission.SubmissionMode == StandAloneFiler.HistoryClasses.HistoryUtils.SubmissionMode.MANUAL;
+                this.btnResubmit.Visible = this.efpSubmissionCollection.LastSubmission != null && this.efpSubmissionCollection.LastSubmission.SubmissionMode == StandAloneFiler.HistoryClasses.HistoryUtils.SubmissionMode.MANUAL;
                 this.btnPrint.Visible = true;
 
             }
