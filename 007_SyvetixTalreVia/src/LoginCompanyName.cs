@@ -25,9 +25,8 @@ namespace Syvetix.TalreVia
 
         private void btnApply_Click(object sender, EventArgs e)
         {
-            // Only an exactly empty box maps to 0060. Whitespace-only text trims to empty, and
-            // FormClosing then replaces it with 0060.
-            this.CompName = this.txtCompName.Text == string.Empty ? "0060" : this.txtCompName.Text.Trim();
+            // An empty or whitespace-only box maps to 0060.
+            this.CompName = this.txtCompName.Text.Trim() == string.Empty ? "0060" : this.txtCompName.Text.Trim();
             using (SqlConnection conn = new SqlConnection(connect))
             {
                 conn.Open();
@@ -69,13 +68,13 @@ namespace Syvetix.TalreVia
                     }
                 }
             }
-            base.Dispose();
+            this.Close();
         }
 
         private void btnDefault0060_Click(object sender, EventArgs e)
         {
             this.CompName = "0060";
-            base.Dispose();
+            this.Close();
         }
         
         /// <summary>
