@@ -211,7 +211,16 @@ namespace Syvetix.TalreVia.MainPanelControls
                                             {
 
                                                 hasResults = true;
-                                                AtlasEFiling aef = DeserializeAtlasEfilingFromHistory(atlasEFilingPath);
+                                                AtlasEFiling aef = null;
+                                                try
+                                                {
+                                                    aef = DeserializeAtlasEfilingFromHistory(atlasEFilingPath);
+                                                }
+                                                catch (Exception err)
+                                                {
+                                                    Logger.WriteToLog(err, "Unable to read " + atlasEFilingPath + "; skipping this history entry.");
+                                                    continue;
+                                                }
                                                 // SubmissionType values other than the two tested
                                                 // are shown as "Payment". Without AtlasEFiling.xml,
                                                 // only the two known folder suffixes are renamed,
