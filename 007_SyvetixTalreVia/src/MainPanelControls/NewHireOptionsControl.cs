@@ -79,9 +79,11 @@ namespace Syvetix.TalreVia.MainPanelControls
             container.IowaEINSuffix = this.txtIowasuffix.Text;
             container.HealthInsuranceAvailable = this.rbYeshealth.Checked;
             container.DependentHealthInsuranceAvailable = this.rbYesDependent.Checked;
-            // This is parsed even when the waiting-period group is hidden, so the text must hold
-            // an int by then.
-            container.HealthInsuranceWaitingPeriod = int.Parse(this.txtWaitingperiod.Text);
+            // This is parsed even when the waiting-period group is hidden; text that is not an
+            // int leaves the container's default value.
+            int waitingPeriod;
+            if (int.TryParse(this.txtWaitingperiod.Text, out waitingPeriod))
+                container.HealthInsuranceWaitingPeriod = waitingPeriod;
             container.UseAdjustedHireDate = this.rbAdjustedHireDateYes.Checked;
             return container;
         }
