@@ -612,6 +612,10 @@ namespace Syvetix.TalreVia
             }
             catch (Exception te)
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 MessageBox.Show("An error occurred while attempting to save the reminders that you have marked as completed."
                     + "  Recent completions may not be properly restored the next time you use the " + GeneralProperties.GlobalThemeInfo.CompanyName + " Center.  More information: "
                     + te.Message, "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -653,6 +657,10 @@ namespace Syvetix.TalreVia
             }
             catch (Exception te)
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 MessageBox.Show("An error occurred while attempting to save the reminders that you have set up within the "+ GeneralProperties.GlobalThemeInfo.ProductName + " ."
                     + "  Recently added reminders may not be properly restored the next time you use the Tax Filing Center.  More information: " + te.Message, "Save Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -669,7 +677,10 @@ namespace Syvetix.TalreVia
 
         protected override void Dispose(bool disposing)
         {
-            SaveDeadlines();
+            if (completed != null && masterDeadlines != null)
+            {
+                SaveDeadlines();
+            }
 
             if (disposing && (components != null))
             {
