@@ -432,7 +432,7 @@ namespace Syvetix.TalreVia
 
       if (ptis != null)
       {
-        ptis.CurrentPaymentFrequency = cbPayFrequency.Text;
+        ptis.CurrentPaymentFrequency = cbPayFrequency.SelectedValue?.ToString() ?? cbPayFrequency.Text;
         ptis.LiabilityPaidThrough = cbPaidThrough.Text.ToLower().StartsWith("never") ? default(DateTime?) : DateTime.Parse(cbPaidThrough.Text);
         ptis.NextDueAmount = default(decimal?);
         ptis.NextDueDateUTC = default(DateTime?);
@@ -444,7 +444,7 @@ namespace Syvetix.TalreVia
         } else {
           ptis.TrackingStatus = "Active";
           ptis.LastEnabledDate = DateTime.Now;
-          ptis.CurrentPaymentFrequency = cbPayFrequency.Text;
+          ptis.CurrentPaymentFrequency = cbPayFrequency.SelectedValue?.ToString() ?? cbPayFrequency.Text;
           ptis.IsDirty = true;
         }
       }
