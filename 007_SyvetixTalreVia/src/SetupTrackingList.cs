@@ -146,6 +146,7 @@ namespace Syvetix.TalreVia
             {
                 SetupTrackingEntry setup = new SetupTrackingEntry(this.payrollViewer, this.deadlines, this.AutomaticSetupJurType);
                 setup.ShowDialog(this);
+                Main.RecalcAllDeadlines(this.payrollViewer, this.deadlines, TimeZoneInfo.Local, false);
             }
             BindData();
         }
