@@ -2595,10 +2595,9 @@ li { margin-left: -25px; }
         
         foreach (SomeType st in reports.Items) {
           if (!st.IsFormSpec) {
-            if (!File.Exists(path + st.SavePathExtension + "\\transmittal.html") && File.Exists(path + st.SavePathExtension + "\\trans.tmp") &&
-              !File.Exists(path + "\\transmittal.html") && File.Exists(path + "\\trans.tmp")) {
-                using (StreamReader sr = File.OpenText(path + "\\trans.tmp")) {
-                  using (StreamWriter sw2 = new StreamWriter(path + "\\transmittal.html")) {
+            if (!File.Exists(path + st.SavePathExtension + "\\transmittal.html") && File.Exists(path + st.SavePathExtension + "\\trans.tmp")) {
+                using (StreamReader sr = File.OpenText(path + st.SavePathExtension + "\\trans.tmp")) {
+                  using (StreamWriter sw2 = new StreamWriter(path + st.SavePathExtension + "\\transmittal.html")) {
                     sw2.WriteLine("<font size=\"2.5\">");
                     string s;
                     while ((s = sr.ReadLine()) != null) {
@@ -3194,7 +3193,7 @@ li { margin-left: -25px; }
           while (sr.Peek() != -1) {
             if (nocrlf) {
               num = sr.ReadBlock(chrs, 0, llength);
-              buffer = new string(chrs);
+              buffer = new string(chrs, 0, num);
             } else
               buffer = sr.ReadLine();
             if (buffer.StartsWith("#File Break#")) {
@@ -3283,7 +3282,7 @@ li { margin-left: -25px; }
               Application.DoEvents();
             } catch (Exception ex) {
               ex.ToString();
-              break;
+              throw;
             }
           }
         }
@@ -3521,7 +3520,7 @@ li { margin-left: -25px; }
           using (StreamWriter sw = new StreamWriter(path + "\\totals.html")) {
             while (xtr.Read()) {
               if (xtr.Name != "Total") continue;
-              string str = new string(' ', 50 - xtr.GetAttribute("Name").Length);
+              string str = new string(' ', Math.Max(0, 50 - (xtr.GetAttribute("Name") ?? string.Empty).Length));
               sw.WriteLine(xtr.GetAttribute("Name") + "\t" + xtr.GetAttribute("Value") + "<br>");
             }
           }
