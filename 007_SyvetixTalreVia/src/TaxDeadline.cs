@@ -61,7 +61,7 @@ namespace Syvetix.TalreVia
         /// <returns>Hash code</returns>
 		public override int GetHashCode() 
 		{
-			return base.GetHashCode ();
+			return (name == null ? 0 : name.GetHashCode()) ^ deadline.ToShortDateString().GetHashCode();
 		}
 
         /// <summary>
