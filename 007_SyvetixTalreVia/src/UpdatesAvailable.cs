@@ -175,6 +175,8 @@ namespace Syvetix.TalreVia
 
         private void bNow_Click(object sender, System.EventArgs e)
         {
+            bNow.Enabled = false;
+            bLater.Enabled = false;
             pbThumb.Enabled = true;
 
             Refresh();
