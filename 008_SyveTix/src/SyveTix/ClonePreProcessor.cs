@@ -29,7 +29,7 @@ namespace SyveTix
 			}
 			XmlTextWriter xtw = new XmlTextWriter(outdir + "\\" + xtr.GetAttribute("FileName"), Encoding.UTF8);
             
-			bool close = false;
+			bool close = xtr.IsEmptyElement && nodestart == null;
             
 			while (true)
 			{
@@ -43,7 +43,7 @@ namespace SyveTix
 					if (nodestart != null && !xtr.Name.ToLower().StartsWith(nodestart.ToLower())) break;
 				}
 				Pruner.CopyXML(xtr, xtw);
-				xtr.Read();
+				if (!xtr.Read()) break;
 				if (close) break;
 			}
 			xtw.Close();
