@@ -197,9 +197,9 @@ namespace SyveTix
 		{
 	        Random r = new Random(DateTime.Now.Millisecond);
 
-            var suffixString = r.Next(1000).ToString();
+            var suffixString = Path.GetTempPath() + Guid.NewGuid().ToString() + "_" + r.Next(1000).ToString() + ".xml";
 
-		    // This resolves to the (spec, data, merged) overload, so the number 0 to 999 becomes
+		    // This resolves to the (spec, data, merged) overload, so this unique temp path becomes
 		    // the merged file path.
 		    return Merge(specXml, dataXml, suffixString);
 		}
