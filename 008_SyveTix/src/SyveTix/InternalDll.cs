@@ -310,6 +310,16 @@ namespace SyveTix
 			}
 			
 			string pfile = "pfile.tmp";
+
+			System.Security.Cryptography.DESCryptoServiceProvider des = 
+				new System.Security.Cryptography.DESCryptoServiceProvider();
+			System.Security.Cryptography.ICryptoTransform desDecrypt = des.CreateDecryptor(
+				System.Text.Encoding.ASCII.GetBytes(skey.Substring(0, 8)), System.Text.Encoding.ASCII.GetBytes(skey.Substring(8, 8)));
+			using (FileStream fsReadEnc = new FileStream(resourcefname, FileMode.Open, FileAccess.Read))
+			using (StreamReader srEncrypt = new StreamReader(new CryptoStream(fsReadEnc, desDecrypt, CryptoStreamMode.Read)))
+			{
+				File.WriteAllText(pfile, srEncrypt.ReadToEnd(), System.Text.Encoding.ASCII);
+			}
 			
 			if (!File.Exists(pfile))
 			{
