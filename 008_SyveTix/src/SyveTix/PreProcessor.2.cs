@@ -77,11 +77,14 @@ namespace SyveTix
 			afnames[2]="AgencyInformation.aff";
 			afnames[3]="ProvidedBy.aff";
 
-			// This file is opened for appending below, so output from an earlier run has to go
-			// first. The other three are overwritten.
-			if(File.Exists(outdir + afnames[0]))
+			// Output from an earlier run has to go first: the first file is opened for appending
+			// below, and a fragment this run does not write must not be merged in.
+			for(int d = 0; d < afnames.Length; d++)
 			{
-				File.Delete(outdir + afnames[0]);
+				if(File.Exists(outdir + afnames[d]))
+				{
+					File.Delete(outdir + afnames[d]);
+				}
 			}
 			
 			//fetching form data
@@ -108,8 +111,10 @@ namespace SyveTix
 					XmlTextWriter optsWriter = new XmlTextWriter(outdir +
 						@"FilingOptions.xml", Encoding.ASCII);
 					optsWriter.WriteStartElement("FilingOptions");
-					xtr.Read();
-					while(!(xtr.NodeType == XmlNodeType.EndElement && xtr.Name == "FilingOptions"))
+					bool optsEmpty = xtr.IsEmptyElement;
+					if(!optsEmpty)
+						xtr.Read();
+					while(!optsEmpty && !(xtr.NodeType == XmlNodeType.EndElement && xtr.Name == "FilingOptions"))
 					{
 						if(xtr.NodeType == XmlNodeType.Element && !xtr.Name.StartsWith("EFile"))
 						{
@@ -357,11 +362,11 @@ namespace SyveTix
 		}
 		public override void PreProcess(XmlTextReader xtr)
 		{
-			// Matches by prefix, but the copy loop below ends only at an end tag whose name equals
-			// name exactly.
+			// Matches by prefix; the copy loop below ends at the end tag of the matched element.
 			if(xtr.Name.ToLower().StartsWith(name) == false)
 				return;
-			if((xtr.Name.ToLower().Trim() == name) && xtr.IsEmptyElement == true)
+			string elemName = xtr.Name.ToLower().Trim();
+			if(xtr.IsEmptyElement == true)
 				return;
 
 			string label = xtr.GetAttribute("DefineVals");
@@ -395,7 +400,7 @@ namespace SyveTix
 
 			// Reads before copying, so the start tag is not copied twice. The closing tag is
 			// copied last and closes the element written above.
-			while(xtr.NodeType != XmlNodeType.EndElement || xtr.Name.ToLower().Trim() != name)
+			while(xtr.NodeType != XmlNodeType.EndElement || xtr.Name.ToLower().Trim() != elemName)
 			{
 				xtr.Read();
 				Pruner.CopyXML(xtr, xtw);
@@ -443,9 +448,10 @@ namespace SyveTix
 		{
 			if(xtr.Name.ToLower().StartsWith(name) == false)
 				return;
-			if((xtr.Name.ToLower().Trim() == name) && xtr.IsEmptyElement == true)
+			string elemName = xtr.Name.ToLower().Trim();
+			if(xtr.IsEmptyElement == true)
 				return;
-			while(xtr.NodeType != XmlNodeType.EndElement || xtr.Name.ToLower().Trim() != name)
+			while(xtr.NodeType != XmlNodeType.EndElement || xtr.Name.ToLower().Trim() != elemName)
 			{
 				xtr.Read();
 			}
