@@ -13,7 +13,11 @@ namespace SyveTix
         
         public static void VanillaProcess(XmlTextReader xtr, string nodestart, string parentname, StreamWriter sw)
         {
-            
+            if (nodestart == null && xtr.Name == parentname && xtr.IsEmptyElement)
+            {
+                xtr.Read();
+                return;
+            }
 			while (true)
 			{
 				if (xtr.Name == parentname && xtr.NodeType == XmlNodeType.EndElement)
@@ -22,7 +26,7 @@ namespace SyveTix
 				}
 				if (xtr.NodeType != XmlNodeType.Element) 
 				{
-					xtr.Read(); 
+					if (!xtr.Read()) break;
 					continue;
 				}
 				if (nodestart != null && !xtr.Name.ToLower().StartsWith(nodestart.ToLower())) break;
