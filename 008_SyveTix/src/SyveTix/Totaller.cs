@@ -455,7 +455,7 @@ namespace SyveTix
 									outxml.WriteAttributes( xtr, false );
 								}
 							}
-							else
+							else if ( !rep )
 							{
 								outxml.WriteStartElement( xtr.Name );
 								bool isfirst = true;
