@@ -384,9 +384,9 @@ public class GenericIntegration : IFilingWizard6
             }
 
             // This is the day after the reporting date, one year back. A reporting date of
-            // 12/31/2015 gives 1/1/2015. If no date was found, MinValue.AddDays(1).AddYears(-1)
-            // throws, because year 0 is out of range.
-            DateTime firstHireDate = repDate.AddDays(1).AddYears(-1);
+            // 12/31/2015 gives 1/1/2015. If no date was found, the hire date stays MinValue,
+            // because year 0 is out of range.
+            DateTime firstHireDate = repDate == DateTime.MinValue ? DateTime.MinValue : repDate.AddDays(1).AddYears(-1);
             
             bool filingReplacement = false;
             if (atLeastOne1095CEmp)
