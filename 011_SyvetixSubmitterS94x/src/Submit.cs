@@ -347,8 +347,7 @@ namespace Syvetix.Submitter.S94x
 				Logger.WriteToLog( ufe, "ufe rror transmitting 94x file." );
 				labTrans.Text = "Submission failed";
 				picTransmit.Visible = false;
-				// Only this failure path turns Prev back on, so the user can go back and correct
-				// the entered data.
+				// Prev is turned back on, so the user can go back and correct the entered data.
 				WizButtonsEnablePrev();
 				VisualUtils.ShowError( ufe.Message, "Submission Error" );
 			}
@@ -358,6 +357,7 @@ namespace Syvetix.Submitter.S94x
 				labTrans.Text = "Submission failed";
 				picTransmit.Visible = false;
 				Cursor = Cursors.Default;
+				WizButtonsEnablePrev();
 				VisualUtils.ShowError("An unexpected error occurred while submitting your file.  Please try again and, if the problem persists, contact " + GeneralProperties.GlobalThemeInfo.SupportName + ".", "Submission Error" );
 			}
 			finally
@@ -369,8 +369,8 @@ namespace Syvetix.Submitter.S94x
         
 		private bool SubmitFile()
         {
-            // Prev stays disabled until the submission ends. It is re-enabled only by a
-            // UserFriendlyException failure or by the status checks.
+            // Prev stays disabled until the submission ends. It is re-enabled by a failure or by
+            // the status checks.
             WizButtonsDisablePrev();
 
             var einfo = SubmitterUtils.FillEInfo(ws.FilingInfo, ws.RegistrationInfo);
@@ -419,7 +419,7 @@ namespace Syvetix.Submitter.S94x
                 var contactPhone = ws.FilingInfo.ContactInfo.Phone;
                 var pcId = ws.FilingInfo.RegistrationInfo.ParentCompanyID;
                 Logger.WriteToLog($"About to call GetCRMContactID with these parameters: {pcId}, {contactName}, {contactEmail}, {contactPhone}");
-                var contactResponse = GSAPIMessenger.GetResult(pcId, $"gsc/getCRMContactID?parentCompanyID={pcId}&contactName={contactName}&contactEmail={contactEmail}&contactPhone={contactPhone}");
+                var contactResponse = GSAPIMessenger.GetResult(pcId, $"gsc/getCRMContactID?parentCompanyID={pcId}&contactName={Uri.EscapeDataString(contactName ?? string.Empty)}&contactEmail={Uri.EscapeDataString(contactEmail ?? string.Empty)}&contactPhone={Uri.EscapeDataString(contactPhone ?? string.Empty)}");
                 // An empty reply and the literal text "null" both count as no matching contact.
                 if (!string.IsNullOrEmpty(contactResponse) && (contactResponse != "null"))
                 {
