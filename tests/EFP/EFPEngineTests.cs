@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using Syvetix.EFP;
 using Syvetix.EFP.EFPCommon;
@@ -35,9 +37,24 @@ namespace Syvetix.Tests.EFP
 			finally { File.Delete(path); }
 		}
 
-		static object Total(List<EFPTotal> totals, string label)
+		static object Total(List<EFPTotal> totals, string label, string companyID = "C100")
 		{
-			return totals.Single(t => t.Label == label).Value;
+			return totals.Single(t => t.Label == label && t.CompanyID == companyID).Value;
+		}
+
+		/// <summary>The totals of a filing and payment for the export with the given rows added.</summary>
+		static List<EFPTotal> TotalsWith(string rows, string atlasType, string jurisdiction, List<EFPError> errors, string frequency = null)
+		{
+			XDocument export = XDocument.Load(ExportFile);
+			export.Root.Add(XElement.Parse("<rows>" + rows + "</rows>").Elements());
+			string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
+			export.Save(path);
+			try
+			{
+				return EFPSelectionHelper.GetTotals(new EFileDataProvider(path), SubmissionType.FilingAndPayment, atlasType,
+					new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, End, null, errors, SourceWorkspaceType.GSC);
+			}
+			finally { File.Delete(path); }
 		}
 
 		[Theory]
@@ -133,6 +150,60 @@ namespace Syvetix.Tests.EFP
 			Assert.Equal(negative, errors.Any(e => e.Field == "LiabilityAmount" && e.Message.Contains("-$25.00 liability on 3/15/2024")));
 			// The liabilities of the quarter add up to the state tax withheld (900.00) only with the correction.
 			Assert.Equal(!negative, errors.Any(e => e.Code == EFPErrorCode.FORM_TOTALS_MISMATCH));
+		}
+
+		[Fact]
+		public void AKansasLateFilingFeeIsPartOfTheAmountDueThatThePaymentsMeet()
+		{
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = TotalsWith("<StateCompany CompanyID='C100' State='KS' SutaTaxRate='0.027' />"
+				+ "<Liability CompanyID='C100' Jurisdiction='US-KS' Type='Unemployment' SubType='Employer' LiabilityDate='2024-03-31' LiabilityAmount='800.00' />"
+				+ "<Liability CompanyID='C100' Jurisdiction='US-KS' Type='Unemployment' SubType='Late Filing Penalty' LiabilityDate='2024-03-31' LiabilityAmount='15.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-KS' Type='Unemployment' PaymentDate='2024-04-15' PaymentAmount='815.00' />",
+				"Unemployment", "US-KS", errors);
+
+			Assert.Equal(815.00m, Total(totals, "Total Amount Due"));
+			Assert.Empty(errors);
+		}
+
+		[Fact]
+		public void KentuckyUnemploymentTotalsDoNotDependOnTheMachinesDateOrder()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+			try
+			{
+				Assert.NotEmpty(TotalsWith("<StateCompany CompanyID='C100' State='KY' SutaTaxRate='0.027' />", "Unemployment", "US-KY", new List<EFPError>()));
+			}
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
+		}
+
+		[Fact]
+		public void ALexingtonSemiMonthlyPayerGetsTheQuarterlyColumnsAndOnlyItsLocalPayments()
+		{
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = TotalsWith("<LocalCompany CompanyID='C100' State='KY' LocalJurisdiction='US-KY-LexingtonFayetteUrban' PaymentFrequency='Semi-Monthly' />"
+				+ "<LocalEmployee CompanyID='C100' EmployeeID='E1' State='KY' LocalJurisdiction='US-KY-LexingtonFayetteUrban' QuarterlyLocalWages='15000.00' QuarterlyLocalTaxWithheld='100.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-KY-LexingtonFayetteUrban' Type='Withholding' PaymentDate='2024-04-15' PaymentAmount='100.00' />",
+				"Withholding", "US-KY-LexingtonFayetteUrban", errors, "Quarterly");
+
+			Assert.Equal(100.00m, Total(totals, "Semi-Monthly Local Tax Withheld"));
+			Assert.Equal(100.00m, Total(totals, "Semi-Monthly Local Payments Made"));
+			Assert.Empty(errors);
+		}
+
+		[Fact]
+		public void EachCompanysIndianaCountyLineHoldsOnlyItsOwnTaxAndARowWithoutALocalityIsLeftOut()
+		{
+			List<EFPTotal> totals = TotalsWith("<Company CompanyID='C200' CompanyName='Other' EIN='75-7654321' />"
+				+ "<StateCompany CompanyID='C100' State='IN' /><StateCompany CompanyID='C200' State='IN' />"
+				+ "<LocalEmployee CompanyID='C100' EmployeeID='E1' State='IN' LocalJurisdiction='US-IN' LocalCode='US-IN' MunicipalityCode='49' LocalityName='Marion County' QuarterlyLocalTaxWithheld='100.00' />"
+				+ "<LocalEmployee CompanyID='C200' EmployeeID='E9' State='IN' LocalJurisdiction='US-IN' LocalCode='US-IN' MunicipalityCode='49' LocalityName='Marion County' QuarterlyLocalTaxWithheld='50.00' />"
+				+ "<LocalEmployee CompanyID='C100' EmployeeID='E2' State='IN' LocalJurisdiction='US-IN' LocalCode='US-IN' MunicipalityCode='50' QuarterlyLocalTaxWithheld='10.00' />",
+				"Withholding", "US-IN", new List<EFPError>());
+
+			Assert.Equal(100.00m, Total(totals, "Marion County Tax Withheld"));
+			Assert.Equal(50.00m, Total(totals, "Marion County Tax Withheld", "C200"));
 		}
 	}
 }

@@ -169,6 +169,62 @@ namespace Syvetix.Tests.EFPCreate
 			Assert.Contains(creator.Errors, e => e.Field == "ReturnSignerName" && e.Code == 5019);
 		}
 
+		/// <summary>The 941 of the given year for company C100, with the given attributes of the company set.</summary>
+		static XElement Run941(int year, EFileCreatorText creator, params string[] attributes)
+		{
+			string path = ExportFile();
+			XDocument export = XDocument.Load(path);
+			XElement company = export.Root.Elements("Company").First(e => (string)e.Attribute("CompanyID") == "C100");
+			for (int i = 0; i < attributes.Length; i += 2)
+				company.SetAttributeValue(attributes[i], attributes[i + 1]);
+			export.Save(path);
+			EFileDataProvider data;
+			try { data = new EFileDataProvider(path); }
+			finally { File.Delete(path); }
+			byte[] friendly;
+			string spec = "<Spec Jurisdiction=\"US\" AtlasType=\"Withholding\"><Call Method=\"WriteMultiYear941\" reportingYear=\"" + year + "\" /></Spec>";
+			return XDocument.Parse(Encoding.UTF8.GetString(creator.CreateEFile(Encoding.UTF8.GetBytes(spec), data, out friendly))).Root;
+		}
+
+		[Theory]
+		[InlineData(2020)]
+		[InlineData(2021)]
+		public void AForm8974AttachmentIsCountedAndItsCreditWritten(int year)
+		{
+			var creator = new EFileCreatorText();
+			XElement form = Run941(year, creator, "Form8974FileNameAndExt", "f8974.pdf", "PayrollTaxCreditAmount", "250.00");
+
+			XNamespace efile = "http://www.irs.gov/efile";
+			Assert.Equal("1", (string)form.Descendants(efile + "ReturnHeader").Single().Attribute("binaryAttachmentCnt"));
+			Assert.Equal("2", (string)form.Descendants(efile + "ReturnData").Single().Attribute("documentCnt"));
+			XElement credit = form.Descendants(efile + "PayrollTaxCreditAmt").Single();
+			Assert.Equal("250.00", credit.Value);
+			Assert.Equal((string)form.Descendants(efile + "BinaryAttachment").Single().Attribute("documentId"), (string)credit.Attribute("referenceDocumentId"));
+			Assert.DoesNotContain(creator.Errors, e => e.Code == 5021);
+		}
+
+		[Fact]
+		public void RefundableCreditsArePartOfThe2021NetPaymentsAndTheOverpayment()
+		{
+			XElement form = Run941(2021, new EFileCreatorText(), "RefundableEmployeeRetentionCredit", "1000.00");
+
+			XNamespace efile = "http://www.irs.gov/efile";
+			XElement irs941 = form.Descendants(efile + "IRS941").Single();
+			Assert.Equal("13285.00", irs941.Element(efile + "NetTotalPaymentRefundableCrAmt").Value);
+			Assert.Equal("1000.00", irs941.Descendants(efile + "OverpaidAmt").Single().Value);
+		}
+
+		[Fact]
+		public void AFinal2020ReturnWritesTheBusinessClosedGroupAndTheFinalStatement()
+		{
+			XElement form = Run941(2020, new EFileCreatorText(), "Final941ReturnIndicator", "true", "FinalWagesPaidDate", "2020-09-30");
+
+			XNamespace efile = "http://www.irs.gov/efile";
+			Assert.Single(form.Descendants(efile + "BusinessClosedGrp"));
+			Assert.Single(form.Descendants(efile + "FinalPayrollInfoStatement"));
+			Assert.Equal("2", (string)form.Descendants(efile + "ReturnData").Single().Attribute("documentCnt"));
+		}
+
 		[Theory]
 		[InlineData("<Spec><Call Method=\"RemoveNonASCII\" value=\"x\" /></Spec>")]
 		[InlineData("<Spec><Call Method=\"Write\" Name=\"A\" Start=\"1\" /></Spec>")]

@@ -224,6 +224,32 @@ namespace Syvetix.Tests.FilingHistory
 				Environment.SetEnvironmentVariable("FORMSLITE_LOG", null);
 			}
 		}
+		[Fact]
+		public void ABuildWhoseSubmissionsListIsEmptyOpensItsViewerAndItsInstructions()
+		{
+			string data;
+			using (BehindTheCheck b = Start(out data))
+			try
+			{
+				string unsent = NewBuild(data, "2024-06-30", "US - 941 Filing",
+					new AtlasEFiling { Jurisdiction = "US", Type = "941", DefaultFrequency = "Quarterly", ReportingPeriodEndDate = new DateTime(2024, 6, 30), SubmissionType = SubmissionType.FilingOnly });
+				Write(Path.Combine(unsent, EFPSubmissionCollection.FileName), new EFPSubmissionCollection());
+				File.WriteAllText(Path.Combine(unsent, "SubmissionInstructions.html"), "<HTML>Mail it.</HTML>");
+
+				Run(b, Listed(b), unsent, "view_DoubleClick");
+				HistoryViewerForm viewer = Opened<HistoryViewerForm>(b);
+				Assert.Equal("Q2 2024 US 941 History", b.On(() => viewer.Text));
+				b.On(() => viewer.GetType().GetMethod("tabClick_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(viewer, new object[] { Field<LinkLabel>(viewer, "lnkSubmissionInstructions"), null }));
+				Assert.False(b.On(() => Field<Button>(viewer, "btnResubmit").Visible));
+				b.On(() => viewer.Close());
+			}
+			finally
+			{
+				CloseViews(b);
+			}
+		}
+
 			/// <summary>An older build's folder of the filer: its filing (fi.dat) and, when saved, its export (xml.tmp).</summary>
 		private static string FilerBuild(string data, string name, FilingInfo filing, bool savedExport)
 		{

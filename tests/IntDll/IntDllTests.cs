@@ -85,6 +85,18 @@ namespace Syvetix.Tests.IntDll
 			Assert.Contains("<StackString>RW[SSN=4001122223, LastName=Reyes]</StackString>", File.ReadAllText("completelist.xml"));
 		}
 
+		[Theory]
+		[InlineData("<AB Clone=\"True\" FileName=\"clone.xml\" />")]
+		[InlineData("<TransmittalLetter><SubInfo /></TransmittalLetter>")]
+		public void AnEmptyCloneOrSubmitterElementEndsAtItselfAndTheRecordsAfterItAreWritten(string empty)
+		{
+			File.WriteAllText("merged.xml", "<SubmitFile>" + empty + "<RW IsRecord=\"True\"><RecordId Value=\"RW\" Length=\"2\" /></RW></SubmitFile>");
+
+			Assert.True(System.Threading.Tasks.Task.Run(() => Extractor.WriteMagMedia("merged.xml", Path.Combine(folder, "W2.dat"), "media.log", null)).Wait(30000));
+
+			Assert.Equal(new[] { "RW" }, File.ReadAllLines("W2.dat"));
+		}
+
 		[Fact]
 		public void ReTotalAddsUpAChangedMergedFileAgain()
 		{
