@@ -158,6 +158,18 @@ namespace Syvetix.Tests.EFileBuild
 		}
 
 		[Fact]
+		public void AnExportWithAnUnreadableReportingDateStillOpensTheWizard()
+		{
+			string export = EFileCreatorTests.ExportFile("ReportingDate", "03/31/2024", "Value", "");
+			try
+			{
+				using (var form = new Form())
+					form.Controls.Add(new EFile(export, null, "Acme Payroll", BehindTheCheck.Registration()));
+			}
+			finally { File.Delete(export); }
+		}
+
+		[Fact]
 		public void TheReturnBuiltIsTheOneChosenOrTheOneMarked()
 		{
 			string export = EFileCreatorTests.ExportFile();

@@ -93,6 +93,10 @@ namespace Syvetix.Tests.Forms
 				b.On(() => typeof(PendingImport).GetMethod("linkADminSignin_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
 					.Invoke(wizard.CurrentPage, new object[] { null, null }));
 				Assert.True(b.WaitFor(() => File.Exists(browserLog) && File.ReadAllText(browserLog).Contains("adminsignin.aspx?Formset=" + state.formsetID), 10));
+				// Quit takes the page off the wizard (as Forms' EndWizard does): the page's timer stops polling.
+				var timer = b.On(() => (System.Windows.Forms.Timer)typeof(PendingImport).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard.CurrentPage));
+				b.On(() => { timer.Start(); wizard.Reset(); });
+				Assert.False(b.On(() => timer.Enabled));
 
 				// The service read the compressed upload: the company's new formset holds the export's three employees; the
 				// contacts are as they were.

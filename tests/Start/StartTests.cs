@@ -98,6 +98,19 @@ namespace Syvetix.Tests.Start
 		}
 
 		[Fact]
+		public void AFailedLoadingWorkClosesTheSplash()
+		{
+			using (var splash = new Syvetix.TalreVia.GSCSplash("Test Payroll", f => { throw new InvalidOperationException("no registration"); }))
+			using (var guard = new System.Windows.Forms.Timer { Interval = 20000 })
+			{
+				// The guard closes a splash that stays open.
+				guard.Tick += (s, e) => splash.Close();
+				guard.Start();
+				Assert.Equal(System.Windows.Forms.DialogResult.Abort, splash.ShowDialog());
+			}
+		}
+
+		[Fact]
 		public void AnUnknownPackageEndsWithCoreIsCorrupt()
 		{
 			using (Run run = Start(null, Package("nosuchpackage", "False")))
