@@ -43,7 +43,7 @@ namespace Syvetix.Tests.EFP
 		}
 
 		/// <summary>The totals of a filing and payment for the export with the given rows added.</summary>
-		static List<EFPTotal> TotalsWith(string rows, string atlasType, string jurisdiction, List<EFPError> errors, string frequency = null)
+		static List<EFPTotal> TotalsWith(string rows, string atlasType, string jurisdiction, List<EFPError> errors, string frequency = null, DateTime? end = null)
 		{
 			XDocument export = XDocument.Load(ExportFile);
 			export.Root.Add(XElement.Parse("<rows>" + rows + "</rows>").Elements());
@@ -52,7 +52,7 @@ namespace Syvetix.Tests.EFP
 			try
 			{
 				return EFPSelectionHelper.GetTotals(new EFileDataProvider(path), SubmissionType.FilingAndPayment, atlasType,
-					new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, End, null, errors, SourceWorkspaceType.GSC);
+					new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, end ?? End, null, errors, SourceWorkspaceType.GSC);
 			}
 			finally { File.Delete(path); }
 		}
@@ -204,6 +204,57 @@ namespace Syvetix.Tests.EFP
 
 			Assert.Equal(100.00m, Total(totals, "Marion County Tax Withheld"));
 			Assert.Equal(50.00m, Total(totals, "Marion County Tax Withheld", "C200"));
+		}
+
+		[Fact]
+		public void TexasPenaltyAndInterestPaidWithTheTaxGiveNoPaymentMismatch()
+		{
+			var errors = new List<EFPError>();
+			TotalsWith("<Liability CompanyID='C100' Jurisdiction='US-TX' Type='Unemployment' SubType='Penalty' LiabilityDate='2024-03-31' LiabilityAmount='20.00' />"
+				+ "<Liability CompanyID='C100' Jurisdiction='US-TX' Type='Unemployment' SubType='Interest' LiabilityDate='2024-03-31' LiabilityAmount='5.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-TX' Type='Unemployment' PaymentDate='2024-04-15' PaymentAmount='25.00' />",
+				"Unemployment", "US-TX", errors);
+
+			Assert.Empty(errors);
+		}
+
+		[Fact]
+		public void NewYorkTotalsNeedNoUnemploymentAccountNumber()
+		{
+			List<EFPTotal> totals = TotalsWith("<StateCompany CompanyID='C100' State='NY' />"
+				+ "<StateEmployee CompanyID='C100' EmployeeID='E1' State='NY' QuarterlySutaWages='1000' QuarterlyTaxableWages='1000' />",
+				"Unemployment-Withholding", "US-NY", new List<EFPError>());
+
+			Assert.Equal(7.50m, Total(totals, "Quarterly Reemployment Service Fund Liability"));
+		}
+
+		[Fact]
+		public void ALocalsPaymentsAreThoseMadeToTheLocal()
+		{
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = TotalsWith("<LocalCompany CompanyID='C100' State='OH' LocalJurisdiction='US-OH-Columbus' />"
+				+ "<LocalEmployee CompanyID='C100' EmployeeID='E1' State='OH' LocalJurisdiction='US-OH-Columbus' QuarterlyLocalWages='1000' QuarterlyLocalTaxWithheld='25.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-OH-Columbus' Type='Withholding' PaymentDate='2024-04-15' PaymentAmount='25.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-OH' Type='Withholding' PaymentDate='2024-04-15' PaymentAmount='30.00' />",
+				"Withholding", "US-OH-Columbus", errors, "Quarterly");
+
+			Assert.Equal(25.00m, Total(totals, "Quarterly Local Payments Made"));
+			Assert.Empty(errors);
+		}
+
+		[Fact]
+		public void AnAnnualVermontFilingCountsEachCompanysEmployeesAndChecksTheYearsWithholding()
+		{
+			string rows = "<Company CompanyID='C200' CompanyName='Other' EIN='75-7654321' />";
+			foreach (string[] company in new[] { new[] { "C100", "Full-Time" }, new[] { "C200", "Part-Time" } })
+				rows += "<StateCompany CompanyID='" + company[0] + "' State='VT' />"
+					+ "<StateEmployee CompanyID='" + company[0] + "' EmployeeID='V" + company[0] + "' State='VT' EmploymentType='" + company[1] + "' QuarterlyStateTaxWithheld='100' AnnualStateTaxWithheld='400' />"
+					+ "<PaymentHistory CompanyID='" + company[0] + "' Jurisdiction='US-VT' Type='Withholding' PaymentDate='2024-06-15' PaymentAmount='400.00' />";
+			var errors = new List<EFPError>();
+			List<EFPTotal> totals = TotalsWith(rows, "Withholding", "US-VT", errors, "Annual", new DateTime(2024, 12, 31));
+
+			Assert.Equal(0, Total(totals, "Number Of Part-Time Employees"));
+			Assert.Empty(errors);
 		}
 	}
 }
