@@ -15,7 +15,7 @@ using EngineFilingInfo = Syvetix.EFP.EFPCommon.EFPWebServiceSpace.FilingInfo;
 namespace Syvetix.StandAloneFiler
 {
 	/// <summary>
-	/// A return the export can be filed as: the shipped spec (003_SyvetixEFP/Specs) that writes it, the engine's
+	/// A return the export can be filed as: the shipped spec (Syvetix.EFP/Specs) that writes it, the engine's
 	/// jurisdiction and Atlas type, the names the history gives it (FilingInfo's TaxType and SubType) and its period.
 	/// </summary>
 	[Serializable]

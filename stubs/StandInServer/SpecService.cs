@@ -1,4 +1,4 @@
-// STAND-IN: the media specs of the maker's services, for the media engine (008, InternalDll): the MagNET
+// STAND-IN: the media specs of the maker's services, for the media engine (SyveTix, InternalDll): the MagNET
 // service's list of the specs a package may use (GetAvailableSpecs, from data/specs/Specs.txt) and the GS
 // service's download of a spec by its id (GetSecureSpec, data/specs/<id>.xsl: the stylesheet that merges a
 // package's data into the spec's records).

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Syvetix.Tests.IntDll
 {
-	/// <summary>The media engine (008): its public calls run in a folder of their own, where they write their work files.</summary>
+	/// <summary>The media engine (SyveTix): its public calls run in a folder of their own, where they write their work files.</summary>
 	[Collection("StandInServer")]
 	public class IntDllTests : IDisposable
 	{

@@ -1,6 +1,6 @@
 namespace Syvetix.TalreVia.Properties
 {
-	/// <summary>The setting that 007's single sign-on client reads for its address (see GSClientSecurityCommon.ServiceAddresses).</summary>
+	/// <summary>The setting that Syvetix.TalreVia's single sign-on client reads for its address (see GSClientSecurityCommon.ServiceAddresses).</summary>
 	internal sealed class Settings
 	{
 		private static readonly Settings defaultInstance = new Settings();

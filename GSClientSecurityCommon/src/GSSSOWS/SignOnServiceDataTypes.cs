@@ -1,4 +1,4 @@
-// The data types of the single sign-on client (007's GSSSOWS) that no code of the program reads.
+// The data types of the single sign-on client (Syvetix.TalreVia's GSSSOWS) that no code of the program reads.
 namespace Syvetix.TalreVia.GSSSOWS {
     
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.syvetix.example/singlesignonservice")]

@@ -1,4 +1,4 @@
-// The delegates and event arguments of the single sign-on client (SignOnService.cs in 007's GSSSOWS), in the
+// The delegates and event arguments of the single sign-on client (SignOnService.cs in Syvetix.TalreVia's GSSSOWS), in the
 // shape that wsdl.exe writes them beside its clients.
 namespace Syvetix.TalreVia.GSSSOWS {
     using System;

@@ -1,7 +1,7 @@
 namespace GSClientSecurityCommon.GSSecureService
 {
 	/// <summary>
-	/// The GS service's operations that its contract in 007 (GsWebServiceSpace.GSServiceSoap) lacks; same service, same namespace.
+	/// The GS service's operations that its contract in Syvetix.TalreVia (GsWebServiceSpace.GSServiceSoap) lacks; same service, same namespace.
 	/// </summary>
 	[System.ServiceModel.ServiceContractAttribute(Namespace = Contract.Namespace, ConfigurationName = "GSSecureService.GSSecureServiceSoap")]
 	public interface GSSecureServiceSoap
@@ -25,7 +25,7 @@ namespace GSClientSecurityCommon.GSSecureService
 
 	internal static class Contract
 	{
-		/// <summary>The XML namespace of the GS service (as in 007's GsWebServiceSpace.GSServiceSoap).</summary>
+		/// <summary>The XML namespace of the GS service (as in Syvetix.TalreVia's GsWebServiceSpace.GSServiceSoap).</summary>
 		public const string Namespace = "http://www.taxfilingservice.example/webservices/gsservice/";
 	}
 }

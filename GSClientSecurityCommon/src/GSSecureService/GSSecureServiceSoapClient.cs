@@ -5,7 +5,7 @@ using System.ServiceModel.Channels;
 namespace GSClientSecurityCommon.GSSecureService
 {
 	/// <summary>
-	/// The client of the GS service: 007's GsWebServiceSpace.GSServiceSoapClient, with the operations its contract lacks
+	/// The client of the GS service: Syvetix.TalreVia's GsWebServiceSpace.GSServiceSoapClient, with the operations its contract lacks
 	/// (GSSecureServiceSoap), sent on a channel to the same address with the same binding and timeout.
 	/// </summary>
 	public class GSSecureServiceSoapClient : Syvetix.TalreVia.GsWebServiceSpace.GSServiceSoapClient, GSSecureServiceSoap

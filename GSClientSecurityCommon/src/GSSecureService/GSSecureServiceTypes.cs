@@ -1,4 +1,4 @@
-// The data types of the GS service that the program reads (the contract in 007's GsWebServiceSpace returns them too).
+// The data types of the GS service that the program reads (the contract in Syvetix.TalreVia's GsWebServiceSpace returns them too).
 namespace GSClientSecurityCommon.GSSecureService
 {
 	using System;

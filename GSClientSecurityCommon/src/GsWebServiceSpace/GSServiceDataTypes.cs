@@ -1,4 +1,4 @@
-// The data types of the GS service's contract (007's GsWebServiceSpace) that no code of the program reads: they
+// The data types of the GS service's contract (Syvetix.TalreVia's GsWebServiceSpace) that no code of the program reads: they
 // carry only what the program uses of them, which is nothing but their name in the contract. The ones the program
 // reads are in GSClientSecurityCommon.GSSecureService.
 namespace Syvetix.TalreVia.GsWebServiceSpace {
