@@ -518,8 +518,7 @@ namespace SyveTix
 												}
 												else if ( nettots[to] is int )
 												{
-													int gah = (int)nettots[to];
-													result = (decimal)gah;
+													result = (int)nettots[to];
 												}
 												else throw new Exception( "Unexepected type for a calculation variable." );
 											}
