@@ -3520,7 +3520,6 @@ li { margin-left: -25px; }
           using (StreamWriter sw = new StreamWriter(path + "\\totals.html")) {
             while (xtr.Read()) {
               if (xtr.Name != "Total") continue;
-              string str = new string(' ', Math.Max(0, 50 - (xtr.GetAttribute("Name") ?? string.Empty).Length));
               sw.WriteLine(xtr.GetAttribute("Name") + "\t" + xtr.GetAttribute("Value") + "<br>");
             }
           }
