@@ -802,15 +802,15 @@ namespace Syvetix.TalreVia
             {
                 if (shouldShowSplash)
                 {
-                    GSCSplash whoCares = new GSCSplash(friendlyAccountingPackageName, DoLoadingWork);
-                    if (whoCares.ShowDialog() == DialogResult.Abort)
+                    GSCSplash splash = new GSCSplash(friendlyAccountingPackageName, DoLoadingWork);
+                    if (splash.ShowDialog() == DialogResult.Abort)
                         closeMainForm = true;
                     if (closeMainForm)
                     {
                         Close();
                         return;
                     }
-                    Point cent = new Point(whoCares.Left + (whoCares.Width / 2), whoCares.Top + (whoCares.Height / 2));
+                    Point cent = new Point(splash.Left + (splash.Width / 2), splash.Top + (splash.Height / 2));
                     cent.X = Math.Max(0, cent.X - (this.Width / 2));
                     cent.Y = Math.Max(0, cent.Y - (this.Height / 2));
                     this.Location = cent;
