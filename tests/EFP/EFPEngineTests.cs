@@ -31,6 +31,12 @@ namespace Syvetix.Tests.EFP
 		{
 			XDocument export = XDocument.Load(ExportFile);
 			export.Root.Elements(element).First(which).SetAttributeValue(attribute, value);
+			return Provider(export);
+		}
+
+		/// <summary>The data of the export as the engine reads it from a file.</summary>
+		static EFileDataProvider Provider(XDocument export)
+		{
 			string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
 			export.Save(path);
 			try { return new EFileDataProvider(path); }
@@ -47,14 +53,8 @@ namespace Syvetix.Tests.EFP
 		{
 			XDocument export = XDocument.Load(ExportFile);
 			export.Root.Add(XElement.Parse("<rows>" + rows + "</rows>").Elements());
-			string path = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N") + ".xml");
-			export.Save(path);
-			try
-			{
-				return EFPSelectionHelper.GetTotals(new EFileDataProvider(path), SubmissionType.FilingAndPayment, atlasType,
-					new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, end ?? End, null, errors, SourceWorkspaceType.GSC);
-			}
-			finally { File.Delete(path); }
+			return EFPSelectionHelper.GetTotals(Provider(export), SubmissionType.FilingAndPayment, atlasType,
+				new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, end ?? End, null, errors, SourceWorkspaceType.GSC);
 		}
 
 		[Theory]
