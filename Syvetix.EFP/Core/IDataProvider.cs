@@ -67,6 +67,7 @@ namespace Syvetix.EFP
 		decimal Total1042SColumn(string companyID, string column);
 		decimal Total1098Column(string companyID, string column);
 		decimal Total1098CColumn(string companyID, string column);
+		decimal Total1098EColumn(string companyID, string column);
 		decimal Total1098TColumn(string companyID, string column);
 		decimal Total1099CColumn(string companyID, string column);
 		decimal Total1099SColumn(string companyID, string column);

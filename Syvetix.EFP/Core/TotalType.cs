@@ -90,6 +90,7 @@ namespace Syvetix.EFP
 		Box5FPuertoRicoTax,
 		Box5GVIGuamOtherTax,
 		Box5MedicareWages,
+		Box5PuertoRicoTotalIncome,
 		Box6MedicareTaxWithheld,
 		Box7SocSecTips,
 		Box8AllocTips,

@@ -470,7 +470,7 @@ namespace Syvetix.EFP
                 // This total is derived, not read. For example, 1,000 + 200 + 50 + 25 gives 1,275.
                 var PRTotalIncome = (Box5A + Box5C + Box5D + Box5E);
                 WriteMoney("PuertoRicoTotalIncome", 319, 11, PRTotalIncome);
-                TotalForValidation(TotalType.Box5EPuertoRicoTips, PRTotalIncome);
+                TotalForValidation(TotalType.Box5PuertoRicoTotalIncome, PRTotalIncome);
 
                 WriteMoney("PuertoRicoTaxWithheld", 330, 11, Box5F); // Write(Box5F)
                 TotalForValidation(TotalType.Box5FPuertoRicoTax, Box5F);

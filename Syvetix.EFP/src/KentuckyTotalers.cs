@@ -204,6 +204,9 @@ namespace Syvetix.EFP
             string StateJurisdiction = eFiling.Jurisdiction;
             string jurisdiction = eFiling.Jurisdiction.Substring(3, 2);
             List<string> usedInJurisdiction = new List<string>();
+            // A filing without a frequency reads the quarterly columns below, so its totals are
+            // named Quarterly.
+            string frequency = eFiling.DefaultFrequency ?? "Quarterly";
 
             var companiesForLocal = dataProvider.CompaniesForLocal(jurisdiction);
 
@@ -250,14 +253,14 @@ namespace Syvetix.EFP
                     // "Monthly_Local_Wages". Enum.Parse throws ArgumentException when no member
                     // has that name, for example when the frequency is empty or not listed in the
                     // enum.
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " Local Wages", totalLocalWages, companyID, (TotalType)Enum.Parse(typeof(TotalType), eFiling.DefaultFrequency.Replace("Semi-","") + "_Local_Wages")));
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " GeorgetownCity Local Tax Withheld", totalLocalWithheldGeorgetowncity, companyID, TotalType.Informational));
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " ScottCounty Local Tax Withheld", totalLocalWithheldCounty, companyID, TotalType.Informational));
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " ScottCountySchool Local Tax Withheld", totalLocalWithheldSchool, companyID, TotalType.Informational));
+                    totals.Add(new EFPTotal(frequency + " Local Wages", totalLocalWages, companyID, (TotalType)Enum.Parse(typeof(TotalType), frequency.Replace("Semi-","") + "_Local_Wages")));
+                    totals.Add(new EFPTotal(frequency + " GeorgetownCity Local Tax Withheld", totalLocalWithheldGeorgetowncity, companyID, TotalType.Informational));
+                    totals.Add(new EFPTotal(frequency + " ScottCounty Local Tax Withheld", totalLocalWithheldCounty, companyID, TotalType.Informational));
+                    totals.Add(new EFPTotal(frequency + " ScottCountySchool Local Tax Withheld", totalLocalWithheldSchool, companyID, TotalType.Informational));
 
                     if (EFPCore.SupportsPayments(sourceWorkspaceType))
                     {
-                        totals.Add(new EFPTotal(eFiling.DefaultFrequency + " Local Payments Made", paymentMade, companyID, (TotalType)Enum.Parse(typeof(TotalType), eFiling.DefaultFrequency.Replace("Semi-", "") + "_Local_Payments_Made")));
+                        totals.Add(new EFPTotal(frequency + " Local Payments Made", paymentMade, companyID, (TotalType)Enum.Parse(typeof(TotalType), frequency.Replace("Semi-", "") + "_Local_Payments_Made")));
                         // All three local withholdings together must equal the payments. Any
                         // difference is recorded in additionalErrors under the company name, not
                         // thrown.

@@ -70,9 +70,7 @@ namespace Syvetix.EFP
 				ret.Add(new EFPTotal("Interest", totalInterest, companyId, TotalType.InterestLate_NC_UC_PRE, false));
 				ret.Add(new EFPTotal("Late Filing Penalty", totalPenalty, companyId, TotalType.PenaltyLate_NC_UC_PRE, false));
 				ret.Add(new EFPTotal("Late Payment Penalty", totalPenaltyLP, companyId, TotalType.PenaltyLatePayment_NC_UC_PRE, false));
-				// Remittance Due uses the same total type as the late-payment penalty line, so
-				// both entries carry that type.
-				ret.Add(new EFPTotal("Remittance Due", totalTaxLiability, companyId, TotalType.PenaltyLatePayment_NC_UC_PRE, false));
+				ret.Add(new EFPTotal("Remittance Due", totalTaxLiability, companyId, TotalType.TaxDue, false));
 
 				if(EFPCore.SupportsPayments(sourceWorkspaceType))
 				{

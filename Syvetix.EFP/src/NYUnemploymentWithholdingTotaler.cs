@@ -86,14 +86,13 @@ namespace Syvetix.EFP {
                 if (EFPCore.SupportsPayments(sourceWorkspaceType)) {
                     totals.Add(new EFPTotal("Quarterly State Payments Made", stateTaxPayments, companyId, TotalType.PaymentAmount));
                 }
-                // SingleOrDefault throws if the creator supplied more than one FormTaxAmount2
-                // total.
-                EFPTotal nycYonkers = totalsFromCreator.Where(t => t.TypeOfTotal == TotalType.FormTaxAmount2).SingleOrDefault();
-                // When the creator has already produced the combined NYC/Yonkers total, it is
-                // reused, at most once. Otherwise the separate NYC and Yonkers liabilities are
-                // added. Both branches feed the same liability sum below.
+                // The creator keeps one FormTaxAmount2 total for each company.
+                EFPTotal nycYonkers = totalsFromCreator.Where(t => t.TypeOfTotal == TotalType.FormTaxAmount2 && t.CompanyID == companyId).SingleOrDefault();
+                // When the creator has already produced the company's combined NYC/Yonkers total,
+                // it is reused, at most once. Otherwise the separate NYC and Yonkers liabilities
+                // are added. Both branches feed the same liability sum below.
                 if (nycYonkers != null) {
-                    if (!totals.Any(t => t.TypeOfTotal == TotalType.FormTaxAmount2)) {
+                    if (!totals.Any(t => t.TypeOfTotal == TotalType.FormTaxAmount2 && t.CompanyID == companyId)) {
                         totals.Add(nycYonkers);
                     }
                 } else { 

@@ -69,9 +69,9 @@ namespace Syvetix.EFP {
                 decimal annualTaxWithheld = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "AnnualStateTaxWithheld");
                 decimal annualStateWages = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "AnnualStateWages");
 
-                // Payments here are not limited to the reporting period dates, unlike the other
-                // state totalers.
-                decimal quarterlyPayments = dataProvider.TotalPaymentHistory(companyID, eFiling.Jurisdiction, "Withholding");
+                // Payments are limited to the reporting period dates, as in the other state
+                // totalers.
+                decimal quarterlyPayments = dataProvider.TotalPaymentHistoryBetweenDates(companyID, eFiling.Jurisdiction, "Withholding", null, reportingPeriodStart, reportingPeriodEnd);
 
                 // City and Yonkers amounts come from liabilities by name, not from employee
                 // columns, so they only appear if such liabilities are recorded.

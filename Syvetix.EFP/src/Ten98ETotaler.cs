@@ -61,9 +61,9 @@ namespace Syvetix.EFP
                 string companyId = (string)companyRow["CompanyID"];
                 totals.Add(new EFPTotal("Total Vendors", dataProvider.TotalVendors(companyId), companyId, TotalType._1096_Totals_1098_Forms));
 
-                // The amount is summed through Total1098TColumn with the StudentLoanInterest
+                // The amount is summed through Total1098EColumn with the StudentLoanInterest
                 // column.
-                totals.Add(new EFPTotal("Box " + boxStudentLoanInterest + ": Student Loan Interest", dataProvider.Total1098TColumn(companyId, "StudentLoanInterest"), companyId, TotalType._1098_E));
+                totals.Add(new EFPTotal("Box " + boxStudentLoanInterest + ": Student Loan Interest", dataProvider.Total1098EColumn(companyId, "StudentLoanInterest"), companyId, TotalType._1098_E));
             }
 
             return totals;

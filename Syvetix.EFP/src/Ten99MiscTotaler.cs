@@ -65,7 +65,7 @@ namespace Syvetix.EFP
                 // KeyNotFoundException, and a non-string value throws InvalidCastException.
                 string companyID = (string)company["CompanyID"];
 
-                totals.Add(new EFPTotal("Total Vendors", dataProvider.TotalVendors(companyID), companyID, TotalType.OK));
+                totals.Add(new EFPTotal("Total Vendors", dataProvider.TotalVendors(companyID), companyID, TotalType.TotalVendors));
 
                 totals.Add(new EFPTotal("Box " + Box_Rents + ": Rents", dataProvider.Total1099MiscColumn(companyID, null, "Rents"), companyID, TotalType.US_1099MISC_Box1));
                 totals.Add(new EFPTotal("Box " + Box_Royalties + ": Royalties", dataProvider.Total1099MiscColumn(companyID, null, "Royalties"), companyID, TotalType.US_1099MISC_Box2));

@@ -63,8 +63,8 @@ namespace Syvetix.EFP {
                 decimal federalTaxWithheld = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "FederalTaxWithheld");
                 decimal stateTaxWithheld = dataProvider.TotalEmployeesForStateColumn(companyID, stateAbbrev, "QuarterlyStateTaxWithheld");
 
-                // Payments here are not limited to the reporting period dates.
-                decimal stateTaxPayments = dataProvider.TotalPaymentHistory(companyID, jurisdiction, "Withholding");
+                // Payments are limited to the reporting period dates.
+                decimal stateTaxPayments = dataProvider.TotalPaymentHistoryBetweenDates(companyID, jurisdiction, "Withholding", null, reportingPeriodStart, reportingPeriodEnd);
 
                 totals.Add(new EFPTotal("Number Of Employees", numberOfEmployees, companyID, TotalType.GenericNumber));
                 totals.Add(new EFPTotal("Utah Wages", utahWages, companyID, TotalType.GenericDollarAmount, false));

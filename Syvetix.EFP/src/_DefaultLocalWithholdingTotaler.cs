@@ -52,6 +52,9 @@ namespace Syvetix.EFP
             string localJurisdiction = eFiling.Jurisdiction;
             // Characters 3 and 4 give the state code, so "US-OH-Columbus" gives "OH".
             string stateJurisdiction = eFiling.Jurisdiction.Substring(3, 2);
+            // A filing without a frequency reads the quarterly columns below, so its totals are
+            // named Quarterly.
+            string frequency = eFiling.DefaultFrequency ?? "Quarterly";
 
 
             List<string> companyIDsProcessed = new List<string>();
@@ -106,12 +109,12 @@ namespace Syvetix.EFP
                     // The TotalType name comes from the frequency with "Semi-" removed:
                     // "Semi-Monthly" becomes "Monthly_Local_Wages". If no enum member matches,
                     // Enum.Parse throws ArgumentException, which aborts all totals.
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " Local Wages", totalPaymentsMade, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), eFiling.DefaultFrequency.Replace("Semi-", "") + "_Local_Wages"), false));
-                    totals.Add(new EFPTotal(eFiling.DefaultFrequency + " Local Tax Withheld", totalTaxWithheld, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), eFiling.DefaultFrequency.Replace("Semi-", "") + "_Local_Tax_Withheld"), false));
+                    totals.Add(new EFPTotal(frequency + " Local Wages", totalPaymentsMade, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), frequency.Replace("Semi-", "") + "_Local_Wages"), false));
+                    totals.Add(new EFPTotal(frequency + " Local Tax Withheld", totalTaxWithheld, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), frequency.Replace("Semi-", "") + "_Local_Tax_Withheld"), false));
 
                     if (EFPCore.SupportsPayments(sourceWorkspaceType))
                     {
-                        totals.Add(new EFPTotal(eFiling.DefaultFrequency + " Local Payments Made", totalTaxWithheldPayments, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), eFiling.DefaultFrequency.Replace("Semi-", "") + "_Local_Payments_Made"), false));
+                        totals.Add(new EFPTotal(frequency + " Local Payments Made", totalTaxWithheldPayments, companyID, (TotalType)System.Enum.Parse(typeof(TotalType), frequency.Replace("Semi-", "") + "_Local_Payments_Made"), false));
 
                         // Validate that Payments made equal Tax Withheld
                         ValidationHelper.ValidatePaymentsEqualLiabilities(totalTaxWithheld, totalTaxWithheldPayments, additionalErrors, companyName);

@@ -207,10 +207,10 @@ public class GenericIntegration : IFilingWizard6
 			get
 			{
 				string p = id.ToLower();
-				// The "gpold" id has no case here, so it falls through to the default list.
 				switch (p)
 				{
 					case "exact": return new string[] {"W2GU", "W2PR", "1095C", "W2", "T4", "T4A"};
+					case "gpold": return new string[] { "W2GU", "W2PR", "1095C", "W2", "1099", "T4", "T4A" };
 					case "const": return new string[] { "W2GU", "W2PR", "1095C", "W2", "1099", "T4", "T4A" };
 					case "loki": return new string[] { "W2GU", "W2PR", "1095C", "RL1", "W2", "T4", "T4A" };
                     

@@ -478,6 +478,7 @@ namespace Syvetix.StandAloneFiler
 		public decimal Total1042SColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1042-S"), column); }
 		public decimal Total1098Column(string companyID, string column) { return Sum(Vendors(companyID, null, "1098"), column); }
 		public decimal Total1098CColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1098-C"), column); }
+		public decimal Total1098EColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1098-E"), column); }
 		public decimal Total1098TColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1098-T"), column); }
 		public decimal Total1099CColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1099-C"), column); }
 		public decimal Total1099SColumn(string companyID, string column) { return Sum(Vendors(companyID, null, "1099-S"), column); }

@@ -465,6 +465,10 @@ namespace Syvetix.Submitter.S94x
             var existingFilingSnapshotId = webService.GetExistingFilingSnapshotID(password, config, myCompanyId, atlasFormId, reportingDate);
 
             var validationResult = JsonConvert.DeserializeObject<EFP.EFPCommon.ValidationResult>(GSAPIMessenger.GetResult( config, $"gsc/validatefilingsnapshot?snapshotID={existingFilingSnapshotId}&parentCompanyID={config}&theirCompanyID={myCompanyId}&crmContactID={crmContactId}&atlasEFilingID={atlasFormId}&reportingDate={reportingDate}"));
+            if (!validationResult.IsValid)
+            {
+                throw new UserFriendlyException($"Your filing did not pass validation and was not submitted. Please review it, or contact {GeneralProperties.GlobalThemeInfo.SupportName}.");
+            }
 
             // This is the string that would show up in history and on the resend efile window.
             var result = webService.BuildAndSubmitFilingSnapshot3(password, existingFilingSnapshotId, config, myCompanyId, crmContactId, atlasFormId, reportingDate, einfo.SendTest);

@@ -49,12 +49,13 @@ namespace Syvetix.Tests.EFP
 		}
 
 		/// <summary>The totals of a filing and payment for the export with the given rows added.</summary>
-		static List<EFPTotal> TotalsWith(string rows, string atlasType, string jurisdiction, List<EFPError> errors, string frequency = null, DateTime? end = null)
+		static List<EFPTotal> TotalsWith(string rows, string atlasType, string jurisdiction, List<EFPError> errors, string frequency = null, DateTime? end = null,
+			List<EFPTotal> fromCreator = null, SubmissionType submissionType = SubmissionType.FilingAndPayment)
 		{
 			XDocument export = XDocument.Load(ExportFile);
 			export.Root.Add(XElement.Parse("<rows>" + rows + "</rows>").Elements());
-			return EFPSelectionHelper.GetTotals(Provider(export), SubmissionType.FilingAndPayment, atlasType,
-				new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, end ?? End, null, errors, SourceWorkspaceType.GSC);
+			return EFPSelectionHelper.GetTotals(Provider(export), submissionType, atlasType,
+				new FilingInfo { Jurisdiction = jurisdiction, DefaultFrequency = frequency }, Start, end ?? End, fromCreator, errors, SourceWorkspaceType.GSC);
 		}
 
 		[Theory]
@@ -229,14 +230,63 @@ namespace Syvetix.Tests.EFP
 		}
 
 		[Fact]
-		public void ALocalsPaymentsAreThoseMadeToTheLocal()
+		public void EachNewYorkCompanyGetsItsOwnCombinedCityAndYonkersTotalFromTheCreator()
+		{
+			var fromCreator = new List<EFPTotal> { new EFPTotal("NYC/Yonkers", 40.00m, "C100", TotalType.FormTaxAmount2), new EFPTotal("NYC/Yonkers", 15.00m, "C200", TotalType.FormTaxAmount2) };
+			List<EFPTotal> totals = TotalsWith("<Company CompanyID='C200' CompanyName='Other' EIN='75-7654321' />"
+				+ "<StateCompany CompanyID='C100' State='NY' /><StateCompany CompanyID='C200' State='NY' />",
+				"Unemployment-Withholding", "US-NY", new List<EFPError>(), fromCreator: fromCreator);
+
+			Assert.Equal(15.00m, totals.Single(t => t.TotalType == TotalType.FormTaxAmount2 && t.CompanyID == "C200").Value);
+		}
+
+		[Theory]
+		[InlineData("US-NY")]
+		[InlineData("US-UT")]
+		public void AStatesWithholdingPaymentsOfAnEarlierQuarterAreNotThisQuartersPayments(string jurisdiction)
+		{
+			string state = jurisdiction.Substring(3);
+			var errors = new List<EFPError>();
+			TotalsWith("<StateCompany CompanyID='C100' State='" + state + "' />"
+				+ "<StateEmployee CompanyID='C100' EmployeeID='E1' State='" + state + "' QuarterlyStateWages='5000' QuarterlyStateTaxWithheld='300.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='" + jurisdiction + "' Type='Withholding' PaymentDate='2023-12-15' PaymentAmount='280.00' />"
+				+ "<PaymentHistory CompanyID='C100' Jurisdiction='" + jurisdiction + "' Type='Withholding' PaymentDate='2024-03-15' PaymentAmount='300.00' />",
+				"Withholding", jurisdiction, errors, "Quarterly");
+
+			Assert.Empty(errors);
+		}
+
+		[Theory]
+		[InlineData("Unemployment", "US-NC", "<StateCompany CompanyID='C100' State='NC' />", "Remittance Due", TotalType.TaxDue)]
+		[InlineData("1099-MISC", "US", "", "Total Vendors", TotalType.TotalVendors)]
+		public void AnAmountDueAndAVendorCountCarryTheirOwnTotalType(string atlasType, string jurisdiction, string rows, string label, TotalType type)
+		{
+			List<EFPTotal> totals = TotalsWith(rows, atlasType, jurisdiction, new List<EFPError>(), submissionType: SubmissionType.Filing);
+
+			Assert.Equal(type, totals.Single(t => t.Label == label).TotalType);
+		}
+
+		[Fact]
+		public void A1098EBoxTotalIsTheStudentLoanInterestOfThe1098EForms()
+		{
+			List<EFPTotal> totals = TotalsWith("<Vendor CompanyID='C100' VendorID='L1' Form='1098-E' StudentLoanInterest='600.00' />"
+				+ "<Vendor CompanyID='C100' VendorID='T1' Form='1098-T' StudentLoanInterest='90.00' />",
+				"1098-E", "US", new List<EFPError>(), submissionType: SubmissionType.Filing);
+
+			Assert.Equal(600.00m, totals.Single(t => t.Label.EndsWith("Student Loan Interest")).Value);
+		}
+
+		[Theory]
+		[InlineData("Quarterly")]
+		[InlineData(null)]
+		public void ALocalsPaymentsAreThoseMadeToTheLocal(string frequency)
 		{
 			var errors = new List<EFPError>();
 			List<EFPTotal> totals = TotalsWith("<LocalCompany CompanyID='C100' State='OH' LocalJurisdiction='US-OH-Columbus' />"
 				+ "<LocalEmployee CompanyID='C100' EmployeeID='E1' State='OH' LocalJurisdiction='US-OH-Columbus' QuarterlyLocalWages='1000' QuarterlyLocalTaxWithheld='25.00' />"
 				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-OH-Columbus' Type='Withholding' PaymentDate='2024-04-15' PaymentAmount='25.00' />"
 				+ "<PaymentHistory CompanyID='C100' Jurisdiction='US-OH' Type='Withholding' PaymentDate='2024-04-15' PaymentAmount='30.00' />",
-				"Withholding", "US-OH-Columbus", errors, "Quarterly");
+				"Withholding", "US-OH-Columbus", errors, frequency);
 
 			Assert.Equal(25.00m, Total(totals, "Quarterly Local Payments Made"));
 			Assert.Empty(errors);

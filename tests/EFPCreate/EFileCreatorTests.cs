@@ -119,6 +119,33 @@ namespace Syvetix.Tests.EFPCreate
 		}
 
 		[Fact]
+		public void ThePuertoRicoTipsTotalHoldsOnlyTheTips()
+		{
+			string[] lines;
+			string friendly;
+			EFileCreatorText creator = Run("FedW2.xml", Export("Employee", "E2", "PuertoRicoTips", "40.00"), out lines, out friendly);
+
+			Assert.Equal(40m, creator.Totals.Single(t => t.TotalType == TotalType.Box5EPuertoRicoTips).NumericValue);
+		}
+
+		[Fact]
+		public void AW2cAmountThatDiffersFromTheOriginalIsKeptAsACorrection()
+		{
+			// Under Mono, 1310.73 and 1.00 share a hash code.
+			var rcw = new Syvetix.EFP.W2CClasses.W2RCW { OriginalFederalWages = 1310.73m, CorrectedFederalWages = 1.00m, OriginalMedicareWages = 5.0m, CorrectedMedicareWages = 5.00m };
+			var rct = new Syvetix.EFP.W2CClasses.W2RCT { OriginalSocialSecurityWages = 1310.73m, CorrectedSocialSecurityWages = 1.00m };
+			var accumulator = new Syvetix.EFP.W2CClasses.TotalsAdjustment.AdjustmentAccumulator();
+			List<string> corrected;
+			accumulator.RemoveUncorrectedRCWFields(rcw, out corrected);
+			accumulator.RemoveUncorrectedRCTFields(rct, corrected);
+
+			Assert.Equal(new[] { "FederalWages" }, corrected);
+			Assert.Equal(1.00m, rcw.CorrectedFederalWages);
+			Assert.Null(rcw.CorrectedMedicareWages);
+			Assert.Equal(1.00m, rct.CorrectedSocialSecurityWages);
+		}
+
+		[Fact]
 		public void The1099MiscSpecWritesTheFireFile()
 		{
 			string[] lines;

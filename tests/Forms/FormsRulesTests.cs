@@ -102,6 +102,15 @@ namespace Syvetix.Tests.Forms
 		}
 
 		[Fact]
+		public void TheControlPanelPackageIsOfferedTheFormsOfTheOtherPackages()
+		{
+			var core = new Syvetix.GenericIntegration.GenericIntegration();
+			core.Init(new[] { "gpold", "False", "1001", "Acme Payroll", "32601", "Export.xml" });
+
+			Assert.Equal(new[] { "W2GU", "W2PR", "1095C", "W2", "1099", "T4", "T4A" }, core.SupportedForms);
+		}
+
+		[Fact]
 		public void The1099TotalsAddTheChosenFormsSummableBoxesAndCountItsVendors()
 		{
 			FormsWizardState state = State(1001, "1001", "2025", "1099-MISC");

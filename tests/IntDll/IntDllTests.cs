@@ -85,6 +85,19 @@ namespace Syvetix.Tests.IntDll
 			Assert.Contains("<StackString>RW[SSN=4001122223, LastName=Reyes]</StackString>", File.ReadAllText("completelist.xml"));
 		}
 
+		[Fact]
+		public void AnExtractedMediaFileThatCannotBeWrittenIsAnError()
+		{
+			File.WriteAllText("merged.xml", "<SubmitFile><Extract DefineNames=\"W2\" DefineVals=\"missing/W2.dat\"><RW IsRecord=\"True\"><RecordId Value=\"RW\" Length=\"2\" /></RW></Extract></SubmitFile>");
+
+			using (var xtr = new System.Xml.XmlTextReader("merged.xml"))
+			{
+				xtr.Read();
+				xtr.Read();
+				Assert.ThrowsAny<Exception>(() => new ExtractPreProcessor("extract", folder).PreProcess(xtr));
+			}
+		}
+
 		[Theory]
 		[InlineData("<AB Clone=\"True\" FileName=\"clone.xml\" />")]
 		[InlineData("<TransmittalLetter><SubInfo /></TransmittalLetter>")]

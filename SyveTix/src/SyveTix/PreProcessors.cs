@@ -413,13 +413,14 @@ namespace SyveTix
 
 			try
 			{
-				// Failures are swallowed; by this point the reader has already moved past the
-				// element.
+				// A failure is passed on to the caller; by this point the reader has already moved
+				// past the element.
 				Extractor.WriteMagMedia(tempSaveFile, outdir + label, "logfile.dat", new ProgressDelegate(NoProgress));
 			}
 			catch (Exception e)
 			{
 				e.ToString();
+				throw;
 			}
 		}
 

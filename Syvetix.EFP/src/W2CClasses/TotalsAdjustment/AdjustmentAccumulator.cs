@@ -40,9 +40,9 @@ namespace Syvetix.EFP.W2CClasses.TotalsAdjustment
 				var original = (decimal?)fieldPair.OriginalField.GetValue(rcw);
 				var corrected = (decimal?)fieldPair.CorrectedField.GetValue(rcw);
 
-				// Equal hash codes are treated as unchanged. Two nulls, and values like 5.0 and
-				// 5.00, count as equal.
-				if (original?.GetHashCode() == corrected?.GetHashCode())
+				// Equal values are treated as unchanged. Two nulls, and values like 5.0 and 5.00,
+				// count as equal.
+				if (original == corrected)
 				{
 					//we add the corrected amount to a running tally so we know how much to subtract off the RCT
 					if (corrected != null)
@@ -71,7 +71,7 @@ namespace Syvetix.EFP.W2CClasses.TotalsAdjustment
 				var original = (decimal?)fieldPair.OriginalField.GetValue(rct);
 				var corrected = (decimal?)fieldPair.CorrectedField.GetValue(rct);
 
-				if (original?.GetHashCode() == corrected?.GetHashCode() && correctedFields.Contains(fieldPair.TotalName) == false)
+				if (original == corrected && correctedFields.Contains(fieldPair.TotalName) == false)
 				{
 					if (corrected != null)
 						this.OverrideTotalModification(fieldPair.TotalName, (decimal)corrected);
